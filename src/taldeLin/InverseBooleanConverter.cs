@@ -1,0 +1,24 @@
+using System;
+using System.Windows.Data;
+
+namespace taldeLin
+{
+    [ValueConversion(typeof(bool),typeof(bool))]
+    public class InverseBooleanConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            if(targetType != typeof(bool))
+            {
+                throw new InvalidOperationException("the target must be a boolean");
+            }
+
+            return !(bool)value;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

@@ -1,0 +1,445 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+using System.IO;
+using App.Gifs;
+using DevExpress.Xpf.Editors;
+using DevExpress.Xpf.Grid;
+using FlashPages.Data;
+using NameFilters;
+using PageEditor;
+using Pages;
+using ResourceViewer;
+using TextBlocks;
+using Videos;
+using WebPages;
+namespace taldeLin
+{
+    public partial class frmResourceCleanup : Window
+    {
+        public static RoutedCommand DeleteAllCmd;
+        public static RoutedCommand MoveToFolderCmd;
+        private List<ResourceEntry> myResourceFilesConcerns;
+        public frmResourceCleanup()
+        {
+            myResourceFilesConcerns = new List<ResourceEntry>();
+            InitializeComponent();
+        }
+        private void DeleteAllCommand_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            // Delete All and Move To Folder are greyed out while nothing is listed. WPF re-queries
+            // this on input and focus changes, not when the list changes.
+            e.CanExecute = myResourceFilesConcerns.Count > 0;
+        }
+        private void MoveToFolderCommand_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = myResourceFilesConcerns.Count > 0;
+        }
+        private void cmdOK_Click(object sender, RoutedEventArgs e)
+        {
+            // No result is returned. Any deletes or moves have already happened on disk.
+            this.Close();
+        }
+        private void hylDelete_RequestNavigation(object sender, HyperlinkEditRequestNavigationEventArgs e)
+        {
+            // Returns when no row is selected. The "as" cast below yields null if the selected
+            // item is not a ResourceEntry.
+            if (gridResourceFiles.SelectedItem == null)
+            {
+                return;
+            }
+            var entry = gridResourceFiles.SelectedItem as ResourceEntry;
+            // Only an explicit No cancels. Closing the box also counts as No for a YesNo message
+            // box.
+            if (MessageBox.Show("Delete "+entry.FileName+"?", App.Title, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No)
+            {
+                return;
+            }
+            // An empty subFolder is kept for any ResourceType not matched below.
+            var subFolder = "";
+            if (entry.ResourceType == "Gui List")
+            {
+                subFolder = "liststx";
+            }
+            if (entry.ResourceType == "Sound")
+            {
+                subFolder = "gamedata\\sound";
+            }
+            if (entry.ResourceType == "Map")
+            {
+                subFolder = "base\\mapstx";
+            }
+            if (entry.ResourceType == "Particle")
+            {
+                subFolder = "gamedata\\particle";
+            }
+            if (entry.ResourceType == "Video")
+            {
+                subFolder = "videouncompressed";
+            }
+            var filePath = App.ResourceFolder + subFolder + entry.FileName;
+            // A file already gone from disk is skipped without error, and its entry is still
+            // removed from the list.
+            if (File.Exists(filePath))
+            {
+                File.Delete(filePath);
+            }
+            myResourceFilesConcerns.Remove(entry);
+            // The grid is bound to a plain List, which raises no change events, so the grid must
+            // be told to reload after every change to the list.
+            gridResourceFiles.RefreshData();
+        }
+        private void hylViewFile_RequestNavigation(object sender, HyperlinkEditRequestNavigationEventArgs e)
+        {
+            if (gridResourceFiles.SelectedItem == null)
+            {
+                return;
+            }
+            var entry = gridResourceFiles.SelectedItem as ResourceEntry;
+            var subFolder = "";
+            if (entry.ResourceType == "Gui List")
+            {
+                subFolder = "liststx";
+            }
+            if (entry.ResourceType == "Sound")
+            {
+                subFolder = "gamedata\\sound";
+            }
+            if (entry.ResourceType == "Map")
+            {
+                subFolder = "base\\mapstx";
+            }
+            if (entry.ResourceType == "Particle")
+            {
+                subFolder = "gamedata\\particle";
+            }
+            if (entry.ResourceType == "Video")
+            {
+                subFolder = "videouncompressed";
+            }
+            var filePath = App.ResourceFolder + subFolder + entry.FileName;
+            // Opens the file with the shell's associated program. Nothing happens if the file does
+            // not exist.
+            if (File.Exists(filePath))
+            {
+                System.Diagnostics.Process.Start(filePath);
+            }
+        }
+        private void tvResourceFiles_ShowGridMenu(object sender, GridMenuEventArgs e)
+        {
+            // Marking the event handled stops the grid's built-in column and row menu from
+            // opening.
+            e.Handled = true;
+        }
+        private void cmdDeleteAll_Click(object sender, RoutedEventArgs e)
+        {
+            // Only an explicit No cancels. Closing the box counts as No.
+            if (MessageBox.Show("Delete all files?", App.Title, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No)
+            {
+                return;
+            }
+            for (int i = 0; i < myResourceFilesConcerns.Count; i++)
+            {
+                var subFolder = "";
+                if (myResourceFilesConcerns[i].ResourceType == "Gui List")
+                {
+                    subFolder = "liststx";
+                }
+                if (myResourceFilesConcerns[i].ResourceType == "Sound")
+                {
+                    subFolder = "gamedata\\sound";
+                }
+                if (myResourceFilesConcerns[i].ResourceType == "Map")
+                {
+                    subFolder = "base\\mapstx";
+                }
+                if (myResourceFilesConcerns[i].ResourceType == "Particle")
+                {
+                    subFolder = "gamedata\\particle";
+                }
+                if (myResourceFilesConcerns[i].ResourceType == "Video")
+                {
+                    subFolder = "videouncompressed";
+                }
+                var filePath = App.ResourceFolder + subFolder + myResourceFilesConcerns[i].FileName;
+                if (File.Exists(filePath))
+                {
+                    File.Delete(filePath);
+                }
+            }
+            // The loop only reads the list, so its count stays fixed while it runs. The rebuild
+            // afterwards drops what was deleted and keeps anything that could not be.
+            buildListOfFiles();
+            gridResourceFiles.RefreshData();
+        }
+        private void cmdMoveToFolder_Click(object sender, RoutedEventArgs e)
+        {
+            var folderDialog = new System.Windows.Forms.FolderBrowserDialog();
+            folderDialog.Description = "Select ClassicMods Folder";
+            // Only Cancel aborts. Any other result goes ahead with SelectedPath.
+            if (folderDialog.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+            {
+                return;
+            }
+            var targetFolder = folderDialog.SelectedPath;
+            // FolderBrowserDialog can return a path ending in a separator, such as a drive root.
+            // Trimming it keeps the join below from doubling it: "D:\" becomes "D:", so the target
+            // is "D:\name.gui".
+            if (targetFolder.Substring(targetFolder.Length - 1) == "\\")
+            {
+                targetFolder = targetFolder.Substring(0, targetFolder.Length - 1);
+            }
+            for (int i = 0; i < myResourceFilesConcerns.Count; i++)
+            {
+                var subFolder = "";
+                if (myResourceFilesConcerns[i].ResourceType == "Gui List")
+                {
+                    subFolder = "liststx";
+                }
+                if (myResourceFilesConcerns[i].ResourceType == "Sound")
+                {
+                    subFolder = "gamedata\\sound";
+                }
+                if (myResourceFilesConcerns[i].ResourceType == "Map")
+                {
+                    subFolder = "base\\mapstx";
+                }
+                if (myResourceFilesConcerns[i].ResourceType == "Particle")
+                {
+                    subFolder = "gamedata\\particle";
+                }
+                if (myResourceFilesConcerns[i].ResourceType == "Video")
+                {
+                    subFolder = "videouncompressed";
+                }
+                var sourcePath = App.ResourceFolder + subFolder + myResourceFilesConcerns[i].FileName;
+                var targetPath = targetFolder + "\\" + myResourceFilesConcerns[i].FileName;
+                if (File.Exists(sourcePath))
+                {
+                    // File.Move on .NET Framework throws if the destination already exists. An
+                    // existing file of the same name is deleted first, so the moved file replaces
+                    // it.
+                    if (File.Exists(targetPath))
+                    {
+                        File.Delete(targetPath);
+                    }
+                    // Only IOException is caught, per file, so one failed move is reported and the
+                    // loop goes on to the next entry. Any other exception, such as
+                    // UnauthorizedAccessException, leaves the loop and skips the rebuild below.
+                    try
+                    {
+                        File.Move(sourcePath, targetPath);
+                    }
+                    catch (IOException ex)
+                    {
+                        MessageBox.Show("Error moving file: " + sourcePath + " with error: " + ex.Message, App.Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    }
+                }
+            }
+            // Files may have been moved, left in place, or failed, so the list is rescanned from
+            // disk rather than trimmed entry by entry.
+            buildListOfFiles();
+            gridResourceFiles.RefreshData();
+        }
+        /// <summary>
+        /// Rebuilds the list from disk. A file is listed only when no record type claims its name.
+        /// Only "*.gui" files are scanned. GetFiles throws DirectoryNotFoundException if a scanned
+        /// folder is missing, and that escapes to the caller.
+        /// </summary>
+        private void buildListOfFiles()
+        {
+            // Cleared rather than replaced, so the grid's ItemsSource keeps pointing at the same
+            // instance.
+            myResourceFilesConcerns.Clear();
+            var listFolder = new DirectoryInfo(App.ResourceFolder + "liststx");
+            var files = listFolder.GetFiles("*.gui");
+            var count = files.Count();
+            var found = false;
+            if (count > 0)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    // The checks are nested so that later lookups run only while no earlier one
+                    // has found the name. The first match stops the chain for this file.
+                    found = false;
+                    // A new reader is created for each file and each check, so every lookup costs
+                    // one construction.
+                    PageRecord pageRecord = new PageRecord();
+                    if (pageRecord.PageNameExists(files[i].Name))
+                    {
+                        found = true;
+                    }
+                    if (!found)
+                    {
+                        ButtonRecord buttonRecord = new ButtonRecord();
+                        if (buttonRecord.ExistsByName(files[i].Name))
+                        {
+                            found = true;
+                        }
+                        if (!found)
+                        {
+                            PictureData2.PictureRecord pictureData = new PictureData2.PictureRecord();
+                            if (pictureData.NameExists(files[i].Name))
+                            {
+                                found = true;
+                            }
+                            if (!found)
+                            {
+                                TextBlockReader textBlockReader = new TextBlockReader();
+                                if (textBlockReader.TextNameExists(files[i].Name))
+                                {
+                                    found = true;
+                                }
+                                if (!found)
+                                {
+                                    WebReader webReader = new WebReader();
+                                    if (webReader.NameExists(files[i].Name))
+                                    {
+                                        found = true;
+                                    }
+                                    if (!found)
+                                    {
+                                        FlashPageRepository flashPages = new FlashPageRepository();
+                                        if (flashPages.FlashNameExists(files[i].Name))
+                                        {
+                                            found = true;
+                                        }
+                                        if (!found)
+                                        {
+                                            GifSettingsStore gifSettings = new GifSettingsStore();
+                                            if (gifSettings.HasGifName(files[i].Name))
+                                            {
+                                                found = true;
+                                            }
+                                            if (!found)
+                                            {
+                                                PictureGallery.PictureRecord pictureGallery = new PictureGallery.PictureRecord();
+                                                if (pictureGallery.ExistsByFileName(files[i].Name))
+                                                {
+                                                    found = true;
+                                                }
+                                                if (!found)
+                                                {
+                                                    // ViewFile and DeleteFile hold the link text shown
+                                                    // in the hyperlink columns. Clicking either one acts
+                                                    // on the grid's selected row.
+                                                    myResourceFilesConcerns.Add(new ResourceEntry { FileName=files[i].Name, ResourceType="Gui List", ViewFile="View", DeleteFile="Delete" });
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            // Each folder below has its own, shorter set of checks. The ResourceType given here is
+            // the key the View, Delete and Move handlers use to choose a subfolder.
+            var secondFolder = new DirectoryInfo(App.ResourceFolder + "videouncompressed");
+            files = secondFolder.GetFiles("*.gui");
+            count = files.Count();
+            if (count > 0)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    found = false;
+                    VideoReader videoReader = new VideoReader();
+                    if (videoReader.NameExists(files[i].Name))
+                    {
+                        found = true;
+                    }
+                    if (!found)
+                    {
+                        NameFilterTen nameFilter = new NameFilterTen();
+                        if (nameFilter.NameExists(files[i].Name))
+                        {
+                            found = true;
+                        }
+                        if (!found)
+                        {
+                            myResourceFilesConcerns.Add(new ResourceEntry { FileName = files[i].Name, ResourceType = "Sound", ViewFile = "View", DeleteFile = "Delete" });
+                        }
+                    }
+                }
+            }
+            var thirdFolder = new DirectoryInfo(App.ResourceFolder + "gamedata\\sound");
+            files = thirdFolder.GetFiles("*.gui");
+            count = files.Count();
+            if (count > 0)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    found = false;
+                    FlashPageRepository flashPages = new FlashPageRepository();
+                    if (flashPages.FileNameExists(files[i].Name))
+                    {
+                        found = true;
+                    }
+                    if (!found)
+                    {
+                        myResourceFilesConcerns.Add(new ResourceEntry { FileName = files[i].Name, ResourceType = "Map", ViewFile = "View", DeleteFile = "Delete" });
+                    }
+                }
+            }
+            var fourthFolder = new DirectoryInfo(App.ResourceFolder + "gamedata\\particle");
+            files = fourthFolder.GetFiles("*.gui");
+            count = files.Count();
+            if (count > 0)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    found = false;
+                    GifSettingsStore gifSettings = new GifSettingsStore();
+                    if (gifSettings.HasPageName(files[i].Name))
+                    {
+                        found = true;
+                    }
+                    if (!found)
+                    {
+                        myResourceFilesConcerns.Add(new ResourceEntry { FileName = files[i].Name, ResourceType = "Particle", ViewFile = "View", DeleteFile = "Delete" });
+                    }
+                }
+            }
+            var fifthFolder = new DirectoryInfo(App.ResourceFolder + "base\\mapsuncompressed");
+            files = fifthFolder.GetFiles("*.gui");
+            count = files.Count();
+            if (count > 0)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    found = false;
+                    TextBlockReader textBlockReader = new TextBlockReader();
+                    if (textBlockReader.FileNameExists(files[i].Name))
+                    {
+                        found = true;
+                    }
+                    if (!found)
+                    {
+                        myResourceFilesConcerns.Add(new ResourceEntry { FileName = files[i].Name, ResourceType = "Video", ViewFile = "View", DeleteFile = "Delete" });
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// The list is filled before it is bound, so the grid shows the first scan without needing
+        /// a refresh.
+        /// </summary>
+        private void frmResourceCleanup_Loaded(object sender, RoutedEventArgs e)
+        {
+            buildListOfFiles();
+            gridResourceFiles.ItemsSource = myResourceFilesConcerns;
+        }
+        /// <summary>
+        /// The commands must exist before any window is built, because the XAML resolves them
+        /// through x:Static.
+        /// </summary>
+        static frmResourceCleanup()
+        {
+            DeleteAllCmd = new RoutedCommand();
+            MoveToFolderCmd = new RoutedCommand();
+        }
+    }
+}
