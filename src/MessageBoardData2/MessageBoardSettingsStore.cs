@@ -10,6 +10,9 @@ using taldeLin;
 
 namespace MessageBoardData2
 {
+    // The class taldeLin.App, which the global namespace App would hide here.
+    using App = taldeLin.App;
+
     /// <summary>
     /// Holds one row of tbMessageBoards in fields. A Query method opens a reader, LoadFromReader
     /// copies the next row into the fields, and Save writes the fields back through a data adapter.

@@ -6,6 +6,9 @@ using taldeLin;
 
 namespace PageEditor 
 {
+    // The class taldeLin.App, which the global namespace App would hide here.
+    using App = taldeLin.App;
+
     /// <summary>
     /// Holds one row of the Buttons table. Load it through one of the query methods and then
     /// LoadFromReader, or fill the properties by hand. Save writes it back. One reader is kept in

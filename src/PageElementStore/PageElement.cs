@@ -6,6 +6,9 @@ using taldeLin;
 
 namespace PageElementStore
 {
+    // The class taldeLin.App, which the global namespace App would hide here.
+    using App = taldeLin.App;
+
 	/// <summary>
 	/// エレメント
 	/// </summary>

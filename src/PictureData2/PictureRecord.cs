@@ -6,6 +6,9 @@ using System.Text;
 
 namespace PictureData2
 {
+    // The class taldeLin.App, which the global namespace App would hide here.
+    using App = taldeLin.App;
+
     /// <summary>
     /// One picture row of the Pictures table. The properties hold the values of the current row. A
     /// Load method opens a reader, ReadRecord copies one row into the properties, and Save writes

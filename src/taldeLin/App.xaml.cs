@@ -23,6 +23,9 @@ namespace taldeLin
         public static string ResourceFolder = ""; //Resources folder
         public static double MMperPixel = 0.26458333333333334; //a pixel = 0.26458333333333334 mm
         public static bool KeepAspectRatio = true;
+        public static string ResourceSubName = "\\"; //Separator between the resources folder and a file name in it
+        public static string DialogButtonText_View = "View";
+        public static string LicenseCheckWebURL = taldeLin.Properties.Settings.Default.LicenseCheckWebURL; //Licence server of the online check
 
         //latest directories used
         public static string LatestOutputFolder = "";
@@ -183,7 +186,7 @@ namespace taldeLin
                 if (Registered == true)
                 {
                     LicenseHardwareID = License.Status.License_HardwareID;
-                    if (LicenseHardwareID != License.Status.GetPCID(true, true, false, false))
+                    if (LicenseHardwareID != License.Status.GetHardwareID(true, true, false, false))
                     {
                         Registered = false;
                     }

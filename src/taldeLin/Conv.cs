@@ -3,8 +3,6 @@ using System;
 using System.Windows.Data;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Grid.Hierarchy;
-using DevExpress.Xpf.Editors.Internal;
 using MaskType = DevExpress.Xpf.Editors.MaskType;
 using System.Windows;
 using System.Windows.Controls;

@@ -97,10 +97,7 @@ namespace taldeLin
                     }
                     if (e == ElementTypes.Video)
                     {
-                        // Video is the only type here looked up through GetVideoDataIndex rather
-                        // than a Find...Index method. It is indexed into VideoList the same way as
-                        // the others.
-                        int inx1 = GetVideoDataIndex(ElementList[i].ElementID);
+                        int inx1 = FindVideoIndex(ElementList[i].ElementID);
 
                         string s = Localization.LicenseManager2.DecryptStringAt(79856) + ElementList[i].ElementID.ToString();
 
@@ -293,7 +290,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                RefreshGifProperty(ElementList[i].ElementID);
+                LoadGifProperties(ElementList[i].ElementID);
             }
             if (ElementList[i].ElementType == ElementTypes.MessageBoard)
             {

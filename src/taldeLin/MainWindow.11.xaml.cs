@@ -6,12 +6,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Shapes;
-using DevExpress.Xpf.Layout.Core;
 using DevExpress.Xpf.Bars;
 using CefSharp;
 using CefSharp.Wpf;
 using DevExpress.Xpf.Core;
-using static taldeLin.DataClass;
 using Localization;
 
 namespace taldeLin
@@ -152,7 +150,7 @@ namespace taldeLin
 			propertyDefinition.SetBinding(DevExpress.Xpf.PropertyGrid.PropertyDefinitionBase.IsReadOnlyProperty, new Binding(LicenseManager2.DecryptStringAt(110458))
 			{
 				ElementName = (LicenseManager2.DecryptStringAt(109866)),
-				Converter = new BoolInverseConverter()
+				Converter = new InverseBooleanConverter()
 			});
 			propertyDefinition.EditSettings = textEditSettings;
 			propertyDefinition.PostOnEditValueChanged = true;
@@ -183,7 +181,7 @@ namespace taldeLin
 			propertyDefinition.SetBinding(DevExpress.Xpf.PropertyGrid.PropertyDefinitionBase.IsReadOnlyProperty, new Binding(LicenseManager2.DecryptStringAt(110836))
 			{
 				ElementName = (LicenseManager2.DecryptStringAt(109866)),
-				Converter = new BoolInverseConverter()
+				Converter = new InverseBooleanConverter()
 			});
 			propertyDefinition.EditSettings = buttonEditSettings;
 			propertyDefinition.PostOnEditValueChanged = true;
@@ -201,7 +199,7 @@ namespace taldeLin
 			propertyDefinition.SetBinding(DevExpress.Xpf.PropertyGrid.PropertyDefinitionBase.IsReadOnlyProperty, new Binding(LicenseManager2.DecryptStringAt(110836))
 			{
 				ElementName = (LicenseManager2.DecryptStringAt(109866)),
-				Converter = new BoolInverseConverter()
+				Converter = new InverseBooleanConverter()
 			});
 			propertyDefinition.EditSettings = spinEditSettings;
 			propertyDefinition.PostOnEditValueChanged = true;

@@ -77,7 +77,7 @@ namespace taldeLin
             // binding feeds the same value through BoolInverseConverter into AllowDefaultButton.
             // Both depend on the selected object, which this method clears first and assigns last.
             propdef.SetBinding(PropertyDefinition.IsReadOnlyProperty, new Binding { Path = new PropertyPath(nameof(PropertyElement.SelectedObject)), ElementName = nameof(PropertyElement) });
-            shape_timeSetting_ES.SetBinding(ButtonEditSettings.AllowDefaultButtonProperty, new Binding { Path = new PropertyPath(nameof(PropertyElement.SelectedObject)), ElementName = nameof(PropertyElement), Converter = new BoolInverseConverter() });
+            shape_timeSetting_ES.SetBinding(ButtonEditSettings.AllowDefaultButtonProperty, new Binding { Path = new PropertyPath(nameof(PropertyElement.SelectedObject)), ElementName = nameof(PropertyElement), Converter = new InverseBooleanConverter() });
             propdef.EditSettings = shape_timeSetting_ES;
             PropertyElement.PropertyDefinitions.Add(propdef);
 

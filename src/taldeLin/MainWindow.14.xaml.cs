@@ -97,7 +97,7 @@ namespace taldeLin
 
             // A negative index leaves SelectedObject null, so the grid shows the rows without any
             // item behind them.
-            int nIndex = GetVideoIndex(e);
+            int nIndex = FindVideoIndex(e);
             if (nIndex >= 0)
             {
                 PropertyElement.SelectedObject = VideoList[nIndex];

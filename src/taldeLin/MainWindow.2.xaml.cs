@@ -20,10 +20,8 @@ using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.PropertyGrid;
 
-using taldeLin.BackupData;
-using taldeLin.Dialogs;
 using taldeLin.DataClass;
-using taldeLin.DataBinding;
+using betniTwlSoebEgbH6i;
 
 namespace taldeLin
 {
@@ -94,7 +92,7 @@ namespace taldeLin
                 {
                     App.Registered = false;
                 }
-                if (App.LicenseHardwareID == License.Status.GetThisMachineHardwareID(true, true, false, false))
+                if (App.LicenseHardwareID == License.Status.GetHardwareID(true, true, false, false))
                 {
                     App.Registered = true;
                 }
@@ -117,6 +115,14 @@ namespace taldeLin
                     MessageBox.Show("Your license is not activated yet. Please activate your license first.", App.Title, MessageBoxButton.OK, MessageBoxImage.Information);
                 }
             }
+        }
+
+        // After an offline activation the licence file is loaded and checked again as at start,
+        // and the activate item stays shown while the licence is refused.
+        private void OnActivationCompleted(object sender, EventArgs e)
+        {
+            App.DoLoadLicense();
+            bHelpActivate.IsVisible = !App.Registered;
         }
 
         private void OnOpenHelpClick(object sender, DevExpress.Xpf.Bars.ItemClickEventArgs e)
@@ -237,7 +243,7 @@ namespace taldeLin
                 App.Connection.Open();
 
                 //Load And Check Project Data
-                LoadEngineData();
+                CheckDatabaseSchema();
                 LoadProjectData();
 
                 if (projectData.Password.Length>0)

@@ -9,7 +9,6 @@ using System.Runtime.CompilerServices;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Grid.TreeList;
 using WpfAnimatedGif;
 using CefSharp;
 using System.Windows.Threading;

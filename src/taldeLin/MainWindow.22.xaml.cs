@@ -1,15 +1,11 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using static taldeLin.Utilities;
-using static taldeLin.Defines;
 using static System.Windows.SystemParameters;
 using taldeLin.DataClass;
 using System.Windows.Media.Animation;
-using static taldeLin.BlurEffect;
 using System.Windows.Controls.Primitives;
 using System.ComponentModel;
-using ColorPicker;
 
 
 namespace taldeLin
@@ -19,15 +15,6 @@ namespace taldeLin
     /// </summary>
     public partial class MainWindow
     {
-        /// <summary>
-        /// Buttons are matched to modules by ButtonID alone, so two entries sharing an ID would
-        /// both be relabeled or unlinked together.
-        /// </summary>
-        public BindingList<ButtonData> ButtonList; // 버튼관리목록
-        public BindingList<PictureGalleryModuleData> PictureGalleryModuleList; // 이미지뷰어 모듈 목록
-        public BindingList<VideoGalleryModuleData> VideoGalleryModuleList; // 동영상뷰어 모듈 목록
-        public BindingList<WebModuleData> WebModuleList; // 웹서핑 모듈 목록
-        public BindingList<MessageBoardModuleData> MessageBoardModuleList; // 필기장 모듈 목록
 
         // 모듈이 처리하는 버튼에 모듈이름 지정
         void AssignPictureGalleryModuleName(int moduleId, string moduleName)

@@ -151,7 +151,7 @@ namespace taldeLin
                     // background unchanged.
                     if (strID == LicenseManager2.DecryptStringAt(111116))
                     {
-                        if (currentPage.BackMode == ElementBackModes.BackColor)
+                        if (currentPage.BackMode == ElementBackModes.SingleColor)
                         {
                             cvPage.Background = new SolidColorBrush(currentPage.BackColor);
                         }
@@ -193,7 +193,7 @@ namespace taldeLin
                     // modes the colour is stored but not shown.
                     if (strID == LicenseManager2.DecryptStringAt(1018))
                     {
-                        if (currentPage.BackMode == ElementBackModes.BackColor)
+                        if (currentPage.BackMode == ElementBackModes.SingleColor)
                         {
                             // The new colour is taken from the event rather than the model, so
                             // e.NewValue must be a Color or the cast throws.
@@ -245,7 +245,7 @@ namespace taldeLin
                     // the background as it is.
                     if (oElement is Border)
                     {
-                        if (ButtonList[pidx].BackMode == ElementBackModes.BackColor)
+                        if (ButtonList[pidx].BackMode == ElementBackModes.SingleColor)
                         {
                             (oElement as Border).Background = new SolidColorBrush(ButtonList[pidx].BackColor);
                         }
@@ -277,7 +277,7 @@ namespace taldeLin
                 // BackColor mode.
                 if (strID == LicenseManager2.DecryptStringAt(1018))
                 {
-                    if (ButtonList[pidx].BackMode == ElementBackModes.BackColor)
+                    if (ButtonList[pidx].BackMode == ElementBackModes.SingleColor)
                     {
                         string strObjName = LicenseManager2.DecryptStringAt(79612) + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
                         object oElement = this.FindName(strObjName);
@@ -577,7 +577,7 @@ namespace taldeLin
                     object oElement = this.FindName(strObjName);
                     if (oElement is Border)
                     {
-                        if (TextBlockList[pidx].BackMode == ElementBackModes.BackColor)
+                        if (TextBlockList[pidx].BackMode == ElementBackModes.SingleColor)
                         {
                             (oElement as Border).Background = new SolidColorBrush(TextBlockList[pidx].BackColor);
                         }
@@ -607,7 +607,7 @@ namespace taldeLin
                 }
                 if (strID == LicenseManager2.DecryptStringAt(1018))
                 {
-                    if (TextBlockList[pidx].BackMode == ElementBackModes.BackColor)
+                    if (TextBlockList[pidx].BackMode == ElementBackModes.SingleColor)
                     {
                         string strObjName = LicenseManager2.DecryptStringAt(79918) + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
                         object oElement = this.FindName(strObjName);
@@ -866,7 +866,7 @@ namespace taldeLin
                     object oElement = this.FindName(strObjName);
                     if (oElement is Border)
                     {
-                        if (WebList[pidx].BackMode == ElementBackModes.BackColor)
+                        if (WebList[pidx].BackMode == ElementBackModes.SingleColor)
                         {
                             (oElement as Border).Background = new SolidColorBrush(WebList[pidx].BackColor);
                         }
@@ -896,7 +896,7 @@ namespace taldeLin
                 }
                 if (strID == LicenseManager2.DecryptStringAt(1018))
                 {
-                    if (WebList[pidx].BackMode == ElementBackModes.BackColor)
+                    if (WebList[pidx].BackMode == ElementBackModes.SingleColor)
                     {
                         string strObjName = LicenseManager2.DecryptStringAt(80124) + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
                         object oElement = this.FindName(strObjName);
@@ -1026,7 +1026,7 @@ namespace taldeLin
                     object oElement = this.FindName(strObjName);
                     if (oElement is Border)
                     {
-                        if (FlashList[pidx].BackMode == ElementBackModes.BackColor)
+                        if (FlashList[pidx].BackMode == ElementBackModes.SingleColor)
                         {
                             (oElement as Border).Background = new SolidColorBrush(FlashList[pidx].BackColor);
                         }
@@ -1056,7 +1056,7 @@ namespace taldeLin
                 }
                 if (strID == LicenseManager2.DecryptStringAt(1018))
                 {
-                    if (FlashList[pidx].BackMode == ElementBackModes.BackColor)
+                    if (FlashList[pidx].BackMode == ElementBackModes.SingleColor)
                     {
                         string strObjName = LicenseManager2.DecryptStringAt(80240) + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
                         object oElement = this.FindName(strObjName);
@@ -1185,7 +1185,7 @@ namespace taldeLin
                     object oElement = this.FindName(strObjName);
                     if (oElement is Border)
                     {
-                        if (GifList[pidx].BackMode == ElementBackModes.BackColor)
+                        if (GifList[pidx].BackMode == ElementBackModes.SingleColor)
                         {
                             (oElement as Border).Background = new SolidColorBrush(GifList[pidx].BackColor);
                         }
@@ -1215,7 +1215,7 @@ namespace taldeLin
                 }
                 if (strID == LicenseManager2.DecryptStringAt(1018))
                 {
-                    if (GifList[pidx].BackMode == ElementBackModes.BackColor)
+                    if (GifList[pidx].BackMode == ElementBackModes.SingleColor)
                     {
                         string strObjName = LicenseManager2.DecryptStringAt(80596) + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
                         object oElement = this.FindName(strObjName);
@@ -1344,7 +1344,7 @@ namespace taldeLin
                     object oElement = this.FindName(strObjName);
                     if (oElement is Border)
                     {
-                        if (MessageBoardList[pidx].BackMode == ElementBackModes.BackColor)
+                        if (MessageBoardList[pidx].BackMode == ElementBackModes.SingleColor)
                         {
                             (oElement as Border).Background = new SolidColorBrush(MessageBoardList[pidx].BackColor);
                         }
@@ -1374,7 +1374,7 @@ namespace taldeLin
                 }
                 if (strID == LicenseManager2.DecryptStringAt(1018))
                 {
-                    if (MessageBoardList[pidx].BackMode == ElementBackModes.BackColor)
+                    if (MessageBoardList[pidx].BackMode == ElementBackModes.SingleColor)
                     {
                         string strObjName = LicenseManager2.DecryptStringAt(80356) + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
                         object oElement = this.FindName(strObjName);

@@ -1,9 +1,6 @@
 using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Editors;
-using taldeLin.Component;
 using taldeLin.DataClass;
-using taldeLin.Function;
-using taldeLin.Pages;
 using Microsoft.Win32;
 using System.Data.SQLite;
 using System.Windows;
@@ -16,6 +13,7 @@ using PictureData2;
 using App.Gifs;
 using FlashPages.Data;
 using MessageBoardData2;
+using PageEditor.Data;
 
 namespace taldeLin
 {
@@ -832,7 +830,7 @@ namespace taldeLin
                 else
                 {
                     WebReader oExport = new WebReader();
-                    oExport.QueryByWebAndPage(clipboardState.ElementID, clipboardState.GetSourcePageID());
+                    oExport.QueryPageInWeb(clipboardState.ElementID, clipboardState.GetSourcePageID());
 
                     // A false result means no stored web view row, which leads to the warning.
                     if (!oExport.LoadFromReader())

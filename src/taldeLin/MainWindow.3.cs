@@ -197,7 +197,7 @@ namespace taldeLin
             var bind = new Binding();
             bind.Path = new PropertyPath("IsChecked");
             bind.ElementName = "cbTransparent";
-            bind.Converter = new DevExpress.Xpf.Core.BoolInverseConverter();
+            bind.Converter = new InverseBooleanConverter();
             pd.SetBinding(DevExpress.Xpf.PropertyGrid.PropertyDefinitionBase.IsReadOnlyProperty, bind);
 
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -219,7 +219,7 @@ namespace taldeLin
             bind = new Binding();
             bind.Path = new PropertyPath("IsChecked");
             bind.ElementName = "cbTransparent";
-            bind.Converter = new DevExpress.Xpf.Core.BoolInverseConverter();
+            bind.Converter = new InverseBooleanConverter();
             pd.SetBinding(DevExpress.Xpf.PropertyGrid.PropertyDefinitionBase.IsReadOnlyProperty, bind);
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);

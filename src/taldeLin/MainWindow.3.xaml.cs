@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using taldeLin.DataClass;
+using PageEditor.Data;
 
 namespace taldeLin
 {
@@ -161,8 +162,8 @@ namespace taldeLin
         {
             this.WebList.Clear();
             WebReader ObjStudioItem = new WebReader();
-            ObjStudioItem.LoadByPageId(intPageID);
-            while (ObjStudioItem.ReadRecord() == true)
+            ObjStudioItem.QueryPage(intPageID);
+            while (ObjStudioItem.LoadFromReader() == true)
             {
                 this.WebList.Add(new taldeLin.DataClass.WebData()
                 {

@@ -27,7 +27,7 @@ namespace taldeLin
 
             Border psBgBdr = new Border();
             psBgBdr.Name = "BackgroundElement_" + WebList[i].WebID.ToString();
-            if (WebList[i].BackMode == ElementBackModes.SolidColor) psBgBdr.Background = new SolidColorBrush(WebList[i].BackColor);
+            if (WebList[i].BackMode == ElementBackModes.SingleColor) psBgBdr.Background = new SolidColorBrush(WebList[i].BackColor);
             // The gradient runs from GradientColor1 to GradientColor2 at an angle of 30 degrees.
             // The same angle is used for every element type.
             if (WebList[i].BackMode == ElementBackModes.GradientColor) psBgBdr.Background = new LinearGradientBrush(WebList[i].GradientColor1, WebList[i].GradientColor2, 30);
@@ -159,7 +159,7 @@ namespace taldeLin
 
             Border psBgBdr = new Border();
             psBgBdr.Name = "BackgroundElement_" + FlashList[i].FlashID.ToString();
-            if (FlashList[i].BackMode == ElementBackModes.SolidColor) psBgBdr.Background = new SolidColorBrush(FlashList[i].BackColor);
+            if (FlashList[i].BackMode == ElementBackModes.SingleColor) psBgBdr.Background = new SolidColorBrush(FlashList[i].BackColor);
             if (FlashList[i].BackMode == ElementBackModes.GradientColor) psBgBdr.Background = new LinearGradientBrush(FlashList[i].GradientColor1, FlashList[i].GradientColor2, 30);
             if (FlashList[i].BackMode == ElementBackModes.Picture)
             {
@@ -298,7 +298,7 @@ namespace taldeLin
             // fill is therefore clipped to the rounded corners together with the content.
             InkCanvas inkCanvas_MessageBoard = new InkCanvas();
             inkCanvas_MessageBoard.Name = "Board_" + MessageBoardList[i].MessageBoardID.ToString();
-            if (MessageBoardList[i].BackMode == ElementBackModes.SolidColor) inkCanvas_MessageBoard.Background = new SolidColorBrush(MessageBoardList[i].BackColor);
+            if (MessageBoardList[i].BackMode == ElementBackModes.SingleColor) inkCanvas_MessageBoard.Background = new SolidColorBrush(MessageBoardList[i].BackColor);
             if (MessageBoardList[i].BackMode == ElementBackModes.GradientColor) inkCanvas_MessageBoard.Background = new LinearGradientBrush(MessageBoardList[i].GradientColor1, MessageBoardList[i].GradientColor2, 30);
             if (MessageBoardList[i].BackMode == ElementBackModes.Picture)
             {
@@ -393,7 +393,7 @@ namespace taldeLin
 
             Border psBgBdr = new Border();
             psBgBdr.Name = "BackgroundElement_" + GifList[i].GifID.ToString();
-            if (GifList[i].BackMode == ElementBackModes.SolidColor) psBgBdr.Background = new SolidColorBrush(GifList[i].BackColor);
+            if (GifList[i].BackMode == ElementBackModes.SingleColor) psBgBdr.Background = new SolidColorBrush(GifList[i].BackColor);
             if (GifList[i].BackMode == ElementBackModes.GradientColor) psBgBdr.Background = new LinearGradientBrush(GifList[i].GradientColor1, GifList[i].GradientColor2, 30);
             if (GifList[i].BackMode == ElementBackModes.Picture)
             {

@@ -19,6 +19,8 @@ using PageEditor;
 using FlashPages.Data;
 using App.Gifs;
 using MessageBoardData2;
+using PageEditor.Data;
+using betniTwlSoebEgbH6i;
 using PictureRecord = PictureData2.PictureRecord;
 using GalleryPictureRecord = PictureGallery.PictureRecord;
 
@@ -236,7 +238,7 @@ namespace taldeLin
                     }
 
                     PageRecord tmpPageFM = new PageRecord();
-                    tmpPageFM.OpenById(FolderPageList[i].FolderPageID);
+                    tmpPageFM.QueryByPageId(FolderPageList[i].FolderPageID);
                     // A page whose ID has no row is skipped silently. The reader is closed either
                     // way.
                     if (tmpPageFM.LoadPage() == true)
@@ -258,7 +260,7 @@ namespace taldeLin
         private void SavePage(int paramPageID)
         {
             PageRecord tmpPageFM = new PageRecord();
-            tmpPageFM.OpenById(paramPageID);
+            tmpPageFM.QueryByPageId(paramPageID);
             if (tmpPageFM.LoadPage() == true)
             {
                 tmpPageFM.SetIsNew(false);
@@ -294,7 +296,7 @@ namespace taldeLin
             // Every child-table save replaces the page's rows wholesale. It deletes them all, then
             // reinserts one row per item in the list, keeping each item's own ID.
             ButtonRecord tmpButton = new ButtonRecord();
-            tmpButton.DeleteByPage(paramPageID);
+            tmpButton.DelPageRecords(paramPageID);
             tmpButton = null;
 
             int i;
@@ -491,7 +493,7 @@ namespace taldeLin
         private void SaveWebs(int paramPageID)
         {
             WebReader tmpWeb = new WebReader();
-            tmpWeb.DeleteByPage(paramPageID);
+            tmpWeb.ExecuteForId(paramPageID);
 
             int i;
             for (i = 0; i < WebList.Count; ++i)

@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.Data.SQLite;
 using System.Windows;
 using System.Windows.Threading;
-using DevExpress.Data;
 using DevExpress.Xpf.Grid;
 using taldeLin.DataClass;
 using ButtonModules;

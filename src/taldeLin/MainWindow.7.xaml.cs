@@ -618,7 +618,7 @@ namespace taldeLin
             // of this method.
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
             PageRecord oDbPage = new PageRecord();
-            oDbPage.GetPage(intPageID);
+            oDbPage.QueryByPageId(intPageID);
             string strLinkToPage;
 
             if (oDbPage.LoadPage() == true)
@@ -633,7 +633,7 @@ namespace taldeLin
                 currentPage.GradientColor2 = (System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString(oDbPage.GradientColor2);
                 currentPage.PictureFileName = oDbPage.PictureFileName;
 
-                if (currentPage.BackMode == ElementBackModes.Color)
+                if (currentPage.BackMode == ElementBackModes.SingleColor)
                 {
                     cvPage.Background = new System.Windows.Media.SolidColorBrush(currentPage.BackColor);
                 }

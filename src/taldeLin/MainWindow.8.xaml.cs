@@ -15,7 +15,6 @@ using System.Threading;
 using DevExpress.Xpf.Core;
 using Microsoft.Win32;
 using DevExpress.Xpf.Docking;
-using DevExpress.Xpf.Docking.Base;
 
 //加這2個Dll
 using CefSharp;

@@ -5,12 +5,10 @@ using System.Windows.Controls.Primitives;
 using DevExpress.Xpf.Grid;
 using taldeLin.DataClass;
 using WpfAnimatedGif;
-using taldeLin.EditClass;
 using System.Windows.Interop;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Editors;
 using System.Data.SQLite;
-using DevExpress.Xpf.Docking.Base;
 
 namespace taldeLin
 {

@@ -8,6 +8,7 @@ using DevExpress.Xpf.Docking;
 using taldeLin.DataClass;
 using Microsoft.Win32;
 using Folders;
+using betniTwlSoebEgbH6i;
 
 namespace taldeLin
 {

@@ -59,7 +59,7 @@ namespace taldeLin {
             border.Name = ResourceStrings.StringTable.DecryptStringAt(79612) + ButtonList[index].ButtonID.ToString();
             // A back mode other than the three handled here leaves Background unset, so the border
             // has no fill.
-            if (ButtonList[index].BackMode == ElementBackModes.SolidColor)
+            if (ButtonList[index].BackMode == ElementBackModes.SingleColor)
             {
                 border.Background = new SolidColorBrush(ButtonList[index].BackColor);
             }
@@ -332,7 +332,7 @@ namespace taldeLin {
             int index = TextBlockList.Count - 1;
             Border border = new Border();
             border.Name = ResourceStrings.StringTable.DecryptStringAt(79918) + TextBlockList[index].TextBlockID.ToString();
-            if (TextBlockList[index].BackMode == ElementBackModes.SolidColor)
+            if (TextBlockList[index].BackMode == ElementBackModes.SingleColor)
             {
                 border.Background = new SolidColorBrush(TextBlockList[index].BackColor);
             }

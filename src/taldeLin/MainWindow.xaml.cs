@@ -17,12 +17,9 @@ using WpfAnimatedGif;
 using CefSharp;
 using CefSharp.Wpf;
 
-using DevExpress.Data.Filtering;
-using DevExpress.Data.Filtering.Exceptions;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.PropertyGrid;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Grid.LookUp;
 using DevExpress.Xpf.Editors;
 
 using App.Editor;
@@ -182,7 +179,7 @@ namespace taldeLin
             // This hardware check runs after the online branch and overwrites App.Registered in
             // every case, so the product ID and activation-code checks above only decide whether
             // the background check starts.
-            if (App.LicenseHardwareID == License.Status.GetLocalCode(true, true, false, false))
+            if (App.LicenseHardwareID == License.Status.GetHardwareID(true, true, false, false))
             {
                 App.Registered = true;
             }
@@ -225,7 +222,7 @@ namespace taldeLin
         {
             string curTimeTicks = DateTime.Now.Ticks.ToString();
 
-            string licenseLocalHardwareID = License.Status.GetLocalCode(true, true, false, false);
+            string licenseLocalHardwareID = License.Status.GetHardwareID(true, true, false, false);
             string productVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             productVersion = productVersion.Substring(0, productVersion.Length - 2);
 

@@ -7,10 +7,8 @@ using DevExpress.Xpf.PropertyGrid;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Editors.Settings;
 using DevExpress.Xpf.Bars;
-using DevExpress.Utils;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
-using DevExpress.Data;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using System.Windows.Controls.Primitives;
@@ -19,14 +17,12 @@ using Microsoft.Win32;
 using System.IO;
 using System.Security;
 using System.Security.Cryptography;
-using DevExpress.Xpf.Core.Native;
 using System.Windows.Media.TextFormatting;
 using DevExpress.Xpf.Docking;
 using System.Windows.Media.Media3D;
 using System.Reflection.Emit;
 using CefSharp;
 using DevExpress.Xpf.Core;
-using ZENLELIA;
 
 namespace taldeLin {
     public partial class MainWindow : Window {
@@ -277,7 +273,7 @@ namespace taldeLin {
             // unlocks them live, without rebuilding the grid.
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128168)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -288,7 +284,7 @@ namespace taldeLin {
             pd.EditSettings = new TextEditSettings { MaxLength = 128 };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128168)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -299,7 +295,7 @@ namespace taldeLin {
             pd.EditSettings = new TextEditSettings { MaxLength = 128 };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128168)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -312,7 +308,7 @@ namespace taldeLin {
             pd.EditSettings = new PasswordBoxEditSettings { };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128168)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -333,7 +329,7 @@ namespace taldeLin {
             // above, so the two groups of connection fields lock and unlock independently.
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -351,7 +347,7 @@ namespace taldeLin {
             };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -363,7 +359,7 @@ namespace taldeLin {
             // group.
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -375,7 +371,7 @@ namespace taldeLin {
             pd.EditSettings = new ComboBoxEditSettings { ItemsSource = FindResource(Localization.LicenseManager2.DecryptStringAt(129220)), IsTextEditable = false };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.Description = Localization.LicenseManager2.DecryptStringAt(129280);
             pd.PostOnEditValueChanged = true;
@@ -387,7 +383,7 @@ namespace taldeLin {
             pd.EditSettings = new TextEditSettings { MaxLength = 128 };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -399,7 +395,7 @@ namespace taldeLin {
             pd.EditSettings = new PasswordBoxEditSettings { };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -410,7 +406,7 @@ namespace taldeLin {
             pd.EditSettings = new TextEditSettings { MaxLength = 128 };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -421,7 +417,7 @@ namespace taldeLin {
             pd.EditSettings = new TextEditSettings { MaxLength = 128 };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -432,7 +428,7 @@ namespace taldeLin {
             pd.EditSettings = new TextEditSettings { MaxLength = 128 };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -443,7 +439,7 @@ namespace taldeLin {
             pd.EditSettings = new TextEditSettings { MaxLength = 128 };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -454,7 +450,7 @@ namespace taldeLin {
             pd.EditSettings = new TextEditSettings { MaxLength = 128 };
             pd.SetBinding(PropertyDefinitionBase.IsReadOnlyProperty, new Binding(Localization.LicenseManager2.DecryptStringAt(128814)) {
                 ElementName = Localization.LicenseManager2.DecryptStringAt(109866),
-                Converter = new BoolInverseConverter()
+                Converter = new InverseBooleanConverter()
             });
             pd.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(pd);

@@ -14,11 +14,8 @@ using System.Windows.Shapes;
 using System.Media;
 
 using DevExpress.Xpf.Core;
-using DevExpress.Data;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Grid.Hierarchy;
 using DevExpress.Xpf.Editors;
-using DevExpress.Data.Filtering;
 using DevExpress.Xpf.PropertyGrid;
 
 using System.Runtime.CompilerServices;
@@ -393,9 +390,9 @@ namespace taldeLin
 
             DataClass.FolderPageData aItem = treePage.SelectedItem as DataClass.FolderPageData;
 
-            // The home page gets no folder or page menu. The event is marked handled and the menu
+            // The project root gets no folder or page menu. The event is marked handled and the menu
             // items are left alone.
-            if (aItem.FolderPageType == FolderPageTypes.PageHome)
+            if (aItem.FolderPageType == FolderPageTypes.Project)
             {
                 e.Handled = true;
                 return;

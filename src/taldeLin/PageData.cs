@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using MELTETIX.Designer;
-using MELTETIX.Common;
 using System.ComponentModel;
 
 namespace taldeLin

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Media;
 using DevExpress.Xpf.Grid;
 using System.ComponentModel;
-using MELTETIX.Designer;
-using MELTETIX.Common;
 
 namespace taldeLin
 {

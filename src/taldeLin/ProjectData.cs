@@ -95,11 +95,11 @@ namespace taldeLin
                     _HomePageID = value;
                     _HomePageName = "";
 
-                    var DbAccess = new PageAccess.PageRecord();
+                    var DbAccess = new betniTwlSoebEgbH6i.PageRecord();
 
                     // Each set opens and closes its own reader, so assigning the ID in a loop
                     // costs one database query per assignment.
-                    DbAccess.OpenForRead(_HomePageID);
+                    DbAccess.QueryByPageId(_HomePageID);
 
                     if (DbAccess.LoadPage())
                     {
@@ -337,8 +337,8 @@ namespace taldeLin
                     _IdlePageID = value;
                     _IdlePageName = "";
 
-                    var DbAccess = new PageAccess.PageRecord();
-                    DbAccess.OpenForRead(_IdlePageID);
+                    var DbAccess = new betniTwlSoebEgbH6i.PageRecord();
+                    DbAccess.QueryByPageId(_IdlePageID);
 
                     if (DbAccess.LoadPage())
                     {

@@ -14,6 +14,8 @@ using App.Gifs;
 using FlashPages.Data;
 using MessageBoardData2;
 using PageEditor;
+using PageEditor.Data;
+using betniTwlSoebEgbH6i;
 
 namespace taldeLin
 {
@@ -545,7 +547,7 @@ namespace taldeLin
             webs.Clear();
 
             WebReader record = new WebReader();
-            record.QueryByPageId(intPageID);
+            record.QueryPage(intPageID);
             while (record.LoadFromReader())
             {
                 webs.Add(new WebData
@@ -2112,7 +2114,7 @@ namespace taldeLin
             webs.Clear();
 
             WebReader record = new WebReader();
-            record.QueryByPageId(intPageID);
+            record.QueryPage(intPageID);
             while (record.LoadFromReader())
             {
                 webs.Add(new WebData

@@ -8,13 +8,10 @@ using App.Gifs;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
 using FlashPages.Data;
-using NameFilters;
 using PageEditor;
-using Pages;
+using betniTwlSoebEgbH6i;
 using ResourceViewer;
-using TextBlocks;
-using Videos;
-using WebPages;
+using PageEditor.Data;
 namespace taldeLin
 {
     public partial class frmResourceCleanup : Window
@@ -295,7 +292,7 @@ namespace taldeLin
                                 if (!found)
                                 {
                                     WebReader webReader = new WebReader();
-                                    if (webReader.NameExists(files[i].Name))
+                                    if (webReader.ExistsByName(files[i].Name))
                                     {
                                         found = true;
                                     }

@@ -19,5 +19,12 @@ namespace App.Editor
         {
             zOrder = e;
         }
+        /// <summary>
+        /// Copy stores the page an element is copied from with SetZOrder; paste reads it here.
+        /// </summary>
+        public int GetSourcePageID()
+        {
+            return GetZOrder();
+        }
     }
 }

@@ -158,6 +158,15 @@ internal class FlashPageRepository : IDisposable
 	}/*DeleteById*/
 
 	/// <summary>
+	/// Removes the Flash elements of one page and returns how many rows went.
+	/// </summary>
+	public int DeleteByPage(int pageId){
+		SQLiteCommand command = new SQLiteCommand("DELETE FROM TSOP_PlayerFlash WHERE PageID = @PageID", taldeLin.App.Connection);
+		command.Parameters.AddWithValue("@PageID", pageId);
+		return command.ExecuteNonQuery();
+	}
+
+	/// <summary>
 	/// Returns the largest ID in the table, or 0 when the table is empty. IFNULL turns the NULL
 	/// from MAX on an empty table into 0. With IDs 3 and 7 stored, the result is 7.
 	/// </summary>

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
+using betniTwlSoebEgbH6i;
 
 namespace taldeLin.DataClass
 {
@@ -157,13 +158,13 @@ namespace taldeLin.DataClass
                 // setter. Because of this, changing the page ID does not raise PropertyChanged for
                 // the name.
                 PageRecord Conn = new PageRecord();
-                Conn.SelectPage(_LinkToPageID);
+                Conn.QueryByPageId(_LinkToPageID);
                 if(Conn.LoadPage())
                 {
                     _LinkToPageName = Conn.PageName;
                 }
                 // The reader is closed whether or not a page was found, so a failed lookup still
-                // releases it. An exception thrown by SelectPage or LoadPage would skip this call.
+                // releases it. An exception thrown by QueryByPageId or LoadPage would skip this call.
                 Conn.CloseReader();
             }
         }
