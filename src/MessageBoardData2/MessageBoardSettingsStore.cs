@@ -343,6 +343,16 @@ namespace MessageBoardData2
         }
 
         /// <summary>
+        /// Opens the message boards of one page.
+        /// </summary>
+        public void QueryByPage(int pageId)
+        {
+            SQLiteCommand command = new SQLiteCommand("select * from tbMessageBoards where PageID = @PageID", App.Connection);
+            command.Parameters.AddWithValue("@PageID", pageId);
+            this.reader = command.ExecuteReader();
+        }
+
+        /// <summary>
         /// Same as QueryPageById, but the row must match both the page and the board ID. Unmatched
         /// IDs give an empty reader, and LoadFromReader then returns false.
         /// </summary>

@@ -341,6 +341,16 @@ namespace PageEditor
         }
 
         /// <summary>
+        /// Opens the buttons of one page; read them one at a time with LoadFromReader.
+        /// </summary>
+        public void QueryByPage(int pageId)
+        {
+            var cmd = new SQLiteCommand("SELECT * FROM Buttons WHERE PageID = @PageID", App.Connection);
+            cmd.Parameters.AddWithValue("@PageID", pageId);
+            dr = cmd.ExecuteReader();
+        }
+
+        /// <summary>
         /// Select records by Page and Transition...
         /// </summary>
         public void QueryByPageAndButton(int PageID, int TransitionID)

@@ -220,6 +220,16 @@ namespace PictureData2
             _reader = myCommand.ExecuteReader();
         }
 
+        /// <summary>
+        /// Opens the pictures of one page; read them with ReadRecord.
+        /// </summary>
+        public void LoadByPage(int pageId)
+        {
+            var myCommand = new System.Data.SQLite.SQLiteCommand("select * from Pictures where PageID = @PageID", App.Connection);
+            myCommand.Parameters.AddWithValue("@PageID", pageId);
+            _reader = myCommand.ExecuteReader();
+        }
+
         public void LoadByPageAndPicture(int pPageID, int pPictureID)
         {
         // Both ids are ints, so the query text holds only numbers besides the fixed words.

@@ -645,7 +645,7 @@ namespace taldeLin
         {
             ButtonList.Clear();
             PageEditor.ButtonRecord oAllButton = new PageEditor.ButtonRecord();
-            oAllButton.QueryByPageId(intPageID);
+            oAllButton.QueryByPage(intPageID);
             while (oAllButton.LoadFromReader())
             {
                 ButtonList.Add(new ButtonData()

@@ -22,7 +22,7 @@ namespace taldeLin
             // children and ElementList are not cleared here.
             this.PictureList.Clear();
             global::PictureData2.PictureRecord ObjStudioItem = new global::PictureData2.PictureRecord();
-            ObjStudioItem.LoadByPictureId(intPageID);
+            ObjStudioItem.LoadByPage(intPageID);
             while (ObjStudioItem.ReadRecord() == true)
             {
                 this.PictureList.Add(new PictureData()
@@ -206,7 +206,7 @@ namespace taldeLin
         {
             this.MessageBoardList.Clear();
             MessageBoardData2.MessageBoardSettingsStore ObjStudioItem = new MessageBoardData2.MessageBoardSettingsStore();
-            ObjStudioItem.QueryPageById(intPageID);
+            ObjStudioItem.QueryByPage(intPageID);
             while (ObjStudioItem.LoadFromReader() == true)
             {
                 this.MessageBoardList.Add(new taldeLin.DataClass.MessageBoardData()

@@ -20,7 +20,7 @@ namespace taldeLin {
             // again.
             FlashList.Clear();
             global::FlashPages.Data.FlashPageRepository repository = new global::FlashPages.Data.FlashPageRepository();
-            repository.QueryByFlashId(pageId);
+            repository.QueryByPage(pageId);
             // Each record is appended and then built at once, because AddFlashElement builds the
             // last entry of FlashList; adding all records first would build only the final one.
             while (repository.ReadFlashRecord())

@@ -326,7 +326,7 @@ namespace taldeLin
             buttons.Clear();
 
             ButtonRecord record = new ButtonRecord();
-            record.QueryByPageId(intPageID);
+            record.QueryByPage(intPageID);
             while (record.LoadFromReader())
             {
                 buttons.Add(new ButtonData
@@ -403,7 +403,7 @@ namespace taldeLin
             pictures.Clear();
 
             global::PictureData2.PictureRecord record = new global::PictureData2.PictureRecord();
-            record.LoadByPictureId(intPageID);
+            record.LoadByPage(intPageID);
             while (record.ReadRecord())
             {
                 pictures.Add(new PictureData
@@ -1028,7 +1028,7 @@ namespace taldeLin
             flashes.Clear();
 
             FlashPageRepository record = new FlashPageRepository();
-            record.QueryByFlashId(intPageID);
+            record.QueryByPage(intPageID);
             while (record.ReadFlashRecord())
             {
                 flashes.Add(new FlashData
@@ -1148,7 +1148,7 @@ namespace taldeLin
 
             messageBoards.Clear();
             MessageBoardSettingsStore record = new MessageBoardSettingsStore();
-            record.QueryPageById(intPageID);
+            record.QueryByPage(intPageID);
             while (record.LoadFromReader())
             {
                 messageBoards.Add(new MessageBoardData
@@ -1872,7 +1872,7 @@ namespace taldeLin
             buttons.Clear();
 
             ButtonRecord record = new ButtonRecord();
-            record.QueryByPageId(PageID);
+            record.QueryByPage(PageID);
             while (record.LoadFromReader())
             {
                 buttons.Add(new ButtonData
@@ -1906,7 +1906,7 @@ namespace taldeLin
             flashes.Clear();
 
             FlashPageRepository record = new FlashPageRepository();
-            record.QueryByFlashId(intPageID);
+            record.QueryByPage(intPageID);
             while (record.ReadFlashRecord())
             {
                 flashes.Add(new FlashData
@@ -1980,7 +1980,7 @@ namespace taldeLin
             messageBoards.Clear();
 
             MessageBoardSettingsStore record = new MessageBoardSettingsStore();
-            record.QueryPageById(intPageID);
+            record.QueryByPage(intPageID);
             while (record.LoadFromReader())
             {
                 messageBoards.Add(new MessageBoardData
@@ -2021,7 +2021,7 @@ namespace taldeLin
             pictures.Clear();
 
             global::PictureData2.PictureRecord record = new global::PictureData2.PictureRecord();
-            record.LoadByPictureId(intPageID);
+            record.LoadByPage(intPageID);
             while (record.ReadRecord())
             {
                 pictures.Add(new PictureData

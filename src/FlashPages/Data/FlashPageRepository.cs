@@ -71,6 +71,15 @@ internal class FlashPageRepository : IDisposable
 	}/*QueryByFlashId*/
 
 	/// <summary>
+	/// Opens the Flash elements of one page for LoadFromReader.
+	/// </summary>
+	public void QueryByPage(int pageId){
+		SQLiteCommand command = new SQLiteCommand("SELECT * FROM TSOP_PlayerFlash WHERE PageID = @PageID", taldeLin.App.Connection);
+		command.Parameters.AddWithValue("@PageID", pageId);
+		this.reader = command.ExecuteReader();
+	}
+
+	/// <summary>
 	/// This may match several rows. Each call to ReadFlashRecord moves to the next one.
 	/// </summary>
 	public void QueryByFlashAndPage(int flashId, int pageId){
