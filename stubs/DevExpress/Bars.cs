@@ -34,6 +34,12 @@ namespace DevExpress.Xpf.Bars
 
         protected override void OnClick()
         {
+            // An item of a pop-up menu closes the menu when clicked.
+            ContextMenu menu = Parent as ContextMenu;
+            if (menu != null)
+            {
+                menu.IsOpen = false;
+            }
             base.OnClick();
             ItemClick?.Invoke(this, new ItemClickEventArgs(this));
         }
