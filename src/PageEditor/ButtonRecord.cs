@@ -351,6 +351,17 @@ namespace PageEditor
         }
 
         /// <summary>
+        /// Opens one button of one page (paste from another page); read it with LoadFromReader.
+        /// </summary>
+        public void QueryByPageAndButtonId(int pageId, int buttonId)
+        {
+            var cmd = new SQLiteCommand("SELECT * FROM Buttons WHERE PageID = @PageID AND ButtonID = @ButtonID", App.Connection);
+            cmd.Parameters.AddWithValue("@PageID", pageId);
+            cmd.Parameters.AddWithValue("@ButtonID", buttonId);
+            dr = cmd.ExecuteReader();
+        }
+
+        /// <summary>
         /// Select records by Page and Transition...
         /// </summary>
         public void QueryByPageAndButton(int PageID, int TransitionID)

@@ -70,5 +70,17 @@ namespace taldeLin
             (Application.Current.MainWindow as MainWindow)?.DoSelectElement(ElementType, ElementID);
             e.Handled = false;
         }
+
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            // A new width or height given to an item already on the canvas (the property grid's
+            // width and height edits resize it) is reported, so the stored geometry follows. Sizes
+            // set while an item is being built, before it is on the canvas, are not reported.
+            if ((e.Property == WidthProperty || e.Property == HeightProperty) && VisualTreeHelper.GetParent(this) is DesignerCanvas)
+            {
+                (Application.Current.MainWindow as MainWindow)?.DoElementSizeChanged(ElementType, ElementID);
+            }
+        }
     }
 }

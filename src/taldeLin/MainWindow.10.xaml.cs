@@ -214,6 +214,9 @@ namespace taldeLin
             {
                 oMyDataBinding.IsPageSelected = false;
             }
+            // Play and pause are enabled for a video however it was selected, from the canvas or
+            // from the element list.
+            oMyDataBinding.ElementIsVideo = ElementList[i].ElementType == ElementTypes.Video;
             // Each element type fills the property panel through its own method. Every type uses
             // the same naming rule as in SyncElementGeometry: a type prefix followed by the
             // ElementID.
@@ -302,8 +305,8 @@ namespace taldeLin
                 }
                 PopulatePropertyGrid4(ElementList[i].ElementID);
             }
-            // The four module types are selectable here, but SyncElementGeometry has no branch for
-            // them, so moving or resizing them does not update any stored geometry.
+            // The four module types are selectable here. SyncElementGeometry has no branch for
+            // them (their tiles keep a fixed size); their moves are saved by SaveElementPosition.
             if (ElementList[i].ElementType == ElementTypes.PictureGalleryModule)
             {
                 s = Localization.LicenseManager2.DecryptStringAt(78622) + ElementList[i].ElementID.ToString();

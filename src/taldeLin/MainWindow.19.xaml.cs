@@ -613,7 +613,7 @@ namespace taldeLin
                 if (FlashList[i].FlashFileName.ToLower() == strFlashFileName.ToLower())
                 {
                     // flash
-                    string strName = "Flash_" + FlashList[i].FlashID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(80266) + FlashList[i].FlashID.ToString();
                     Object objFound = FindName(strName);
 
                     if (objFound is ChromiumWebBrowser)
@@ -648,7 +648,7 @@ namespace taldeLin
                 if (GifList[i].GifFileName.ToLower() == strGifFileName.ToLower())
                 {
                     // gif
-                    string strName = "Gif_" + GifList[i].GifID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(80618) + GifList[i].GifID.ToString();
                     Object objFound = FindName(strName);
 
                     if (objFound is System.Windows.Controls.Image)

@@ -168,6 +168,7 @@ namespace taldeLin
             if (ConfirmSaveChanges() == MessageBoxResult.Cancel)
             {
                 e.Cancel = true;
+                return;
             }
 
             StopAllVideos();
@@ -279,8 +280,8 @@ namespace taldeLin
                 treeviewPage.ExpandAllNodes();
                 oMyDataBinding.IsProjectOpened = true;
 
-                //Fix Resource Folder
-                App.ResourceFolder = App.ProjectFile.Substring(0, App.ProjectFile.Length - 5);
+                //Fix Resource Folder (the project file's path without its extension)
+                App.ResourceFolder = App.ProjectFile.Substring(0, App.ProjectFile.Length - Path.GetExtension(App.ProjectFile).Length);
 
                 CreateResourceFolders();
 
@@ -321,7 +322,7 @@ namespace taldeLin
             }
         }
 
-        private MessageBoxResult ConfirmSaveChanges()
+        public MessageBoxResult ConfirmSaveChanges()
         {
             MessageBoxResult oResult = MessageBoxResult.No;
 
@@ -354,6 +355,12 @@ namespace taldeLin
         //Misc
         private bool CreateNewProject()
         {
+            //Save Existing Project, before the new file replaces the connection
+            if (ConfirmSaveChanges() == MessageBoxResult.Cancel)
+            {
+                return false;
+            }
+
             SaveFileDialog oSaveFileDialog1 = new SaveFileDialog();
             oSaveFileDialog1.DefaultExt = "ids";
             oSaveFileDialog1.Filter = "Digital Signage Publisher File (*.ids)|*.ids";
@@ -439,7 +446,7 @@ namespace taldeLin
                     PageRecord oPage1 = new PageRecord();
                     oPage1.SetIsNew(true);
                     oPage1.PageID = i + 1;
-                    oPage1.PageName = "Page " + i.ToString();
+                    oPage1.PageName = "Page " + (i + 1).ToString();
                     oPage1.PageOrder = i + 1;
                     oPage1.BackMode = 0;
                     oPage1.BackColor = Colors.White.ToString();
@@ -453,7 +460,7 @@ namespace taldeLin
 
 
                 App.ProjectFile = s_FileName;
-                App.ResourceFolder = App.ProjectFile.Substring(0, App.ProjectFile.Length - 5);
+                App.ResourceFolder = App.ProjectFile.Substring(0, App.ProjectFile.Length - Path.GetExtension(App.ProjectFile).Length);
 
                 RecreateResourceFolder();
 

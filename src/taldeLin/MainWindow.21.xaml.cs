@@ -723,9 +723,9 @@ namespace taldeLin
                 {
                     if (ElementList[intElementIndex].ElementType == ElementTypes.Button)
                     {
-                        // Buttons, pictures, text blocks, videos, web views, Flash, GIFs and
-                        // message boards are found through their border control's name.
-                        strName = "_BUTTONBORDER_" + ElementList[intElementIndex].ElementID.ToString();
+                        // Each element's DesignerItem is found under the name its builder
+                        // registers, the name SelectElement selects it by.
+                        strName = Localization.LicenseManager2.DecryptStringAt(79664) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -735,7 +735,7 @@ namespace taldeLin
 
                     if (ElementList[intElementIndex].ElementType == ElementTypes.Picture)
                     {
-                        strName = "_PICTUREBORDER_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(79760) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -745,7 +745,7 @@ namespace taldeLin
 
                     if (ElementList[intElementIndex].ElementType == ElementTypes.TextBlock)
                     {
-                        strName = "_TEXTBLOCKBORDER_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(80044) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -755,7 +755,7 @@ namespace taldeLin
 
                     if (ElementList[intElementIndex].ElementType == ElementTypes.Video)
                     {
-                        strName = "_VIDEOBORDER_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(79856) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -765,7 +765,7 @@ namespace taldeLin
 
                     if (ElementList[intElementIndex].ElementType == ElementTypes.Web)
                     {
-                        strName = "_WEBBORDER_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(80170) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -775,7 +775,7 @@ namespace taldeLin
 
                     if (ElementList[intElementIndex].ElementType == ElementTypes.Flash)
                     {
-                        strName = "_FLASHBORDER_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(80294) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -785,7 +785,7 @@ namespace taldeLin
 
                     if (ElementList[intElementIndex].ElementType == ElementTypes.Gif)
                     {
-                        strName = "_GIFBORDER_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(80638) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -795,7 +795,7 @@ namespace taldeLin
 
                     if (ElementList[intElementIndex].ElementType == ElementTypes.MessageBoard)
                     {
-                        strName = "_MESSAGEBOARDBORDER_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(80506) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -805,9 +805,7 @@ namespace taldeLin
 
                     if (ElementList[intElementIndex].ElementType == ElementTypes.PictureGalleryModule)
                     {
-                        // Gallery and module elements are registered without a "BORDER" part in
-                        // their name, e.g. "_PICTUREGALLERYMODULE_" plus the ID.
-                        strName = "_PICTUREGALLERYMODULE_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(78622) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -817,7 +815,7 @@ namespace taldeLin
 
                     if (ElementList[intElementIndex].ElementType == ElementTypes.VideoGalleryModule)
                     {
-                        strName = "_VIDEOGALLERYMODULE_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(78926) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -827,7 +825,7 @@ namespace taldeLin
 
                     if (ElementList[intElementIndex].ElementType == ElementTypes.WebModule)
                     {
-                        strName = "_WEBMODULE_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(79170) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {
@@ -836,7 +834,7 @@ namespace taldeLin
                     }
                     if (ElementList[intElementIndex].ElementType == ElementTypes.MessageBoardModule)
                     {
-                        strName = "_MESSAGEBOARDMODULE_" + ElementList[intElementIndex].ElementID.ToString();
+                        strName = Localization.LicenseManager2.DecryptStringAt(79406) + ElementList[intElementIndex].ElementID.ToString();
                         object o = FindName(strName);
                         if (o is ContentControl)
                         {

@@ -141,9 +141,8 @@ namespace taldeLin
                     // This path is for a source on another saved page, so the data is read from
                     // the database instead of from the editor's lists.
                     ButtonRecord oExport = new ButtonRecord();
-                    // The element ID is passed first and the source page ID second. The other
-                    // element types below use the same order.
-                    oExport.QueryByPageAndButton(clipboardState.ElementID, clipboardState.GetSourcePageID());
+                    // The stored row is found by the source page and the copied button's ID.
+                    oExport.QueryByPageAndButtonId(clipboardState.GetSourcePageID(), clipboardState.ElementID);
 
                     // A false result means no stored row was found for this element on the source
                     // page, and the paste fails with the warning.
@@ -295,9 +294,9 @@ namespace taldeLin
                 else
                 {
                     PictureRecord oExport = new PictureRecord();
-                    // The element ID is passed first and the source page ID second, as for the
-                    // other types.
-                    oExport.LoadByPageAndPicture(clipboardState.ElementID, clipboardState.GetSourcePageID());
+                    // LoadByPageAndPicture takes the source page ID first and the picture ID
+                    // second.
+                    oExport.LoadByPageAndPicture(clipboardState.GetSourcePageID(), clipboardState.ElementID);
 
                     // A false result means no stored picture was found, and the paste ends with
                     // the warning.
@@ -308,9 +307,8 @@ namespace taldeLin
                     else
                     {
                         blnSuccess = true;
-                        // The record read from the database sets only the properties listed here.
-                        // Any other PictureData property keeps whatever value the constructor
-                        // gives it.
+                        // The record read from the database sets the properties listed here, the
+                        // enlarge settings included, as the same-page copy does.
                         PictureList.Add(new PictureData()
                         {
                             PictureID = iMaxPictureID,
@@ -338,6 +336,10 @@ namespace taldeLin
                             PictureWidth = oExport.PictureWidth,
                             PictureHeight = oExport.PictureHeight,
                             Angle = oExport.Angle,
+
+                            EnlargeEnabled = oExport.EnlargeEnabled,
+                            EnlargeScale = oExport.EnlargeScale,
+                            EnlargeAnimationDuration = oExport.EnlargeAnimationDuration,
 
                             //轉場特效
                             TransitionID = oExport.TransitionID
@@ -1117,9 +1119,8 @@ namespace taldeLin
                 else
                 {
                     MessageBoardSettingsStore oExport = new MessageBoardSettingsStore();
-                    // The element ID is passed first and the source page ID second, the same order
-                    // as for the other types.
-                    oExport.QueryPageByBoardAndId(clipboardState.ElementID, clipboardState.GetSourcePageID());
+                    // QueryPageByBoardAndId takes the source page ID first and the board ID second.
+                    oExport.QueryPageByBoardAndId(clipboardState.GetSourcePageID(), clipboardState.ElementID);
 
                     // A false result means no stored message board row, which leads to the
                     // warning.

@@ -45,7 +45,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.Button)
             {
-                var strElementName = "Button" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(79664) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 // The list entry and the registered names are removed only when a ContentControl
                 // with the composed name is found on the page.
@@ -65,7 +65,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.Picture)
             {
-                var strElementName = "Picture" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(79760) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {
@@ -78,7 +78,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.TextBlock)
             {
-                var strElementName = "TextBlock" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(80044) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {
@@ -91,7 +91,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.Video)
             {
-                var strElementName = "Video" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(79856) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {
@@ -104,7 +104,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.Web)
             {
-                var strElementName = "Web" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(80170) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {
@@ -117,7 +117,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.Flash)
             {
-                var strElementName = "Flash" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(80294) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {
@@ -130,7 +130,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.Gif)
             {
-                var strElementName = "Gif" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(80638) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {
@@ -143,7 +143,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.MessageBoard)
             {
-                var strElementName = "MessageBoard" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(80506) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {
@@ -156,7 +156,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.PictureGalleryModule)
             {
-                var strElementName = "PictureGalleryModule" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(78622) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {
@@ -176,7 +176,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.VideoGalleryModule)
             {
-                var strElementName = "VideoGalleryModule" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(78926) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {
@@ -193,7 +193,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.WebModule)
             {
-                var strElementName = "WebModule" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(79170) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {
@@ -210,7 +210,7 @@ namespace taldeLin
             }
             if (this.ElementList[intIndex].ElementType == ElementTypes.MessageBoardModule)
             {
-                var strElementName = "MessageBoardModule" + this.ElementList[intIndex].ElementID.ToString();
+                var strElementName = ResourceStrings.StringTable.DecryptStringAt(79406) + this.ElementList[intIndex].ElementID.ToString();
                 var intControl = this.FindName(strElementName);
                 if (intControl is ContentControl)
                 {

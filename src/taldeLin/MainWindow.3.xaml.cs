@@ -305,7 +305,7 @@ namespace taldeLin
                 // within the cvPage name scope. WPF's RegisterName throws if a name is already
                 // registered there. Reloading a page therefore needs the earlier names
                 // unregistered first.
-                borderAdd.Name = "designControlImageGallery" + PictureGalleryModuleList[intPictureGalleryModuleIndex].PictureGalleryModuleID.ToString();
+                borderAdd.Name = ResourceStrings.StringTable.DecryptStringAt(78566) + PictureGalleryModuleList[intPictureGalleryModuleIndex].PictureGalleryModuleID.ToString();
                 borderAdd.BorderBrush = System.Windows.Media.Brushes.Black;
                 borderAdd.BorderThickness = new System.Windows.Thickness(1);
                 // The border ignores hit testing so that mouse input reaches the DesignerItem
@@ -315,7 +315,7 @@ namespace taldeLin
                 // designer
                 DesignerItem dragableControlAdd = new DesignerItem();
                 dragableControlAdd.Content = borderAdd;
-                dragableControlAdd.Name = "dragableControlPictureGalleryModule" + ObjStudioItem.PictureGalleryModuleID.ToString();
+                dragableControlAdd.Name = ResourceStrings.StringTable.DecryptStringAt(78622) + ObjStudioItem.PictureGalleryModuleID.ToString();
                 dragableControlAdd.ElementType = ElementTypes.PictureGalleryModule;
                 dragableControlAdd.ElementID = ObjStudioItem.PictureGalleryModuleID;
                 // The placeholder size is fixed at 300x150. Only the left and top positions come
@@ -324,8 +324,8 @@ namespace taldeLin
                 dragableControlAdd.Height = 150;
                 this.cvPage.Children.Add(dragableControlAdd);
 
-                // Both names are registered before DrawTileBackground runs, since it is given
-                // these names.
+                // Both names are registered before DrawTileBackground runs, since it finds the
+                // border by its name.
                 this.cvPage.RegisterName(dragableControlAdd.Name, dragableControlAdd);
                 this.cvPage.RegisterName(borderAdd.Name, borderAdd);
                 System.Windows.Controls.Canvas.SetLeft(dragableControlAdd, PictureGalleryModuleList[intPictureGalleryModuleIndex].PictureGalleryModuleLeft);
@@ -342,7 +342,7 @@ namespace taldeLin
                     IsSelected = false
                 });
 
-                DrawTileBackground(borderAdd.Name, dragableControlAdd.Name, ObjStudioItem.PictureGalleryModuleName);
+                DrawTileBackground(borderAdd.Name, ResourceStrings.StringTable.DecryptStringAt(78772), ObjStudioItem.PictureGalleryModuleName);
 
                 AssignPictureGalleryModuleName(PictureGalleryModuleList[intPictureGalleryModuleIndex].PictureGalleryModuleID, PictureGalleryModuleList[intPictureGalleryModuleIndex].PictureGalleryModuleName);
 
@@ -474,7 +474,7 @@ namespace taldeLin
                 System.Windows.Controls.Border borderAdd = new System.Windows.Controls.Border();
                 // The names embed the module ID and must be unique in the cvPage name scope,
                 // because RegisterName throws on a name that is already registered.
-                borderAdd.Name = "designControlVideoGallery" + VideoGalleryModuleList[intVideoGalleryModuleIndex].VideoGalleryModuleID.ToString();
+                borderAdd.Name = ResourceStrings.StringTable.DecryptStringAt(78874) + VideoGalleryModuleList[intVideoGalleryModuleIndex].VideoGalleryModuleID.ToString();
                 borderAdd.BorderBrush = System.Windows.Media.Brushes.Black;
                 borderAdd.BorderThickness = new System.Windows.Thickness(1);
                 // Hit testing is turned off so that clicks reach the draggable DesignerItem.
@@ -483,14 +483,14 @@ namespace taldeLin
                 // designer
                 DesignerItem dragableControlAdd = new DesignerItem();
                 dragableControlAdd.Content = borderAdd;
-                dragableControlAdd.Name = "dragableControlVideoGallery" + ObjStudioItem.VideoGalleryModuleID.ToString();
+                dragableControlAdd.Name = ResourceStrings.StringTable.DecryptStringAt(78926) + ObjStudioItem.VideoGalleryModuleID.ToString();
                 dragableControlAdd.ElementType = ElementTypes.VideoGalleryModule;
                 dragableControlAdd.ElementID = ObjStudioItem.VideoGalleryModuleID;
                 dragableControlAdd.Width = 300;
                 dragableControlAdd.Height = 150;
                 this.cvPage.Children.Add(dragableControlAdd);
 
-                // Registration comes before DrawTileBackground, which receives these names.
+                // Registration comes before DrawTileBackground, which receives the border name.
                 this.cvPage.RegisterName(dragableControlAdd.Name, dragableControlAdd);
                 this.cvPage.RegisterName(borderAdd.Name, borderAdd);
                 System.Windows.Controls.Canvas.SetLeft(dragableControlAdd, VideoGalleryModuleList[intVideoGalleryModuleIndex].VideoGalleryModuleLeft);
@@ -507,7 +507,7 @@ namespace taldeLin
                     IsSelected = false
                 });
 
-                DrawTileBackground(borderAdd.Name, dragableControlAdd.Name, ObjStudioItem.VideoGalleryModuleName);
+                DrawTileBackground(borderAdd.Name, ResourceStrings.StringTable.DecryptStringAt(79068), ObjStudioItem.VideoGalleryModuleName);
 
                 AssignVideoGalleryModuleName(VideoGalleryModuleList[intVideoGalleryModuleIndex].VideoGalleryModuleID, VideoGalleryModuleList[intVideoGalleryModuleIndex].VideoGalleryModuleName);
 
@@ -625,7 +625,7 @@ namespace taldeLin
                 System.Windows.Controls.Border borderAdd = new System.Windows.Controls.Border();
                 // The names must stay unique within cvPage's name scope, since RegisterName throws
                 // on duplicates.
-                borderAdd.Name = "designControlWebModule" + WebModuleList[intWebModuleIndex].WebModuleID.ToString();
+                borderAdd.Name = ResourceStrings.StringTable.DecryptStringAt(79136) + WebModuleList[intWebModuleIndex].WebModuleID.ToString();
                 borderAdd.BorderBrush = System.Windows.Media.Brushes.Black;
                 borderAdd.BorderThickness = new System.Windows.Thickness(1);
                 borderAdd.IsHitTestVisible = false;
@@ -633,14 +633,14 @@ namespace taldeLin
                 // designer
                 DesignerItem dragableControlAdd = new DesignerItem();
                 dragableControlAdd.Content = borderAdd;
-                dragableControlAdd.Name = "dragableControlWebModule" + ObjStudioItem.WebModuleID.ToString();
+                dragableControlAdd.Name = ResourceStrings.StringTable.DecryptStringAt(79170) + ObjStudioItem.WebModuleID.ToString();
                 dragableControlAdd.ElementType = ElementTypes.WebModule;
                 dragableControlAdd.ElementID = ObjStudioItem.WebModuleID;
                 dragableControlAdd.Width = 300;
                 dragableControlAdd.Height = 150;
                 this.cvPage.Children.Add(dragableControlAdd);
 
-                // Both names are registered before DrawTileBackground uses them.
+                // Both names are registered before DrawTileBackground looks up the border.
                 this.cvPage.RegisterName(dragableControlAdd.Name, dragableControlAdd);
                 this.cvPage.RegisterName(borderAdd.Name, borderAdd);
                 System.Windows.Controls.Canvas.SetLeft(dragableControlAdd, WebModuleList[intWebModuleIndex].WebModuleLeft);
@@ -657,7 +657,7 @@ namespace taldeLin
                     IsSelected = false
                 });
 
-                DrawTileBackground(borderAdd.Name, dragableControlAdd.Name, ObjStudioItem.WebModuleName);
+                DrawTileBackground(borderAdd.Name, ResourceStrings.StringTable.DecryptStringAt(79290), ObjStudioItem.WebModuleName);
 
                 AssignWebModuleName(WebModuleList[intWebModuleIndex].WebModuleID, WebModuleList[intWebModuleIndex].WebModuleName);
 
@@ -701,7 +701,7 @@ namespace taldeLin
                 System.Windows.Controls.Border borderAdd = new System.Windows.Controls.Border();
                 // The module ID keeps these names unique within cvPage. A duplicate name would
                 // make RegisterName throw.
-                borderAdd.Name = "designControlMessageBoardModule" + MessageBoardModuleList[intMessageBoardModuleIndex].MessageBoardModuleID.ToString();
+                borderAdd.Name = ResourceStrings.StringTable.DecryptStringAt(79354) + MessageBoardModuleList[intMessageBoardModuleIndex].MessageBoardModuleID.ToString();
                 borderAdd.BorderBrush = System.Windows.Media.Brushes.Black;
                 borderAdd.BorderThickness = new System.Windows.Thickness(1);
                 borderAdd.IsHitTestVisible = false;
@@ -709,14 +709,14 @@ namespace taldeLin
                 // designer
                 DesignerItem dragableControlAdd = new DesignerItem();
                 dragableControlAdd.Content = borderAdd;
-                dragableControlAdd.Name = "dragableControlMessageBoardModule" + ObjStudioItem.MessageBoardModuleID.ToString();
+                dragableControlAdd.Name = ResourceStrings.StringTable.DecryptStringAt(79406) + ObjStudioItem.MessageBoardModuleID.ToString();
                 dragableControlAdd.ElementType = ElementTypes.MessageBoardModule;
                 dragableControlAdd.ElementID = ObjStudioItem.MessageBoardModuleID;
                 dragableControlAdd.Width = 300;
                 dragableControlAdd.Height = 150;
                 this.cvPage.Children.Add(dragableControlAdd);
 
-                // Names are registered before DrawTileBackground, which is passed them.
+                // Names are registered before DrawTileBackground, which is passed the border name.
                 this.cvPage.RegisterName(dragableControlAdd.Name, dragableControlAdd);
                 this.cvPage.RegisterName(borderAdd.Name, borderAdd);
                 System.Windows.Controls.Canvas.SetLeft(dragableControlAdd, MessageBoardModuleList[intMessageBoardModuleIndex].MessageBoardModuleLeft);
@@ -733,7 +733,7 @@ namespace taldeLin
                     IsSelected = false
                 });
 
-                DrawTileBackground(borderAdd.Name, dragableControlAdd.Name, ObjStudioItem.MessageBoardModuleName);
+                DrawTileBackground(borderAdd.Name, ResourceStrings.StringTable.DecryptStringAt(79546), ObjStudioItem.MessageBoardModuleName);
 
                 AssignMessageBoardModuleName(MessageBoardModuleList[intMessageBoardModuleIndex].MessageBoardModuleID, MessageBoardModuleList[intMessageBoardModuleIndex].MessageBoardModuleName);
 

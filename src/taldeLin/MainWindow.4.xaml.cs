@@ -26,7 +26,7 @@ namespace taldeLin
             int i = this.WebList.Count - 1;
 
             Border psBgBdr = new Border();
-            psBgBdr.Name = "BackgroundElement_" + WebList[i].WebID.ToString();
+            psBgBdr.Name = ResourceStrings.StringTable.DecryptStringAt(80124) + WebList[i].WebID.ToString();
             if (WebList[i].BackMode == ElementBackModes.SingleColor) psBgBdr.Background = new SolidColorBrush(WebList[i].BackColor);
             // The gradient runs from GradientColor1 to GradientColor2 at an angle of 30 degrees.
             // The same angle is used for every element type.
@@ -83,7 +83,7 @@ namespace taldeLin
 
             ChromiumWebBrowser web = new ChromiumWebBrowser();
 
-            web.Name = "WebElement_" + WebList[i].WebID.ToString();
+            web.Name = ResourceStrings.StringTable.DecryptStringAt(80146) + WebList[i].WebID.ToString();
             web.Address = WebList[i].URL;
 
             // WebElement에 BDR의 Border영역에 대한 Clip을 지정함
@@ -102,7 +102,7 @@ namespace taldeLin
 
             DesignerItem EditableItem = new DesignerItem();
             EditableItem.Content = psBgBdr;
-            EditableItem.Name = "EditableUIElement_" + WebList[i].WebID.ToString();
+            EditableItem.Name = ResourceStrings.StringTable.DecryptStringAt(80170) + WebList[i].WebID.ToString();
             EditableItem.ElementType = ElementTypes.Web;
             EditableItem.ElementID = this.WebList[i].WebID;
             EditableItem.Width = this.WebList[i].WebWidth;
@@ -158,7 +158,7 @@ namespace taldeLin
             string RealFilePath = "";
 
             Border psBgBdr = new Border();
-            psBgBdr.Name = "BackgroundElement_" + FlashList[i].FlashID.ToString();
+            psBgBdr.Name = ResourceStrings.StringTable.DecryptStringAt(80240) + FlashList[i].FlashID.ToString();
             if (FlashList[i].BackMode == ElementBackModes.SingleColor) psBgBdr.Background = new SolidColorBrush(FlashList[i].BackColor);
             if (FlashList[i].BackMode == ElementBackModes.GradientColor) psBgBdr.Background = new LinearGradientBrush(FlashList[i].GradientColor1, FlashList[i].GradientColor2, 30);
             if (FlashList[i].BackMode == ElementBackModes.Picture)
@@ -201,7 +201,7 @@ namespace taldeLin
 
             ChromiumWebBrowser flash = new ChromiumWebBrowser();
 
-            flash.Name = "FlashElement_" + FlashList[i].FlashID.ToString();
+            flash.Name = ResourceStrings.StringTable.DecryptStringAt(80266) + FlashList[i].FlashID.ToString();
 
             // If the Flash file is missing, Address stays unset and the element shows an empty
             // browser while still being placed and listed.
@@ -233,7 +233,7 @@ namespace taldeLin
 
             DesignerItem EditableItem = new DesignerItem();
             EditableItem.Content = psBgBdr;
-            EditableItem.Name = "EditableUIElement_" + FlashList[i].FlashID.ToString();
+            EditableItem.Name = ResourceStrings.StringTable.DecryptStringAt(80294) + FlashList[i].FlashID.ToString();
             EditableItem.ElementType = ElementTypes.Flash;
             EditableItem.ElementID = this.FlashList[i].FlashID;
             EditableItem.Width = this.FlashList[i].FlashWidth;
@@ -276,7 +276,7 @@ namespace taldeLin
 
 
             Border psBgBdr = new Border();
-            psBgBdr.Name = "BackgroundElement_" + MessageBoardList[i].MessageBoardID.ToString();
+            psBgBdr.Name = ResourceStrings.StringTable.DecryptStringAt(80356) + MessageBoardList[i].MessageBoardID.ToString();
             psBgBdr.BorderBrush = new SolidColorBrush(MessageBoardList[i].BorderColor);
             psBgBdr.BorderThickness = new Thickness(MessageBoardList[i].BorderThickness);
             psBgBdr.CornerRadius = new CornerRadius(MessageBoardList[i].CornerRadius);
@@ -297,7 +297,7 @@ namespace taldeLin
             // For a message board the background goes on the InkCanvas, not on the border. The
             // fill is therefore clipped to the rounded corners together with the content.
             InkCanvas inkCanvas_MessageBoard = new InkCanvas();
-            inkCanvas_MessageBoard.Name = "Board_" + MessageBoardList[i].MessageBoardID.ToString();
+            inkCanvas_MessageBoard.Name = ResourceStrings.StringTable.DecryptStringAt(80396) + MessageBoardList[i].MessageBoardID.ToString();
             if (MessageBoardList[i].BackMode == ElementBackModes.SingleColor) inkCanvas_MessageBoard.Background = new SolidColorBrush(MessageBoardList[i].BackColor);
             if (MessageBoardList[i].BackMode == ElementBackModes.GradientColor) inkCanvas_MessageBoard.Background = new LinearGradientBrush(MessageBoardList[i].GradientColor1, MessageBoardList[i].GradientColor2, 30);
             if (MessageBoardList[i].BackMode == ElementBackModes.Picture)
@@ -320,7 +320,7 @@ namespace taldeLin
             }
 
             TextBlock textBlock_MessageBoard = new TextBlock();
-            textBlock_MessageBoard.Name = this.Name = "MessageBoardParticipant_" + MessageBoardList[i].MessageBoardID.ToString();
+            textBlock_MessageBoard.Name = ResourceStrings.StringTable.DecryptStringAt(80442) + MessageBoardList[i].MessageBoardID.ToString();
             // This is placeholder text until participant data exists.
             textBlock_MessageBoard.Text = "0 of 0";
             textBlock_MessageBoard.Foreground = Brushes.Black;
@@ -343,7 +343,7 @@ namespace taldeLin
 
             DesignerItem EditableItem = new DesignerItem();
             EditableItem.Content = psBgBdr;
-            EditableItem.Name = "EditableUIElement_" + MessageBoardList[i].MessageBoardID.ToString();
+            EditableItem.Name = ResourceStrings.StringTable.DecryptStringAt(80506) + MessageBoardList[i].MessageBoardID.ToString();
             EditableItem.ElementType = ElementTypes.MessageBoard;
             EditableItem.ElementID = this.MessageBoardList[i].MessageBoardID;
             EditableItem.Width = this.MessageBoardList[i].MessageBoardWidth;
@@ -392,7 +392,7 @@ namespace taldeLin
             string RealFilePath = "";
 
             Border psBgBdr = new Border();
-            psBgBdr.Name = "BackgroundElement_" + GifList[i].GifID.ToString();
+            psBgBdr.Name = ResourceStrings.StringTable.DecryptStringAt(80596) + GifList[i].GifID.ToString();
             if (GifList[i].BackMode == ElementBackModes.SingleColor) psBgBdr.Background = new SolidColorBrush(GifList[i].BackColor);
             if (GifList[i].BackMode == ElementBackModes.GradientColor) psBgBdr.Background = new LinearGradientBrush(GifList[i].GradientColor1, GifList[i].GradientColor2, 30);
             if (GifList[i].BackMode == ElementBackModes.Picture)
@@ -432,7 +432,7 @@ namespace taldeLin
 
             System.Windows.Controls.Image gif = new System.Windows.Controls.Image();
 
-            gif.Name = "GifElement_" + GifList[i].GifID.ToString();
+            gif.Name = ResourceStrings.StringTable.DecryptStringAt(80618) + GifList[i].GifID.ToString();
 
             // The background picture path has been used, so the variable now points to the GIF
             // file.
@@ -473,7 +473,7 @@ namespace taldeLin
 
             DesignerItem EditableItem = new DesignerItem();
             EditableItem.Content = psBgBdr;
-            EditableItem.Name = "EditableUIElement_" + GifList[i].GifID.ToString();
+            EditableItem.Name = ResourceStrings.StringTable.DecryptStringAt(80638) + GifList[i].GifID.ToString();
             EditableItem.ElementType = ElementTypes.Gif;
             EditableItem.ElementID = this.GifList[i].GifID;
             EditableItem.Width = this.GifList[i].GifWidth;

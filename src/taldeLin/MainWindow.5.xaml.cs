@@ -37,7 +37,7 @@ namespace taldeLin
             int i;
             // Walks the list backwards so that RemoveAt does not shift entries that are still to
             // be visited.
-            for (i = TempFileList.Count - 1; i > 0; --i)
+            for (i = TempFileList.Count - 1; i >= 0; --i)
             {
                 if (System.IO.File.Exists(TempFileList[i]) == true)
                 {
@@ -64,13 +64,13 @@ namespace taldeLin
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void CenterTextBlock(int paramButtonNo)
         {
-            string tmpString = "CanvasButton_" + paramButtonNo.ToString();
+            string tmpString = ResourceStrings.StringTable.DecryptStringAt(80506) + paramButtonNo.ToString();
             object theButton = this.FindName(tmpString);
-            // Nothing moves unless both the button and its caption are registered under the
-            // numbered names.
+            // The message board's item and its text block are found under the names its builder
+            // registers (AddMessageBoardElement).
             if (theButton is System.Windows.Controls.ContentControl)
             {
-                tmpString = "theTextBlock_" + paramButtonNo.ToString();
+                tmpString = ResourceStrings.StringTable.DecryptStringAt(80442) + paramButtonNo.ToString();
                 object theTextBlock = this.FindName(tmpString);
                 if (theTextBlock is System.Windows.Controls.TextBlock)
                 {
@@ -185,7 +185,9 @@ namespace taldeLin
 
                 tmpTablet.Save(App.Connection);
             }
-            // The reference is dropped here. The reader is not explicitly closed.
+            // The reader is closed so that no statement stays pending on the connection (the VACUUM
+            // run on exit fails while one is).
+            tmpTablet.Close();
             tmpTablet = null;
         }
 
@@ -219,22 +221,19 @@ namespace taldeLin
             {
                 if (FolderPageList[i].FolderPageType == FolderPageTypes.Page)
                 {
-                    // ParentID tells whether a page sits under the unclassified folder or under a
-                    // numbered folder. It must be at least seven characters long, or Substring
-                    // throws.
+                    // ParentID tells whether a page sits under the project root ("T000") or under a
+                    // folder ("F" + FolderID), the keys LoadFolderPages gives the tree.
                     string tmpFolderID = FolderPageList[i].ParentID;
                     int tmpFolderCompareID = 0;
-                    if (tmpFolderID.Substring(0, 7) == "(Folder)")
+                    if (tmpFolderID == "T000")
                     {
                         // 未分類 means unclassified. Pages under it are stored with folder ID 0.
                         tmpFolderCompareID = 0; //未分類為0
                     }
                     else
                     {
-                        // The folder ID is everything from the seventh character on, parsed as an
-                        // int. A tail that is not numeric throws FormatException and stops the
-                        // whole save.
-                        tmpFolderCompareID = Convert.ToInt32(tmpFolderID.Substring(6));
+                        // The folder ID is everything after the "F", parsed as an int.
+                        tmpFolderCompareID = Convert.ToInt32(tmpFolderID.Substring(1));
                     }
 
                     PageRecord tmpPageFM = new PageRecord();
@@ -287,6 +286,7 @@ namespace taldeLin
 
                 tmpPageFM.Save();
             }
+            tmpPageFM.CloseReader();
             tmpPageFM = null;
         }
 
@@ -693,12 +693,17 @@ namespace taldeLin
         private void SavePictureGalleryModules(int paramPageID)
         {
             PictureGalleryModuleReader tmpPictureGalleryModule = new PictureGalleryModuleReader();
-            tmpPictureGalleryModule.DeleteByPage(paramPageID);
 
             // Gallery component rows are cleared together with the module rows, before any module
-            // is reinserted.
+            // is reinserted: the files that each module stored for this page has on this page
+            // (module IDs are numbered per page).
             GalleryPictureRecord tmpPictureGalleryModule_COMPONENT = new GalleryPictureRecord();
-            tmpPictureGalleryModule_COMPONENT.DeleteByModule(paramPageID);
+            tmpPictureGalleryModule.LoadByPageId(paramPageID);
+            while (tmpPictureGalleryModule.ReadRecord() == true)
+            {
+                tmpPictureGalleryModule_COMPONENT.DeleteByPage(tmpPictureGalleryModule.PictureGalleryModuleID, paramPageID);
+            }
+            tmpPictureGalleryModule.DeleteByPage(paramPageID);
 
             int i;
             for (i = 0; i < PictureGalleryModuleList.Count; ++i)

@@ -235,7 +235,7 @@ namespace taldeLin
             if (PictureList.Count > 0)
             {
                 PictureGalleryModuleList[PictureGalleryModuleList.Count - 1].PictureID = PictureList[PictureList.Count - 1].PictureID;
-                ObjectName = "ImageControl" + PictureList[PictureList.Count - 1].PictureID.ToString();
+                ObjectName = ResourceStrings.StringTable.DecryptStringAt(79760) + PictureList[PictureList.Count - 1].PictureID.ToString();
                 ctl = this.FindName(ObjectName);
                 if (ctl is ContentControl)
                 {
@@ -305,8 +305,8 @@ namespace taldeLin
         {
             //如果按鈕數量大於0或是影片數量大於0則略過不處理
             if (ButtonList.Count > 0 || VideoList.Count > 0) { return; }
-            // Works like AddPictureGalleryModule, using the video lists and the VideoControl name
-            // prefix.
+            // Works like AddPictureGalleryModule, using the video lists and the video element's
+            // name prefix.
             MessageBoxResult result = MessageBox.Show("您確定要新增一個影片瀏覽模組?\r\n新增後原來物件編輯區中的物件將會被清除!", App.Title, MessageBoxButton.YesNo, MessageBoxImage.Question);
             if (result == MessageBoxResult.No)
             {
@@ -321,7 +321,7 @@ namespace taldeLin
             if (VideoList.Count > 0)
             {
                 VideoGalleryModuleList[VideoGalleryModuleList.Count - 1].VideoID = VideoList[VideoList.Count - 1].VideoID;
-                ObjectName = "VideoControl" + VideoList[VideoList.Count - 1].VideoID.ToString();
+                ObjectName = ResourceStrings.StringTable.DecryptStringAt(79856) + VideoList[VideoList.Count - 1].VideoID.ToString();
                 ctl = this.FindName(ObjectName);
                 if (ctl is ContentControl)
                 {
@@ -400,7 +400,7 @@ namespace taldeLin
             if (WebList.Count > 0)
             {
                 WebModuleList[WebModuleList.Count - 1].WebID = WebList[WebList.Count - 1].WebID;
-                ObjectName = "Web" + WebList[WebList.Count - 1].WebID.ToString();
+                ObjectName = ResourceStrings.StringTable.DecryptStringAt(80170) + WebList[WebList.Count - 1].WebID.ToString();
                 ctl = this.FindName(ObjectName);
                 // A new browser area is limited to 640 by 400, and the stored size matches the
                 // control.
@@ -497,7 +497,7 @@ namespace taldeLin
             if (MessageBoardList.Count > 0)
             {
                 MessageBoardModuleList[MessageBoardModuleList.Count - 1].MessageBoardID = MessageBoardList[MessageBoardList.Count - 1].MessageBoardID;
-                ObjectName = "MessageBoard" + MessageBoardList[MessageBoardList.Count - 1].MessageBoardID.ToString();
+                ObjectName = ResourceStrings.StringTable.DecryptStringAt(80506) + MessageBoardList[MessageBoardList.Count - 1].MessageBoardID.ToString();
                 ctl = this.FindName(ObjectName);
                 if (ctl is ContentControl)
                 {
@@ -575,10 +575,10 @@ namespace taldeLin
         /// <param name="str"></param>
         private void SetButtonText(int index, string str)
         {
-            // Button controls are found by the name ButtonContent followed by the ButtonID. The
-            // stored text changes only when that TextBlock exists, which keeps the list and the UI
-            // in step.
-            string ObjectName = "ButtonContent" + ButtonList[index].ButtonID.ToString();
+            // The button's caption TextBlock is found by the name AddButtonElement registers for
+            // it. The stored text changes only when that TextBlock exists, which keeps the list
+            // and the UI in step.
+            string ObjectName = ResourceStrings.StringTable.DecryptStringAt(79640) + ButtonList[index].ButtonID.ToString();
             object ctl = this.FindName(ObjectName);
             if (ctl is TextBlock)
             {

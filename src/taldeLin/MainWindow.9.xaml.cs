@@ -27,10 +27,10 @@ namespace taldeLin
         {
             if (ElementList[e].ElementType == ElementTypes.Button)
             {
-                // The prefix must match the name the button control was registered under; "btn"
-                // plus ID 7 gives "btn7". A different prefix makes FindName return null and the
+                // The prefix must match the name the button's DesignerItem was registered under
+                // (AddButtonElement). A different prefix makes FindName return null and the
                 // Z-order is silently skipped.
-                string strName = "btn" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(79664) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 // The is-check guards both a null lookup and a control of another kind, so a stale
                 // ElementList entry does nothing instead of throwing.
@@ -40,10 +40,10 @@ namespace taldeLin
                 }
             }
             // Each type has its own prefix, so the same number can exist under several types
-            // without clashing, as with "picture3" and "btn3".
+            // without clashing.
             if (ElementList[e].ElementType == ElementTypes.Picture)
             {
-                string strName = "picture" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(79760) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
                 {
@@ -52,7 +52,7 @@ namespace taldeLin
             }
             if (ElementList[e].ElementType == ElementTypes.TextBlock)
             {
-                string strName = "textBlock" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(80044) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
                 {
@@ -61,7 +61,7 @@ namespace taldeLin
             }
             if (ElementList[e].ElementType == ElementTypes.Video)
             {
-                string strName = "video" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(79856) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
                 {
@@ -70,7 +70,7 @@ namespace taldeLin
             }
             if (ElementList[e].ElementType == ElementTypes.Web)
             {
-                string strName = "web" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(80170) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
                 {
@@ -80,7 +80,7 @@ namespace taldeLin
 
             if (ElementList[e].ElementType == ElementTypes.Flash)
             {
-                string strName = "flash" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(80294) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
                 {
@@ -90,7 +90,7 @@ namespace taldeLin
 
             if (ElementList[e].ElementType == ElementTypes.Gif)
             {
-                string strName = "gif" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(80638) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
                 {
@@ -100,7 +100,7 @@ namespace taldeLin
 
             if (ElementList[e].ElementType == ElementTypes.MessageBoard)
             {
-                string strName = "messageBoard" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(80506) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
                 {
@@ -110,7 +110,7 @@ namespace taldeLin
 
             if (ElementList[e].ElementType == ElementTypes.PictureGalleryModule)
             {
-                string strName = "pictureGalleryModule" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(78622) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
                 {
@@ -120,7 +120,7 @@ namespace taldeLin
 
             if (ElementList[e].ElementType == ElementTypes.VideoGalleryModule)
             {
-                string strName = "videoGalleryModule" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(78926) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
                 {
@@ -130,7 +130,7 @@ namespace taldeLin
 
             if (ElementList[e].ElementType == ElementTypes.WebModule)
             {
-                string strName = "webModule" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(79170) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
                 {
@@ -138,11 +138,11 @@ namespace taldeLin
                 }
             }
 
-            // The prefix is the full "messageBoardModule", which is distinct from "messageBoard",
+            // The message board module has its own prefix, distinct from the message board's,
             // so the two types never resolve to each other's control.
             if (ElementList[e].ElementType == ElementTypes.MessageBoardModule)
             {
-                string strName = "messageBoardModule" + ElementList[e].ElementID.ToString();
+                string strName = Localization.LicenseManager2.DecryptStringAt(79406) + ElementList[e].ElementID.ToString();
                 object oobj = this.FindName(strName);
                 if (oobj is ContentControl)
 
@@ -415,13 +415,13 @@ namespace taldeLin
                 {
                     if (ElementList[i].ElementID == intElementID)
                     {
-                        // Uses the same "btn" prefix as UpdateElementZOrder. Renaming a control's
+                        // Uses the same prefix as UpdateElementZOrder. Renaming a control's
                         // prefix in one place without the other breaks either the Z-order or the
                         // position save for that type.
                         if (e == ElementTypes.Button)
                         {
                             int intButtonIndex=FindButtonIndex(ElementList[i].ElementID);
-                            String strName = "btn"+ ElementList[i].ElementID.ToString();
+                            String strName = Localization.LicenseManager2.DecryptStringAt(79664)+ ElementList[i].ElementID.ToString();
                             object oobj=this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -438,7 +438,7 @@ namespace taldeLin
                         if (e == ElementTypes.Picture)
                         {
                             int intPictureIndex = FindPictureIndex(ElementList[i].ElementID);
-                            string strName = "picture" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(79760) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -451,7 +451,7 @@ namespace taldeLin
                         if (e == ElementTypes.TextBlock)
                         {
                             int intTextBlockIndex = FindTextBlockIndex(ElementList[i].ElementID);
-                            string strName = "textBlock" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(80044) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -464,7 +464,7 @@ namespace taldeLin
                         if (e == ElementTypes.Video)
                         {
                             int intVideoIndex = FindVideoIndex(ElementList[i].ElementID);
-                            string strName = "video" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(79856) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -477,7 +477,7 @@ namespace taldeLin
                         if (e == ElementTypes.Web)
                         {
                             int intWebIndex = FindWebIndex(ElementList[i].ElementID);
-                            string strName = "web" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(80170) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -490,7 +490,7 @@ namespace taldeLin
                         if (e == ElementTypes.Flash)
                         {
                             int intFlashIndex = FindFlashIndex(ElementList[i].ElementID);
-                            string strName = "flash" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(80294) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -503,7 +503,7 @@ namespace taldeLin
                         if (e == ElementTypes.Gif)
                         {
                             int intGifIndex = FindGifIndex(ElementList[i].ElementID);
-                            string strName = "gif" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(80638) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -516,7 +516,7 @@ namespace taldeLin
                         if (e == ElementTypes.MessageBoard)
                         {
                             int intMessageBoardIndex = FindMessageBoardIndex(ElementList[i].ElementID);
-                            string strName = "messageBoard" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(80506) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -529,7 +529,7 @@ namespace taldeLin
                         if (e == ElementTypes.PictureGalleryModule)
                         {
                             int intPictureGalleryModuleIndex = FindPictureGalleryModuleIndex(ElementList[i].ElementID);
-                            string strName = "pictureGalleryModule" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(78622) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -542,7 +542,7 @@ namespace taldeLin
                         if (e == ElementTypes.VideoGalleryModule)
                         {
                             int intVideoGalleryModuleIndex = FindVideoGalleryModuleIndex(ElementList[i].ElementID);
-                            string strName = "videoGalleryModule" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(78926) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -555,7 +555,7 @@ namespace taldeLin
                         if (e == ElementTypes.WebModule)
                         {
                             int intWebModuleIndex = FindWebModuleIndex(ElementList[i].ElementID);
-                            string strName = "webModule" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(79170) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {
@@ -568,7 +568,7 @@ namespace taldeLin
                         if (e == ElementTypes.MessageBoardModule)
                         {
                             int intMessageBoardModuleIndex = FindMessageBoardModuleIndex(ElementList[i].ElementID);
-                            string strName = "messageBoardModule" + ElementList[i].ElementID.ToString();
+                            string strName = Localization.LicenseManager2.DecryptStringAt(79406) + ElementList[i].ElementID.ToString();
                             object oobj = this.FindName(strName);
                             if (oobj is ContentControl)
                             {

@@ -126,13 +126,13 @@ namespace taldeLin
                 folder = folder.Substring(0, folder.Length - 1);
             }
 
-            // CEF is initialized with en-US locales from the application folder only when that
-            // locale pack is present beside the executable.
+            // CEF is initialized with en-US locales from the locales folder beside the executable,
+            // only when that locale pack is present there.
             if (File.Exists(folder + @"\locales\en-US.pak"))
             {
                 Cef.Initialize(new CefSettings()
                 {
-                    LocalesDirPath = folder,
+                    LocalesDirPath = folder + @"\locales",
                     Locale = "en-US",
                 });
             }
@@ -142,7 +142,7 @@ namespace taldeLin
             barManager.DataContext = oMyDataBinding;
             treePage.ItemsSource = FolderPageList;
             cmbElement.ItemsSource = ElementList;
-            cmbElement.DisplayMember = "ElementName";
+            cmbElement.DisplayMember = "ElementItemString";
 
             // A z-order of -1 marks the clipboard as holding no copied element yet.
             clipboardState.SetZOrder(-1);

@@ -618,7 +618,7 @@ namespace taldeLin
             // Border and designer item names are built from the unique ID, so the RegisterName
             // calls below never repeat a name. WPF throws if a name is already registered in the
             // scope.
-            brdPicGalModule.Name = "PGal" + intID.ToString();
+            brdPicGalModule.Name = ResourceStrings.StringTable.DecryptStringAt(78566) + intID.ToString();
             brdPicGalModule.BorderBrush = Brushes.Black;
             brdPicGalModule.BorderThickness = new Thickness(1);
             // The border ignores hit testing, so mouse input reaches the DesignerItem for
@@ -631,7 +631,7 @@ namespace taldeLin
             dsgItem.Height = 150;
             dsgItem.ElementType = ElementTypes.PictureGalleryModule;
             dsgItem.ElementID = intID;
-            dsgItem.Name = "DsgPGal" + intID.ToString();
+            dsgItem.Name = ResourceStrings.StringTable.DecryptStringAt(78622) + intID.ToString();
 
             // The item must be on the canvas before it is positioned and selected.
             cvPage.Children.Add(dsgItem);
@@ -665,8 +665,8 @@ namespace taldeLin
             // skip this step in that case.
             cmbElement.SelectedIndex = ElementList.Count - 1;
 
-            // Needs the registered names above to find the border and the item.
-            DrawTileBackground(brdPicGalModule.Name, dsgItem.Name, strName);
+            // Needs the border name registered above to find the border.
+            DrawTileBackground(brdPicGalModule.Name, ResourceStrings.StringTable.DecryptStringAt(78772), strName);
 
             mblnPageDataChanged = true;
 
@@ -676,8 +676,8 @@ namespace taldeLin
 
         #region "影片模組"
         /// <summary>
-        /// Works the same way as DoAddPictureGalleryModule, but with the video list, the "VGal" and
-        /// "DsgVGal" name prefixes, and VideoID.
+        /// Works the same way as DoAddPictureGalleryModule, but with the video list, the video
+        /// gallery name prefixes, and VideoID.
         /// </summary>
         public void DoAddVideoGalleryModule()
         {
@@ -734,7 +734,7 @@ namespace taldeLin
             Border brdVideoGalModule = new Border();
             // The prefix plus the unique ID keeps the registered names distinct from the other
             // module kinds.
-            brdVideoGalModule.Name = "VGal" + intID.ToString();
+            brdVideoGalModule.Name = ResourceStrings.StringTable.DecryptStringAt(78874) + intID.ToString();
             brdVideoGalModule.BorderBrush = Brushes.Black;
             brdVideoGalModule.BorderThickness = new Thickness(1);
             brdVideoGalModule.IsHitTestVisible = false;
@@ -745,7 +745,7 @@ namespace taldeLin
             dsgItem.Height = 150;
             dsgItem.ElementType = ElementTypes.VideoGalleryModule;
             dsgItem.ElementID = intID;
-            dsgItem.Name = "DsgVGal" + intID.ToString();
+            dsgItem.Name = ResourceStrings.StringTable.DecryptStringAt(78926) + intID.ToString();
 
             cvPage.Children.Add(dsgItem);
 
@@ -774,7 +774,7 @@ namespace taldeLin
             // This selects the new entry whether or not the element list is open.
             cmbElement.SelectedIndex = ElementList.Count - 1;
 
-            DrawTileBackground(brdVideoGalModule.Name, dsgItem.Name, strName);
+            DrawTileBackground(brdVideoGalModule.Name, ResourceStrings.StringTable.DecryptStringAt(79068), strName);
 
             mblnPageDataChanged = true;
 
@@ -840,9 +840,9 @@ namespace taldeLin
 
             int intIndex = WebModuleList.Count - 1;
             Border brdWebModule = new Border();
-            // The "Web" prefix is combined with the WebModule ID, and "DsgWeb" is used for the
-            // item. Both must stay distinct from the names of any other registered element.
-            brdWebModule.Name = "Web" + intID.ToString();
+            // The web module prefixes are combined with the WebModule ID. Both must stay distinct
+            // from the names of any other registered element.
+            brdWebModule.Name = ResourceStrings.StringTable.DecryptStringAt(79136) + intID.ToString();
             brdWebModule.BorderBrush = Brushes.Black;
             brdWebModule.BorderThickness = new Thickness(1);
             brdWebModule.IsHitTestVisible = false;
@@ -853,7 +853,7 @@ namespace taldeLin
             dsgItem.Height = 150;
             dsgItem.ElementType = ElementTypes.WebModule;
             dsgItem.ElementID = intID;
-            dsgItem.Name = "DsgWeb" + intID.ToString();
+            dsgItem.Name = ResourceStrings.StringTable.DecryptStringAt(79170) + intID.ToString();
 
             cvPage.Children.Add(dsgItem);
 
@@ -880,7 +880,7 @@ namespace taldeLin
             });
             cmbElement.SelectedIndex = ElementList.Count - 1;
 
-            DrawTileBackground(brdWebModule.Name, dsgItem.Name, strName);
+            DrawTileBackground(brdWebModule.Name, ResourceStrings.StringTable.DecryptStringAt(79290), strName);
 
             mblnPageDataChanged = true;
 
@@ -944,9 +944,9 @@ namespace taldeLin
 
             int intIndex = MessageBoardModuleList.Count - 1;
             Border brdMessageBoardModule = new Border();
-            // The "Board" and "DsgBoard" prefixes plus the unique ID keep the registered names
+            // The message board module prefixes plus the unique ID keep the registered names
             // distinct.
-            brdMessageBoardModule.Name = "Board" + intID.ToString();
+            brdMessageBoardModule.Name = ResourceStrings.StringTable.DecryptStringAt(79354) + intID.ToString();
             brdMessageBoardModule.BorderBrush = Brushes.Black;
             brdMessageBoardModule.BorderThickness = new Thickness(1);
             brdMessageBoardModule.IsHitTestVisible = false;
@@ -957,7 +957,7 @@ namespace taldeLin
             dsgItem.Height = 150;
             dsgItem.ElementType = ElementTypes.MessageBoardModule;
             dsgItem.ElementID = intID;
-            dsgItem.Name = "DsgBoard" + intID.ToString();
+            dsgItem.Name = ResourceStrings.StringTable.DecryptStringAt(79406) + intID.ToString();
 
             cvPage.Children.Add(dsgItem);
 
@@ -985,7 +985,7 @@ namespace taldeLin
             cmbElement.SelectedIndex = ElementList.Count - 1;
 
             // This must run after RegisterName, because it looks the controls up by name.
-            DrawTileBackground(brdMessageBoardModule.Name, dsgItem.Name, strName);
+            DrawTileBackground(brdMessageBoardModule.Name, ResourceStrings.StringTable.DecryptStringAt(79546), strName);
 
             mblnPageDataChanged = true;
 

@@ -554,7 +554,7 @@ namespace taldeLin
 
         }
 
-        private void SendToBack(object sender, DevExpress.Xpf.Bars.ItemClickEventArgs e)
+        private void SendBackward(object sender, DevExpress.Xpf.Bars.ItemClickEventArgs e)
         {
 
             if (cmbElement.SelectedItem == null)
@@ -599,7 +599,7 @@ namespace taldeLin
 
         }
 
-        private void SendBackward(object sender, DevExpress.Xpf.Bars.ItemClickEventArgs e)
+        private void SendToBack(object sender, DevExpress.Xpf.Bars.ItemClickEventArgs e)
         {
 
             if (cmbElement.SelectedItem == null)

@@ -45,16 +45,16 @@ namespace taldeLin
                 double minTop = double.MaxValue;
                 Point deltaVector = new Point(e.HorizontalChange, e.VerticalChange);
 
-                // Determine if the items can move and get delta & minimum left, top
+                // Calculate a transformed delta vector, once for the dragged item's rotation
+                if (_rotateTransform != null)
+                {
+                    deltaVector = _rotateTransform.Transform(deltaVector);
+                }
+
+                // Determine if the items can move and get the minimum left, top
 
                 foreach (DesignerItem item in _designerCanvas.SelectedItems)
                 {
-                    // Calculate a transformed delta vector
-                    if (_rotateTransform != null)
-                    {
-                        deltaVector = _rotateTransform.Transform(deltaVector);
-                    }
-
                     minLeft = System.Math.Min(Canvas.GetLeft(item), minLeft);
                     minTop = System.Math.Min(Canvas.GetTop(item), minTop);
 

@@ -462,7 +462,7 @@ namespace taldeLin
             {
                 string strLogStr = "";
                 strLogStr = "Page : " + strPageName + "\r\nElement : " + videos[i2].VideoName + "\r\nCheck Video : ";
-                if (!File.Exists(App.ResourceFolder + "\\Videos\\" + videos[i2].VideoFileName))
+                if (!File.Exists(App.ResourceFolder + App.ResourceSubName + videos[i2].VideoFileName))
                 {
                     strLogStr += "File not found";
                     intCount += 1;
@@ -507,7 +507,7 @@ namespace taldeLin
                 string strLogStr = "";
 
                 strLogStr = "Page : " + strPageName + "\r\nElement : " + textBlocks[i2].TextBlockName + "\r\nCheck Rtf : ";
-                if (!File.Exists(App.ResourceFolder + "\\RTF\\" + textBlocks[i2].RtfFileName))
+                if (!File.Exists(App.ResourceFolder + App.ResourceSubName + textBlocks[i2].RtfFileName))
                 {
                     strLogStr += "File not found";
                     intCount += 1;
@@ -1048,7 +1048,7 @@ namespace taldeLin
                 string strLogStr = "";
 
                 strLogStr = "Page : " + strPageName + "\r\nElement : " + flashes[i2].FlashName + "\r\nCheck Flash : ";
-                if (!File.Exists(App.ResourceFolder + "\\Flashes\\" + flashes[i2].FlashFileName))
+                if (!File.Exists(App.ResourceFolder + App.ResourceSubName + flashes[i2].FlashFileName))
                 {
                     strLogStr += "File not found";
                     intCount += 1;
@@ -1109,7 +1109,7 @@ namespace taldeLin
                 string strLogStr = "";
 
                 strLogStr = "Page : " + strPageName + "\r\nElement : " + gifs[i2].GifName + "\r\nCheck Gif : ";
-                if (!File.Exists(App.ResourceFolder + "\\Images\\" + gifs[i2].GifFileName))
+                if (!File.Exists(App.ResourceFolder + App.ResourceSubName + gifs[i2].GifFileName))
                 {
                     strLogStr += "File not found";
                     intCount += 1;
@@ -1749,9 +1749,9 @@ namespace taldeLin
             }
 
             // The key is written last, into the copied project file, after all resources have been
-            // copied. The return value is ignored, so this step does not change what the method
-            // returns.
-            Write_Project_To_Output(strDestExe);
+            // copied. A failure here (already reported by Write_Project_To_Output) returns false,
+            // so the publish is not reported as complete.
+            if (!Write_Project_To_Output(strDestExe)) return false;
             return bOK;
         }
 
@@ -1923,7 +1923,7 @@ namespace taldeLin
 
             for (int i2 = 0; i2 < flashes.Count; i2++)
             {
-                string strSrc = App.ResourceFolder + "\\Flashes\\" + flashes[i2].FlashFileName;
+                string strSrc = App.ResourceFolder + App.ResourceSubName + flashes[i2].FlashFileName;
                 CopyFile(strSrc, strPath + "\\Flashes");
 
                 // Copy Picture
@@ -1960,7 +1960,7 @@ namespace taldeLin
 
             for (int i2 = 0; i2 < gifs.Count; i2++)
             {
-                string strSrc = App.ResourceFolder + "\\Images\\" + gifs[i2].GifFileName;
+                string strSrc = App.ResourceFolder + App.ResourceSubName + gifs[i2].GifFileName;
                 CopyFile(strSrc, strPath + "\\Gifs");
 
                 // Copy Picture
@@ -2064,7 +2064,7 @@ namespace taldeLin
 
             for (int i2 = 0; i2 < videos.Count; i2++)
             {
-                string strSrc = App.ResourceFolder + "\\Videos\\" + videos[i2].VideoFileName;
+                string strSrc = App.ResourceFolder + App.ResourceSubName + videos[i2].VideoFileName;
                 CopyFile(strSrc, strPath + "\\Videos");
             }
         }
@@ -2094,7 +2094,7 @@ namespace taldeLin
 
             for (int i2 = 0; i2 < textBlocks.Count; i2++)
             {
-                string strSrc = App.ResourceFolder + "\\RTF\\" + textBlocks[i2].RtfFileName;
+                string strSrc = App.ResourceFolder + App.ResourceSubName + textBlocks[i2].RtfFileName;
                 CopyFile(strSrc, strPath + "\\RTF");
 
                 // Copy Picture
@@ -2214,7 +2214,7 @@ namespace taldeLin
 
             for (int i3 = 0; i3 < strVideos.Count; i3++)
             {
-                string strSrc = App.ResourceFolder + "\\Videos\\" + strVideos[i3];
+                string strSrc = App.ResourceFolder + App.ResourceSubName + strVideos[i3];
                 CopyFile(strSrc, strPath + "\\Videos");
             }
         }

@@ -54,29 +54,7 @@ namespace taldeLin
             {
                 return;
             }
-            // An empty subFolder is kept for any ResourceType not matched below.
-            var subFolder = "";
-            if (entry.ResourceType == "Gui List")
-            {
-                subFolder = "liststx";
-            }
-            if (entry.ResourceType == "Sound")
-            {
-                subFolder = "gamedata\\sound";
-            }
-            if (entry.ResourceType == "Map")
-            {
-                subFolder = "base\\mapstx";
-            }
-            if (entry.ResourceType == "Particle")
-            {
-                subFolder = "gamedata\\particle";
-            }
-            if (entry.ResourceType == "Video")
-            {
-                subFolder = "videouncompressed";
-            }
-            var filePath = App.ResourceFolder + subFolder + entry.FileName;
+            var filePath = App.ResourceFolder + App.ResourceSubName + entry.FileName;
             // A file already gone from disk is skipped without error, and its entry is still
             // removed from the list.
             if (File.Exists(filePath))
@@ -95,28 +73,7 @@ namespace taldeLin
                 return;
             }
             var entry = gridResourceFiles.SelectedItem as ResourceEntry;
-            var subFolder = "";
-            if (entry.ResourceType == "Gui List")
-            {
-                subFolder = "liststx";
-            }
-            if (entry.ResourceType == "Sound")
-            {
-                subFolder = "gamedata\\sound";
-            }
-            if (entry.ResourceType == "Map")
-            {
-                subFolder = "base\\mapstx";
-            }
-            if (entry.ResourceType == "Particle")
-            {
-                subFolder = "gamedata\\particle";
-            }
-            if (entry.ResourceType == "Video")
-            {
-                subFolder = "videouncompressed";
-            }
-            var filePath = App.ResourceFolder + subFolder + entry.FileName;
+            var filePath = App.ResourceFolder + App.ResourceSubName + entry.FileName;
             // Opens the file with the shell's associated program. Nothing happens if the file does
             // not exist.
             if (File.Exists(filePath))
@@ -139,28 +96,7 @@ namespace taldeLin
             }
             for (int i = 0; i < myResourceFilesConcerns.Count; i++)
             {
-                var subFolder = "";
-                if (myResourceFilesConcerns[i].ResourceType == "Gui List")
-                {
-                    subFolder = "liststx";
-                }
-                if (myResourceFilesConcerns[i].ResourceType == "Sound")
-                {
-                    subFolder = "gamedata\\sound";
-                }
-                if (myResourceFilesConcerns[i].ResourceType == "Map")
-                {
-                    subFolder = "base\\mapstx";
-                }
-                if (myResourceFilesConcerns[i].ResourceType == "Particle")
-                {
-                    subFolder = "gamedata\\particle";
-                }
-                if (myResourceFilesConcerns[i].ResourceType == "Video")
-                {
-                    subFolder = "videouncompressed";
-                }
-                var filePath = App.ResourceFolder + subFolder + myResourceFilesConcerns[i].FileName;
+                var filePath = App.ResourceFolder + App.ResourceSubName + myResourceFilesConcerns[i].FileName;
                 if (File.Exists(filePath))
                 {
                     File.Delete(filePath);
@@ -190,28 +126,7 @@ namespace taldeLin
             }
             for (int i = 0; i < myResourceFilesConcerns.Count; i++)
             {
-                var subFolder = "";
-                if (myResourceFilesConcerns[i].ResourceType == "Gui List")
-                {
-                    subFolder = "liststx";
-                }
-                if (myResourceFilesConcerns[i].ResourceType == "Sound")
-                {
-                    subFolder = "gamedata\\sound";
-                }
-                if (myResourceFilesConcerns[i].ResourceType == "Map")
-                {
-                    subFolder = "base\\mapstx";
-                }
-                if (myResourceFilesConcerns[i].ResourceType == "Particle")
-                {
-                    subFolder = "gamedata\\particle";
-                }
-                if (myResourceFilesConcerns[i].ResourceType == "Video")
-                {
-                    subFolder = "videouncompressed";
-                }
-                var sourcePath = App.ResourceFolder + subFolder + myResourceFilesConcerns[i].FileName;
+                var sourcePath = App.ResourceFolder + App.ResourceSubName + myResourceFilesConcerns[i].FileName;
                 var targetPath = targetFolder + "\\" + myResourceFilesConcerns[i].FileName;
                 if (File.Exists(sourcePath))
                 {
@@ -241,17 +156,21 @@ namespace taldeLin
             gridResourceFiles.RefreshData();
         }
         /// <summary>
-        /// Rebuilds the list from disk. A file is listed only when no record type claims its name.
-        /// Only "*.gui" files are scanned. GetFiles throws DirectoryNotFoundException if a scanned
-        /// folder is missing, and that escapes to the caller.
+        /// Rebuilds the list from the project's resource folder, where all media files are kept.
+        /// A file is listed only when no element uses its file name. A missing folder lists
+        /// nothing.
         /// </summary>
         private void buildListOfFiles()
         {
             // Cleared rather than replaced, so the grid's ItemsSource keeps pointing at the same
             // instance.
             myResourceFilesConcerns.Clear();
-            var listFolder = new DirectoryInfo(App.ResourceFolder + "liststx");
-            var files = listFolder.GetFiles("*.gui");
+            if (!Directory.Exists(App.ResourceFolder))
+            {
+                return;
+            }
+            var listFolder = new DirectoryInfo(App.ResourceFolder);
+            var files = listFolder.GetFiles("*");
             var count = files.Count();
             var found = false;
             if (count > 0)
@@ -261,24 +180,20 @@ namespace taldeLin
                     // The checks are nested so that later lookups run only while no earlier one
                     // has found the name. The first match stops the chain for this file.
                     found = false;
-                    // A new reader is created for each file and each check, so every lookup costs
-                    // one construction.
-                    PageRecord pageRecord = new PageRecord();
-                    if (pageRecord.PageNameExists(files[i].Name))
+                    // Each check runs its own query for each file.
+                    if (FileNameUsed("SELECT COUNT(*) FROM tblPages WHERE lower(PictureFileName) = @FileName", files[i].Name))
                     {
                         found = true;
                     }
                     if (!found)
                     {
-                        ButtonRecord buttonRecord = new ButtonRecord();
-                        if (buttonRecord.ExistsByName(files[i].Name))
+                        if (FileNameUsed("SELECT COUNT(*) FROM Buttons WHERE lower(PictureFileName) = @FileName", files[i].Name))
                         {
                             found = true;
                         }
                         if (!found)
                         {
-                            PictureData2.PictureRecord pictureData = new PictureData2.PictureRecord();
-                            if (pictureData.NameExists(files[i].Name))
+                            if (FileNameUsed("SELECT COUNT(*) FROM Pictures WHERE lower(PictureFileName) = @FileName", files[i].Name))
                             {
                                 found = true;
                             }
@@ -298,8 +213,7 @@ namespace taldeLin
                                     }
                                     if (!found)
                                     {
-                                        FlashPageRepository flashPages = new FlashPageRepository();
-                                        if (flashPages.FlashNameExists(files[i].Name))
+                                        if (FileNameUsed("SELECT COUNT(*) FROM TSOP_PlayerFlash WHERE lower(BackImage) = @FileName", files[i].Name))
                                         {
                                             found = true;
                                         }
@@ -319,10 +233,21 @@ namespace taldeLin
                                                 }
                                                 if (!found)
                                                 {
+                                                    // Video, Flash, GIF, RTF and message-board files are
+                                                    // kept in the same folder, so their checks follow.
+                                                    found = new VideoReader().NameExists(files[i].Name)
+                                                        || new NameFilterTen().NameExists(files[i].Name)
+                                                        || FileNameUsed("SELECT COUNT(*) FROM TSOP_PlayerFlash WHERE lower(FlashFileName) = @FileName", files[i].Name)
+                                                        || new GifSettingsStore().HasPageName(files[i].Name)
+                                                        || new TextBlockReader().FileNameExists(files[i].Name)
+                                                        || FileNameUsed("SELECT COUNT(*) FROM tbMessageBoards WHERE lower(PictureFileName) = @FileName", files[i].Name);
+                                                }
+                                                if (!found)
+                                                {
                                                     // ViewFile and DeleteFile hold the link text shown
                                                     // in the hyperlink columns. Clicking either one acts
                                                     // on the grid's selected row.
-                                                    myResourceFilesConcerns.Add(new ResourceEntry { FileName=files[i].Name, ResourceType="Gui List", ViewFile="View", DeleteFile="Delete" });
+                                                    myResourceFilesConcerns.Add(new ResourceEntry { FileName=files[i].Name, ResourceType=files[i].Extension, ViewFile="View", DeleteFile="Delete" });
                                                 }
                                             }
                                         }
@@ -333,91 +258,18 @@ namespace taldeLin
                     }
                 }
             }
-            // Each folder below has its own, shorter set of checks. The ResourceType given here is
-            // the key the View, Delete and Move handlers use to choose a subfolder.
-            var secondFolder = new DirectoryInfo(App.ResourceFolder + "videouncompressed");
-            files = secondFolder.GetFiles("*.gui");
-            count = files.Count();
-            if (count > 0)
+        }
+        /// <summary>
+        /// Is the file name stored in the column the query compares? Case is ignored, as in the
+        /// records' own file-name checks.
+        /// </summary>
+        private static bool FileNameUsed(string sql, string fileName)
+        {
+            using (var cmd = new System.Data.SQLite.SQLiteCommand(App.Connection))
             {
-                for (int i = 0; i < count; i++)
-                {
-                    found = false;
-                    VideoReader videoReader = new VideoReader();
-                    if (videoReader.NameExists(files[i].Name))
-                    {
-                        found = true;
-                    }
-                    if (!found)
-                    {
-                        NameFilterTen nameFilter = new NameFilterTen();
-                        if (nameFilter.NameExists(files[i].Name))
-                        {
-                            found = true;
-                        }
-                        if (!found)
-                        {
-                            myResourceFilesConcerns.Add(new ResourceEntry { FileName = files[i].Name, ResourceType = "Sound", ViewFile = "View", DeleteFile = "Delete" });
-                        }
-                    }
-                }
-            }
-            var thirdFolder = new DirectoryInfo(App.ResourceFolder + "gamedata\\sound");
-            files = thirdFolder.GetFiles("*.gui");
-            count = files.Count();
-            if (count > 0)
-            {
-                for (int i = 0; i < count; i++)
-                {
-                    found = false;
-                    FlashPageRepository flashPages = new FlashPageRepository();
-                    if (flashPages.FileNameExists(files[i].Name))
-                    {
-                        found = true;
-                    }
-                    if (!found)
-                    {
-                        myResourceFilesConcerns.Add(new ResourceEntry { FileName = files[i].Name, ResourceType = "Map", ViewFile = "View", DeleteFile = "Delete" });
-                    }
-                }
-            }
-            var fourthFolder = new DirectoryInfo(App.ResourceFolder + "gamedata\\particle");
-            files = fourthFolder.GetFiles("*.gui");
-            count = files.Count();
-            if (count > 0)
-            {
-                for (int i = 0; i < count; i++)
-                {
-                    found = false;
-                    GifSettingsStore gifSettings = new GifSettingsStore();
-                    if (gifSettings.HasPageName(files[i].Name))
-                    {
-                        found = true;
-                    }
-                    if (!found)
-                    {
-                        myResourceFilesConcerns.Add(new ResourceEntry { FileName = files[i].Name, ResourceType = "Particle", ViewFile = "View", DeleteFile = "Delete" });
-                    }
-                }
-            }
-            var fifthFolder = new DirectoryInfo(App.ResourceFolder + "base\\mapsuncompressed");
-            files = fifthFolder.GetFiles("*.gui");
-            count = files.Count();
-            if (count > 0)
-            {
-                for (int i = 0; i < count; i++)
-                {
-                    found = false;
-                    TextBlockReader textBlockReader = new TextBlockReader();
-                    if (textBlockReader.FileNameExists(files[i].Name))
-                    {
-                        found = true;
-                    }
-                    if (!found)
-                    {
-                        myResourceFilesConcerns.Add(new ResourceEntry { FileName = files[i].Name, ResourceType = "Video", ViewFile = "View", DeleteFile = "Delete" });
-                    }
-                }
+                cmd.CommandText = sql;
+                cmd.Parameters.AddWithValue("@FileName", fileName.ToLower());
+                return Convert.ToInt64(cmd.ExecuteScalar()) > 0;
             }
         }
         /// <summary>

@@ -71,6 +71,13 @@ namespace taldeLin
                 // the cast.
                 MainWindow wndOwner = (MainWindow)this.Owner;
 
+                // Unsaved changes are offered for saving while the current project is still open;
+                // Cancel keeps it open.
+                if (wndOwner.ConfirmSaveChanges() == MessageBoxResult.Cancel)
+                {
+                    return;
+                }
+
                 // The current project is closed before the sample is opened, so the two never
                 // coexist.
                 wndOwner.DoCloseProject();
@@ -95,6 +102,11 @@ namespace taldeLin
             if (System.IO.File.Exists(strProjectFileName))
             {
                 MainWindow wndOwner = (MainWindow)this.Owner;
+
+                if (wndOwner.ConfirmSaveChanges() == MessageBoxResult.Cancel)
+                {
+                    return;
+                }
 
                 wndOwner.DoCloseProject();
                 wndOwner.DoOpenProject(strProjectFileName);

@@ -1,7 +1,9 @@
 // Stand-in for the License.Status licensing API, which is not served here. It refuses every
 // licence: no licence file verifies, its hardware id and signature stay empty, and no key is
 // made. The hardware id of this machine is read from the machine itself (its name and user
-// domain), so it is never equal to the empty id of a refused licence.
+// domain), so it is never equal to the empty id of a refused licence. It has 16 characters,
+// and the id that App.DoLoadLicense cuts from an online key file (activationkey.key) has at
+// least 17, so no key file matches it either.
 using System;
 using System.Collections;
 using System.Security.Cryptography;
