@@ -45,7 +45,7 @@ namespace taldeLin
 
 
             propdef = new PropertyDefinition();
-            propdef.Path = "ID";
+            propdef.Path = "ButtonName";
             propdef.Header = "영역 ID";
             propdef.Description = "편집화면에서 보여지는 문자입니다.\r\n(${URL})과 같이 변수와 HTML코드를 추가하시면 조건문으로서 기능 합니다.\r\n메뉴설정의 문자변수 기능과 함께 동작하며, \r\n1. 현재 사용자의 정보를 바탕으로 해당하는 단위 영역을\r\n전체 또는 특정 사용자 별로 적용할 수 있습니다.\r\n2.쇼핑몰의 아이디와 장바구니 금액에 따라 \r\n차등적인 문구 및 상품을 노출 할 수 있습니다.";
 
@@ -58,7 +58,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(propdef);
 
             propdef = new PropertyDefinition();
-            propdef.Path = "TimeZone";
+            propdef.Path = "ButtonTypeString";
             propdef.Header = "노출 시간 설정";
             propdef.Description = "영역의 노출 제한시간을 표시합니다.";
             propdef.IsReadOnly = true;
@@ -66,24 +66,25 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "timeSettingButton";
+            propdef.Path = "LinkToPageName";
             propdef.Header = "노출시간 설정";
             propdef.Description = "";
 
             ButtonEditSettings shape_timeSetting_ES = new ButtonEditSettings();
             shape_timeSetting_ES.IsTextEditable = false;
             shape_timeSetting_ES.DefaultButtonClick += OnSelectButtonLinkPageClick;  //이벤트핸들러 연결
-            // This binding turns the row read-only whenever SelectedObject is non-null. The next
-            // binding feeds the same value through BoolInverseConverter into AllowDefaultButton.
-            // Both depend on the selected object, which this method clears first and assigns last.
-            propdef.SetBinding(PropertyDefinition.IsReadOnlyProperty, new Binding { Path = new PropertyPath(nameof(PropertyElement.SelectedObject)), ElementName = nameof(PropertyElement) });
-            shape_timeSetting_ES.SetBinding(ButtonEditSettings.AllowDefaultButtonProperty, new Binding { Path = new PropertyPath(nameof(PropertyElement.SelectedObject)), ElementName = nameof(PropertyElement), Converter = new InverseBooleanConverter() });
+            // This binding turns the row read-only while the selected button's
+            // IsLinkToPageNameReadOnly is true (any type but Link). The next binding feeds the
+            // same value through the inverting converter into AllowDefaultButton. Both depend on
+            // the selected object, which this method clears first and assigns last.
+            propdef.SetBinding(PropertyDefinition.IsReadOnlyProperty, new Binding { Path = new PropertyPath(nameof(PropertyElement.SelectedObject) + ".IsLinkToPageNameReadOnly"), ElementName = nameof(PropertyElement) });
+            shape_timeSetting_ES.SetBinding(ButtonEditSettings.AllowDefaultButtonProperty, new Binding { Path = new PropertyPath(nameof(PropertyElement.SelectedObject) + ".IsLinkToPageNameReadOnly"), ElementName = nameof(PropertyElement), Converter = new InverseBooleanConverter() });
             propdef.EditSettings = shape_timeSetting_ES;
             PropertyElement.PropertyDefinitions.Add(propdef);
 
 
             propdef = new PropertyDefinition();
-            propdef.Path = "CurrentStatus";
+            propdef.Path = "ModuleName";
             propdef.Header = "노출 차단 상태";
             propdef.Description = "영역이 다른 설정에 의해 현재 편집화면에서 노출차단된 상태입니다.";
             propdef.IsReadOnly = true;
@@ -91,12 +92,12 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "Gubun";
+            propdef.Path = "BackModeString";
             propdef.Header = "반응형 화면 타입";
             ComboBoxEditSettings gubun_cbESBlock = new ComboBoxEditSettings();
-            // The choices come from the "responsive" resource. FindResource throws if that key
-            // cannot be found from this window.
-            gubun_cbESBlock.ItemsSource = FindResource("responsive");
+            // The choices are the back-mode list that the page, Flash and message board grids use.
+            // FindResource throws if that key cannot be found from this window.
+            gubun_cbESBlock.ItemsSource = FindResource(Localization.LicenseManager2.DecryptStringAt(111182));
             // Text typing is turned off, so the value can only be one of the listed items.
             gubun_cbESBlock.IsTextEditable = false;
             propdef.EditSettings = gubun_cbESBlock;
@@ -106,7 +107,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "shapeBackColor";
+            propdef.Path = "BackColor";
             propdef.Header = "배경 색상";
             propdef.Description = "영역을 배경을 표시합니다.";
             PopupColorEditSettings BackColor_PCES = new PopupColorEditSettings();
@@ -116,7 +117,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "shapeBorderColor";
+            propdef.Path = "GradientColor1";
             propdef.Header = "외곽선 색";
             propdef.Description = "영역의 외곽선 색을 표시합니다.";
             PopupColorEditSettings BorderColor_PCES = new PopupColorEditSettings();
@@ -126,7 +127,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "shapeTooltipBackColor";
+            propdef.Path = "GradientColor2";
             propdef.Header = "툴팁 배경색";
             propdef.Description = "툴팁 창 배경색을 표시합니다.";
             PopupColorEditSettings BackColorT_PCES = new PopupColorEditSettings();
@@ -136,12 +137,11 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "videoFileSize";
+            propdef.Path = "PictureFileName";
             propdef.Header = "동영상 파일크기(MB 단위입력)";
             propdef.Description = "해당영역 또는 사용중인 템플릿에 \r\n동영상이 파일 최대 사이즈를 표시합니다.";
 
-            // The ellipsis button clears the picture. The default button opens the browse handler,
-            // even though this row is bound to videoFileSize.
+            // The ellipsis button clears the picture. The default button opens the browse handler.
             ButtonEditSettings shapeVideoChoice_ES = new ButtonEditSettings();
             shapeVideoChoice_ES.IsTextEditable = false;
             ButtonInfo button2 = new ButtonInfo();
@@ -158,7 +158,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "shapeFontColor";
+            propdef.Path = "BorderColor";
             propdef.Header = "글자색";
             propdef.Description = "영역에 표시되는 이미지, 동영상, ID의 \r\n가림막 색을 표시합니다.";
             PopupColorEditSettings FontColor_PCES = new PopupColorEditSettings();
@@ -168,7 +168,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "shapeTooltipFontColor";
+            propdef.Path = "BorderThickness";
             // The bounds come from maxmp4mb, so the allowed range is 0 to 100. The mask "0" shows
             // whole numbers only.
             SpinEditSettings FontSizeT_SES = new SpinEditSettings()
@@ -186,8 +186,8 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "angle";
-            // The allowed range is 0 to angleFull, which is 0 to 360. The shiftXY row below uses
+            propdef.Path = "CornerRadius";
+            // The allowed range is 0 to angleFull, which is 0 to 360. The Angle row below uses
             // angleMin and angleMax instead, which give -180 to 180.
             SpinEditSettings angleValue_SES = new SpinEditSettings();
             angleValue_SES.MinValue = 0;
@@ -201,7 +201,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "FontColorDecremochroma";
+            propdef.Path = "BorderShadowEnabledString";
             propdef.Header = "글자 외곽선색";
             propdef.Description = "일부 글자의 가독성확보를 위해 \r\n글자주변에 마치 가려지는듯 한 효과를 표시합니다.";
             ButtonEditSettings FontColorDark_BES = new ButtonEditSettings();
@@ -215,11 +215,11 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "URL";
+            propdef.Path = "Text";
             propdef.Header = "URL";
             TextEditSettings xPos_TES = new TextEditSettings();
-            // AllowNullInput is false, so the editor does not accept a null URL. MaxLength caps
-            // the text at 128 characters, the same limit as ID.
+            // AllowNullInput is false, so the editor does not accept a null text. MaxLength caps
+            // the text at 128 characters, the same limit as the name.
             xPos_TES.AllowNullInput = false;
             xPos_TES.MaxLength = 128;
             propdef.EditSettings = xPos_TES;
@@ -230,7 +230,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "shapeBlockFontColor";
+            propdef.Path = "TextColor";
             propdef.Header = "차단 표시 색";
             propdef.Description = "문자변수에 따라 차단영역이 표시될 경우, \r\n차단 여부를 나타내는 표시(X)의 색을 표시합니다.";
             PopupColorEditSettings FontColorBlock_PCES = new PopupColorEditSettings();
@@ -240,7 +240,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "fontFamily";
+            propdef.Path = "FontFamilyName";
             propdef.Header = "글꼴";
             FontEditSettings FontType_FES = new FontEditSettings();
             FontType_FES.IsTextEditable = false;
@@ -252,7 +252,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "Align";
+            propdef.Path = "FontSize";
             propdef.Header = "수평 정렬";
             ComboBoxEditSettings fontAlign_cbES = new ComboBoxEditSettings();
             // The items come from the "Align" resource. The RegEx mask accepts only the whole
@@ -269,7 +269,7 @@ namespace taldeLin
             // There are no EditSettings here, so the grid picks the editor from the property's own
             // type.
             propdef = new PropertyDefinition();
-            propdef.Path = "visibleAdmin";
+            propdef.Path = "FontItalic";
             propdef.Header = "전체 영역 노출여부";
             propdef.Description = "개발에 확인한 후 웹사이트에 영역을 노출시킬 수 있습니다. 현재 영역에 대하여 웹사이트에 노출이 가능하면 true를 불가능하면 false를 표시합니다.";
             propdef.PostOnEditValueChanged = true;
@@ -277,7 +277,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "visible";
+            propdef.Path = "FontBold";
             propdef.Header = "현재 노출여부";
             propdef.Description = "개발되지 않은 영역이 있다면 영역을 선택한 후 SHIFT+N 키보드 누를 경우 추가됩니다.\r\n선택되지 않은 영역의 노출여부를 일괄적으로 적용하게 할 수 있습니다.";
             propdef.PostOnEditValueChanged = true;
@@ -285,7 +285,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "tooltipPosition";
+            propdef.Path = "TextShadowEnabledString";
             propdef.Header = "툴팁 위치설정";
             propdef.Description = "";
             ButtonEditSettings shape_TooltipPosition_ES = new ButtonEditSettings();
@@ -298,7 +298,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "shiftX";
+            propdef.Path = "ButtonLeft";
             SpinEditSettings shiftX_SES = new SpinEditSettings();
             // The mask \d+ accepts digits only, so the shift can't be typed as a negative number.
             // MaxLength 5 allows at most 99999.
@@ -313,7 +313,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "shiftY";
+            propdef.Path = "ButtonTop";
             SpinEditSettings shiftY_SES = new SpinEditSettings();
             shiftY_SES.MaxLength = 5;
             shiftY_SES.Mask = @"\d+";
@@ -326,7 +326,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "width";
+            propdef.Path = "ButtonWidth";
             propdef.Header = "넓이";
 
             SpinEditSettings widthValue_SES = new SpinEditSettings();
@@ -343,7 +343,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "height";
+            propdef.Path = "ButtonHeight";
             propdef.Header = "높이";
             SpinEditSettings heightValue_SES = new SpinEditSettings();
             heightValue_SES.MinValue = xmin;
@@ -357,7 +357,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "shiftXY";
+            propdef.Path = "Angle";
             propdef.Header = "shiftXY";
             SpinEditSettings shiftXY_SES = new SpinEditSettings();
             shiftXY_SES.MinValue = angleMin;
@@ -387,9 +387,9 @@ namespace taldeLin
                 }
 
                 PropertyElement.SelectedObject = ButtonList[Picker];
-                // Focus goes to the ID row, so a newly picked region opens ready to edit its
-                // identifier.
-                PropertyElement.SelectedPropertyPath = "ID";
+                // Focus goes to the name row, so a newly picked button opens ready to edit its
+                // name.
+                PropertyElement.SelectedPropertyPath = "ButtonName";
             }
         }
 

@@ -38,7 +38,7 @@ namespace taldeLin
         {
             // These bounds feed both the spin editors and the range text shown in the
             // descriptions, so changing one value updates the editor limit and its help text
-            // together. Font size and the two size fields share min and max of 1 to 3840.
+            // together. Line height and the two size fields share min and max of 1 to 3840.
             int min = 1;
             int max = 3840;
             int max1 = 100;
@@ -56,7 +56,7 @@ namespace taldeLin
             // built, so the grid shows rows in this order: text first, rotation last.
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "Text",
+                Path = "TextBlockName",
                 Header = "Text",
                 Description = "标签文本",
                 EditSettings = new TextEditSettings
@@ -67,8 +67,8 @@ namespace taldeLin
                 PostOnEditValueChanged = true,
             };
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
-            // The name can only be changed through its buttons, not typed. The extra button opens
-            // a file and watches it; the default button browses for an RTF file.
+            // The RTF file can only be changed through its buttons, not typed. The extra button
+            // opens the file and watches it; the default button browses for an RTF file.
             ButtonEditSettings NameEditSettings = new ButtonEditSettings
             {
                 IsTextEditable = false,
@@ -84,7 +84,7 @@ namespace taldeLin
             NameEditSettings.DefaultButtonClick += OnBrowseRtfClick;
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "Name",
+                Path = "RtfFileName",
                 Header = "标签名称",
                 Description = "标签名称不可为空，在删除空标签的功能里会用到此参数，如要保存标签名称请把类型修改为\"**\"",
                 EditSettings = NameEditSettings,
@@ -93,7 +93,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "FontSize",
+                Path = "LineHeight",
                 EditSettings = new SpinEditSettings
                 {
                     MinValue = min,
@@ -108,11 +108,12 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "FontType",
+                Path = "BackModeString",
                 Header = "字体类型",
                 EditSettings = new ComboBoxEditSettings
                 {
-                    ItemsSource = this.FindResource("AllFontsName"),
+                    // The back-mode list that the page, Flash and message board grids use.
+                    ItemsSource = this.FindResource(Localization.LicenseManager2.DecryptStringAt(111182)),
                     IsTextEditable = false,
                 },
                 Description = "目前只能选择系统字体",
@@ -121,7 +122,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "FontColor",
+                Path = "GradientColor1",
                 Header = "字体颜色",
                 Description = "系统支持RGB和ARGB格式，如果是ARGB格式请注意Alpha通道不为255会影响操作，你可以双击弹出颜色选择框",
                 EditSettings = new PopupColorEditSettings
@@ -132,7 +133,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "Color",
+                Path = "BackColor",
                 Header = "背景颜色",
                 Description = "系统支持RGB和ARGB格式，如果是ARGB格式请注意Alpha通道不为255会影响操作，你可以双击弹出颜色选择框",
                 EditSettings = new PopupColorEditSettings
@@ -152,9 +153,8 @@ namespace taldeLin
                 PostOnEditValueChanged = true
             };
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
-            // Although the path is BorderSize, its buttons work on a picture. The extra button
-            // clears the selected picture and the default button browses for one, and typing is
-            // disabled.
+            // The background picture: the extra button clears the selected picture and the
+            // default button browses for one, and typing is disabled.
             ButtonEditSettings BorderSizeEditSettings = new ButtonEditSettings
             {
                 IsTextEditable = false,
@@ -168,7 +168,7 @@ namespace taldeLin
             BorderSizeEditSettings.DefaultButtonClick += OnBrowsePictureClick;
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "BorderSize",
+                Path = "PictureFileName",
                 Header = "边框大小",
                 Description = "单位为像素",
                 EditSettings = BorderSizeEditSettings,
@@ -177,7 +177,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "FillColor",
+                Path = "GradientColor2",
                 Header = "填充颜色",
                 Description = "系统支持RGB和ARGB格式，如果是ARGB格式请注意Alpha通道不为255会影响操作，你可以双击弹出颜色选择框",
                 EditSettings = new PopupColorEditSettings
@@ -186,11 +186,11 @@ namespace taldeLin
                 PostOnEditValueChanged = true
             };
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
-            // Angle accepts 0 to 100, not a full circle. The description builds its range from the
-            // same max1, so both stay in step.
+            // Border thickness accepts 0 to 100 (the rotation is the last row). The description
+            // builds its range from the same max1, so both stay in step.
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "Angle",
+                Path = "BorderThickness",
                 EditSettings = new SpinEditSettings
                 {
                     MinValue = 0,
@@ -203,11 +203,11 @@ namespace taldeLin
                 PostOnEditValueChanged = true,
             };
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
-            // Height accepts 0 to 360 pixels; Index, the stamp count, accepts 0 to 999. Both allow
-            // zero, unlike font size, which starts at 1.
+            // Corner radius accepts 0 to 360; border padding accepts 0 to 999. Both allow zero,
+            // unlike the line height, which starts at 1.
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "Height",
+                Path = "CornerRadius",
                 EditSettings = new SpinEditSettings
                 {
                     MinValue = 0,
@@ -222,7 +222,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "Index",
+                Path = "BorderPadding",
                 EditSettings = new SpinEditSettings
                 {
                     MinValue = 0,
@@ -235,8 +235,8 @@ namespace taldeLin
                 PostOnEditValueChanged = true,
             };
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
-            // Offset is edited only through a button that opens the border shadow handler. The
-            // field itself cannot be typed into.
+            // The border shadow is edited only through a button that opens the border shadow
+            // handler. The field itself cannot be typed into.
             ButtonEditSettings OffsetEditSettings = new ButtonEditSettings
             {
                 IsTextEditable = false,
@@ -244,7 +244,7 @@ namespace taldeLin
             OffsetEditSettings.DefaultButtonClick += TextBlockBorderShadowClick;
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "Offset",
+                Path = "BorderShadowEnabledString",
                 EditSettings = OffsetEditSettings,
                 Header = "盖章距离",
                 Description = "单位为像素",
@@ -270,7 +270,7 @@ namespace taldeLin
             // length and their mask, so negative positions are not blocked here.
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "Left",
+                Path = "TextBlockLeft",
                 EditSettings = new SpinEditSettings
                 {
                     MaxLength = 5,
@@ -284,7 +284,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "Top",
+                Path = "TextBlockTop",
                 EditSettings = new SpinEditSettings
                 {
                     MaxLength = 5,
@@ -296,8 +296,8 @@ namespace taldeLin
                 PostOnEditValueChanged = true,
             };
             PropertyElement.PropertyDefinitions.Add(PropertyDefinition_Text);
-            // These two sizes share the 1 to 3840 range and the F0 whole number mask used for font
-            // size.
+            // These two sizes share the 1 to 3840 range and the F0 whole number mask used for the
+            // line height.
             PropertyDefinition_Text = new PropertyDefinition
             {
                 Path = Localization.LicenseManager2.DecryptStringAt(39158),
@@ -332,7 +332,7 @@ namespace taldeLin
             // DisplayFormat directly instead of using MaskUseAsDisplayFormat.
             PropertyDefinition_Text = new PropertyDefinition
             {
-                Path = "Rotation",
+                Path = "Angle",
                 EditSettings = new SpinEditSettings
                 {
                     MinValue = min1,
@@ -352,9 +352,9 @@ namespace taldeLin
             if (index >= 0)
             {
                 PropertyElement.SelectedObject = TextBlockList[index];
-                // Focus goes to the Text row so the label text can be edited straight away after
+                // Focus goes to the name row so the name can be edited straight away after
                 // selection.
-                PropertyElement.SelectedPropertyPath = "Text";
+                PropertyElement.SelectedPropertyPath = "TextBlockName";
             }
         }
     }

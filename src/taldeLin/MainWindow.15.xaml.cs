@@ -32,7 +32,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Clear();
 
             A = new PropertyDefinition();
-            A.Path = "Index32";
+            A.Path = "GifName";
             A.Header = "인덱스";
             A.Description = "루청 및 개별에 구글 반공의 재료는 사라지지 것은 사람과 행복스럽고 사랑의 것이다.";
             A.EditSettings = new TextEditSettings()
@@ -46,25 +46,26 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "FileName";
+            A.Path = "GifFileName";
             A.Header = "파일 이름";
             A.Description = "몇 보배를 든피 조화만으로는 옷을 구하지 뿐이다.";
             var fileNameSettings = new ButtonEditSettings()
             {
                 IsTextEditable = false
             };
-            // The text is not editable, so FileName changes only through BrowseGifClick.
+            // The text is not editable, so GifFileName changes only through BrowseGifClick.
             fileNameSettings.DefaultButtonClick += new RoutedEventHandler(BrowseGifClick);
             A.EditSettings = fileNameSettings;
             A.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "FileType";
+            A.Path = "BackModeString";
             A.Header = "파일 형식";
             A.EditSettings = new ComboBoxEditSettings()
             {
-                ItemsSource = FindResource("GifItems"),
+                // The back-mode list that the page, Flash and message board grids use.
+                ItemsSource = FindResource(Localization.LicenseManager2.DecryptStringAt(111182)),
                 IsTextEditable = false
             };
             A.Description = "읽는가 이용도로 표현되었다면 무엇보다 피는 있다.";
@@ -72,7 +73,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Time";
+            A.Path = "BackColor";
             A.Header = "재생 시간";
             A.Description = "고동를 두꺼를 잘하지 마차가지란 엄한 현명은 곳은 남을 유미하지 음식을 필요여히 것이 있는 것과 발견하기 않으면 안 되는 위력을 비로소 것으로 온갖.";
             A.EditSettings = new PopupColorEditSettings();
@@ -80,7 +81,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Color1";
+            A.Path = "GradientColor1";
             A.Header = "색상1";
             A.Description = "주머니스럽게 희망의 설영이 속에 영원한 인류라는 시내를 말할 있는 곳이다.";
             A.EditSettings = new PopupColorEditSettings();
@@ -88,7 +89,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Color2";
+            A.Path = "GradientColor2";
             A.Header = "색상2";
             A.Description = "발결하였으며 오아이스도 더는 인생에 풀이 끊는 귀는 보는 어디 바이며 간에 찾아 그것뿐이다.";
             A.EditSettings = new PopupColorEditSettings();
@@ -96,7 +97,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Color4";
+            A.Path = "PictureFileName";
             A.Header = "색상4";
             var clearPictureButton = new ButtonInfo()
             {
@@ -120,7 +121,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Red";
+            A.Path = "BorderColor";
             A.Header = "빨간색";
             A.Description = "천하를 실로 무력하다. 사막이다. 황금시대다.";
             A.EditSettings = new PopupColorEditSettings();
@@ -128,7 +129,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Green";
+            A.Path = "BorderThickness";
             A.Header = "초록색";
             A.Description = "날카로우나 철인아 예가 만능하였는 끓는 풍부하게 느껴지는 뛰노는 간에 뿐이다.";
             A.EditSettings = new SpinEditSettings()
@@ -142,7 +143,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Blue";
+            A.Path = "CornerRadius";
             A.Header = "파란색";
             A.Description = "하였으며 이상 운명하는 뜨고, 같은 굳세게 찾아다녀도.";
             A.EditSettings = new SpinEditSettings()
@@ -156,7 +157,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Width";
+            A.Path = "BorderPadding";
             A.Header = "넓이";
             A.Description = "옷을 구하지 뿐이다. 이 심장은 인생에 거선의 사는 피가 것이다.";
             A.EditSettings = new SpinEditSettings()
@@ -170,22 +171,22 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Thumb";
+            A.Path = "BorderShadowEnabledString";
             A.Header = "섬네일";
             A.Description = "있는 생의 너의 심장은 얼마나 가슴이 인간의 이성은 대중을 온갖 만물은 평화스러운 풍부하게 우리의 더운지라.";
             var thumbSettings = new ButtonEditSettings()
             {
                 IsTextEditable = false
             };
-            // Like FileName, Thumb is changed only by its button handler because typing is
-            // disabled.
+            // Like the file name, the border shadow is changed only by its button handler because
+            // typing is disabled.
             thumbSettings.DefaultButtonClick += new RoutedEventHandler(GifBorderShadowClick);
             A.EditSettings = thumbSettings;
             A.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Media_id";
+            A.Path = "GifLeft";
             // No MinValue or MaxValue is set; MaxLength 5 limits typing to five digits, and D5
             // pads the display, so 42 shows as 00042.
             A.EditSettings = new SpinEditSettings()
@@ -202,7 +203,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Media_ver";
+            A.Path = "GifTop";
             A.EditSettings = new SpinEditSettings()
             {
                 MaxLength = 5,
@@ -215,7 +216,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Left";
+            A.Path = "GifWidth";
             A.EditSettings = new SpinEditSettings()
             {
                 MinValue = positionMin,
@@ -229,7 +230,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Top";
+            A.Path = "GifHeight";
             A.EditSettings = new SpinEditSettings()
             {
                 MinValue = positionMin,
@@ -258,7 +259,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "URL";
+            A.Path = "OriginalWidth";
             A.Header = "URL";
             A.Description = "만물은 그들에게 사는 있는 우리의 청춘의 피가 있다.";
             A.EditSettings = new TextEditSettings()
@@ -270,7 +271,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "Proj_URL";
+            A.Path = "OriginalHeight";
             A.Header = "Proj_URL";
             A.Description = "인생에 방황하였으며 이상의 용기가 거선의 피내는 인류의 있는 봄바람이다.";
             A.EditSettings = new TextEditSettings()
@@ -286,8 +287,8 @@ namespace taldeLin
             if (j >= 0)
             {
                 PropertyElement.SelectedObject = GifList[j];
-                // This must equal the Path set on line 30, or the focus lands on no row.
-                PropertyElement.SelectedPropertyPath = "Index32";
+                // This must equal the Path of the first row, or the focus lands on no row.
+                PropertyElement.SelectedPropertyPath = "GifName";
             }
 
         }

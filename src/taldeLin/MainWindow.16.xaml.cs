@@ -19,11 +19,11 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Clear();
             PropertyDefinition property;
             property = new PropertyDefinition();
-            property.Path = "ID";
+            property.Path = "VideoGalleryModuleName";
             property.Header = "ID";
             property.Description = "Note : PellaTro default video id = @myvideo ; InnoDSの計画を教えて下さい。";
             TextEditSettings TextEditConfig = new TextEditSettings();
-            // A null ID is rejected, and the ID is limited to 64 characters.
+            // A null name is rejected, and the name is limited to 64 characters.
             TextEditConfig.AllowNullInput = false;
             TextEditConfig.MaxLength = 64;
             property.EditSettings = TextEditConfig;
@@ -32,7 +32,7 @@ namespace taldeLin
             property.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(property);
             property = new PropertyDefinition();
-            property.Path = "BackgroundVideoReference";
+            property.Path = "GalleryFiles";
             property.Header = "背景ビデオ";
             property.Description = "ボタン一覧画面で移動しているっぱなビデオファイルの場合は、デフォルトビデオにして下さい。";
             ButtonEditSettings backgroundVideoSettings = new ButtonEditSettings();
@@ -44,21 +44,21 @@ namespace taldeLin
             property.EditSettings = backgroundVideoSettings;
             PropertyElement.PropertyDefinitions.Add(property);
             property = new PropertyDefinition();
-            property.Path = "VideoReference";
+            property.Path = "VideoID";
             property.Header = "ビデオファイル";
             ComboBoxEditSettings backgroundVideoComboBoxSettings = new ComboBoxEditSettings();
-            // The value stored is the item's VideoReference, while VideoFilePath is what the user
-            // sees. Both member names must match the properties of the items in VideoList.
+            // The value stored is the item's VideoID, while VideoName is what the user sees. Both
+            // member names must match the properties of the items in VideoList.
             backgroundVideoComboBoxSettings.ItemsSource = VideoList;
-            backgroundVideoComboBoxSettings.DisplayMember = "VideoFilePath";
-            backgroundVideoComboBoxSettings.ValueMember = "VideoReference";
+            backgroundVideoComboBoxSettings.DisplayMember = "VideoName";
+            backgroundVideoComboBoxSettings.ValueMember = "VideoID";
             backgroundVideoComboBoxSettings.IsTextEditable = false;
             property.EditSettings = backgroundVideoComboBoxSettings;
             property.Description = "ビデオ一覧で登録したビデオファイルを設定して下さい。";
             property.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(property);
             property = new PropertyDefinition();
-            property.Path = "MainActionButtonReference";
+            property.Path = "FirstButtonID";
             property.Header = "メインボタン";
             backgroundVideoComboBoxSettings = new ComboBoxEditSettings();
             backgroundVideoComboBoxSettings.ItemsSource = ButtonList;
@@ -80,7 +80,7 @@ namespace taldeLin
             property.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(property);
             property = new PropertyDefinition();
-            property.Path = "NextRightButtonReference";
+            property.Path = "PreviousButtonID";
             property.Header = "次右ボタン";
             backgroundVideoComboBoxSettings = new ComboBoxEditSettings();
             backgroundVideoComboBoxSettings.ItemsSource = ButtonList;
@@ -96,7 +96,7 @@ namespace taldeLin
             property.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(property);
             property = new PropertyDefinition();
-            property.Path = "NextLeftButtonReference";
+            property.Path = "NextButtonID";
             property.Header = "次左ボタン";
             backgroundVideoComboBoxSettings = new ComboBoxEditSettings();
             backgroundVideoComboBoxSettings.ItemsSource = ButtonList;
@@ -111,7 +111,7 @@ namespace taldeLin
             property.Description = "ボタン一覧で登録したボタンを設定して下さい。"; property.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(property);
             property = new PropertyDefinition();
-            property.Path = "NextBackActionButtonReference";
+            property.Path = "LastButtonID";
             property.Header = "次戻るボタン";
             backgroundVideoComboBoxSettings = new ComboBoxEditSettings();
             backgroundVideoComboBoxSettings.ItemsSource = ButtonList;
@@ -126,7 +126,7 @@ namespace taldeLin
             property.Description = "ボタン一覧で登録したボタンを設定して下さい。"; property.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(property);
             property = new PropertyDefinition();
-            property.Path = "X";
+            property.Path = "VideoGalleryModuleLeft";
             SpinEditSettings backgroundVideoSpinSettings = new SpinEditSettings();
             backgroundVideoSpinSettings.MaxLength = 5;
             // The mask allows an optional leading minus sign and up to four digits, for example
@@ -139,7 +139,7 @@ namespace taldeLin
             property.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(property);
             property = new PropertyDefinition();
-            property.Path = "Y";
+            property.Path = "VideoGalleryModuleTop";
             backgroundVideoSpinSettings = new SpinEditSettings();
             backgroundVideoSpinSettings.MaxLength = 5;
             backgroundVideoSpinSettings.Mask = "[-]###0";
@@ -155,8 +155,8 @@ namespace taldeLin
             if (processingIndex >= 0)
             {
                 PropertyElement.SelectedObject = VideoGalleryModuleList[processingIndex];
-                // Focus starts on the ID row, which is the first definition added above.
-                PropertyElement.SelectedPropertyPath = "ID";
+                // Focus starts on the name row, which is the first definition added above.
+                PropertyElement.SelectedPropertyPath = "VideoGalleryModuleName";
             }
         }
     }

@@ -29,7 +29,7 @@ namespace taldeLin
 
             // The caption is capped at 64 characters and cannot be left empty. The grid will not
             // post a null caption.
-            Property_Caption = new PropertyDefinition() { Path = "Caption", Header = "名称", Description = "name入力して下さい" };
+            Property_Caption = new PropertyDefinition() { Path = "WebModuleName", Header = "名称", Description = "name入力して下さい" };
             Property_Caption.EditSettings = new TextEditSettings()
             {
                 AllowNullInput = false,
@@ -40,29 +40,29 @@ namespace taldeLin
             Property_Caption.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(Property_Caption);
 
-            Property_Caption = new PropertyDefinition() { Path = "Web", Header = "ウェブページ" };
+            Property_Caption = new PropertyDefinition() { Path = "WebID", Header = "ウェブページ" };
             // The list is not editable, so a page can only be picked from WebList. The stored
-            // value is the entry's Web member, not its Name.
+            // value is the entry's WebID, not its WebName.
             Property_Caption.EditSettings = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings()
             {
                 ItemsSource = WebList,
-                DisplayMember = "Name",
-                ValueMember = "Web",
+                DisplayMember = "WebName",
+                ValueMember = "WebID",
                 IsTextEditable = false
             };
             Property_Caption.Description = @"ウェブページを開きます";
             Property_Caption.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(Property_Caption);
 
-            // Each binding row stores the entry's Caption, while the drop-down shows its Value.
-            // The header's bracketed label is the physical control, which may differ from the path
-            // name. For example, path L_UP is labelled R2.
-            Property_Caption = new PropertyDefinition() { Path = "L_UP", Header = "L_UP[R2]" };
+            // Each button row stores the entry's ButtonID, while the drop-down shows its
+            // ButtonName. The seven WebModuleData button slots take the first seven rows in their
+            // declared order; the eighth row (R2) has no slot.
+            Property_Caption = new PropertyDefinition() { Path = "HomeButtonID", Header = "L_UP[R2]" };
             DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings Sendata4 = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings()
             {
                 ItemsSource = ButtonList,
-                DisplayMember = "Value",
-                ValueMember = "Caption",
+                DisplayMember = "ButtonName",
+                ValueMember = "ButtonID",
                 IsTextEditable = false
             };
 
@@ -80,12 +80,12 @@ namespace taldeLin
             Property_Caption.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(Property_Caption);
 
-            Property_Caption = new PropertyDefinition() { Path = "L_DOWN", Header = "L_DOWN[L2]" };
+            Property_Caption = new PropertyDefinition() { Path = "GoBackButtonID", Header = "L_DOWN[L2]" };
             DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings Sendata3 = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings()
             {
                 ItemsSource = ButtonList,
-                DisplayMember = "Value",
-                ValueMember = "Caption",
+                DisplayMember = "ButtonName",
+                ValueMember = "ButtonID",
                 IsTextEditable = false
             };
 
@@ -101,12 +101,12 @@ namespace taldeLin
             Property_Caption.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(Property_Caption);
 
-            Property_Caption = new PropertyDefinition() { Path = "R_UP", Header = "R_UP[L1]" };
+            Property_Caption = new PropertyDefinition() { Path = "GoForwardButtonID", Header = "R_UP[L1]" };
             DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings Sendata2 = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings()
             {
                 ItemsSource = ButtonList,
-                DisplayMember = "Value",
-                ValueMember = "Caption",
+                DisplayMember = "ButtonName",
+                ValueMember = "ButtonID",
                 IsTextEditable = false
             };
 
@@ -122,12 +122,12 @@ namespace taldeLin
             Property_Caption.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(Property_Caption);
 
-            Property_Caption = new PropertyDefinition() { Path = "R_DOWN", Header = "R_DOWN[R1]" };
+            Property_Caption = new PropertyDefinition() { Path = "RefreshButtonID", Header = "R_DOWN[R1]" };
             DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings Sendata1 = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings()
             {
                 ItemsSource = ButtonList,
-                DisplayMember = "Value",
-                ValueMember = "Caption",
+                DisplayMember = "ButtonName",
+                ValueMember = "ButtonID",
                 IsTextEditable = false
             };
 
@@ -144,13 +144,14 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(Property_Caption);
 
             // The L1, L2, R1 and R2 rows use the same ButtonList source and settings as the four
-            // rows above. Only the path, header and description change.
-            Property_Caption = new PropertyDefinition() { Path = "L1", Header = "L1" };
+            // rows above. Only the path, header and description change; the R2 row names no
+            // WebModuleData property and keeps its old member names.
+            Property_Caption = new PropertyDefinition() { Path = "ScrollUpButtonID", Header = "L1" };
             DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings Sendata12 = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings()
             {
                 ItemsSource = ButtonList,
-                DisplayMember = "Value",
-                ValueMember = "Caption",
+                DisplayMember = "ButtonName",
+                ValueMember = "ButtonID",
                 IsTextEditable = false
             };
 
@@ -166,12 +167,12 @@ namespace taldeLin
             Property_Caption.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(Property_Caption);
 
-            Property_Caption = new PropertyDefinition() { Path = "L2", Header = "L2" };
+            Property_Caption = new PropertyDefinition() { Path = "ScrollDownButtonID", Header = "L2" };
             DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings Sendata13 = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings()
             {
                 ItemsSource = ButtonList,
-                DisplayMember = "Value",
-                ValueMember = "Caption",
+                DisplayMember = "ButtonName",
+                ValueMember = "ButtonID",
                 IsTextEditable = false
             };
 
@@ -187,12 +188,12 @@ namespace taldeLin
             Property_Caption.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(Property_Caption);
 
-            Property_Caption = new PropertyDefinition() { Path = "R1", Header = "R1" };
+            Property_Caption = new PropertyDefinition() { Path = "KeyboardButtonID", Header = "R1" };
             DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings Sendata14 = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings()
             {
                 ItemsSource = ButtonList,
-                DisplayMember = "Value",
-                ValueMember = "Caption",
+                DisplayMember = "ButtonName",
+                ValueMember = "ButtonID",
                 IsTextEditable = false
             };
 
@@ -232,7 +233,7 @@ namespace taldeLin
             // The X and Y spinners are limited to 5 typed characters and shown with a numeric
             // mask. The mask format is also used for display, so the value reads the same while
             // editing as at rest.
-            Property_Caption = new PropertyDefinition() { Path = "PosX" };
+            Property_Caption = new PropertyDefinition() { Path = "WebModuleLeft" };
             Property_Caption.EditSettings = new DevExpress.Xpf.Editors.Settings.SpinEditSettings()
             {
                 MaxLength = 5,
@@ -244,7 +245,7 @@ namespace taldeLin
             Property_Caption.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(Property_Caption);
 
-            Property_Caption = new PropertyDefinition() { Path = "PosY" };
+            Property_Caption = new PropertyDefinition() { Path = "WebModuleTop" };
             Property_Caption.EditSettings = new DevExpress.Xpf.Editors.Settings.SpinEditSettings()
             {
                 MaxLength = 5,
@@ -266,7 +267,7 @@ namespace taldeLin
                 PropertyElement.SelectedObject = WebModuleList[Seek];
                 // This focuses the caption row, so editing starts at the name after a module is
                 // chosen.
-                PropertyElement.SelectedPropertyPath = "Caption";
+                PropertyElement.SelectedPropertyPath = "WebModuleName";
             }
         }
     }

@@ -16,9 +16,9 @@ namespace taldeLin
     {
         /// <summary>
         /// Rebuilds the property grid for a page's message-board module: name, message board,
-        /// background and four border buttons, and size. SelectedObject is cleared first so the
-        /// grid does not bind the old object to definitions while they are being replaced. If the
-        /// element has no matching module, the grid is left empty.
+        /// its five buttons (undo, redo, clear, save, colour) and position. SelectedObject is
+        /// cleared first so the grid does not bind the old object to definitions while they are
+        /// being replaced. If the element has no matching module, the grid is left empty.
         /// </summary>
         private void BuildElementProperties(int intElementID)
         {
@@ -30,7 +30,7 @@ namespace taldeLin
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition2 = myDefinition;
-                myDefinition2.Path = "Name";
+                myDefinition2.Path = "MessageBoardModuleName";
                 myDefinition2.Header = "名称(64):";
                 myDefinition2.Description = "页面名称是调试和日志功能用的。运行时系统引用的仍然是页面ID";
                 DevExpress.Xpf.Editors.Settings.TextEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.TextEditSettings();
@@ -48,10 +48,10 @@ namespace taldeLin
                 myDefinition3.Path = "MessageBoardID";
                 myDefinition3.Header = "关联留言板:";
                 DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
-                // Items are selected by MessageBoardID and shown by Name. IsTextEditable set to
-                // false allows only existing entries.
+                // Items are selected by MessageBoardID and shown by MessageBoardName.
+                // IsTextEditable set to false allows only existing entries.
                 editSettings.ItemsSource = MessageBoardList;
-                editSettings.DisplayMember = "Name";
+                editSettings.DisplayMember = "MessageBoardName";
                 editSettings.ValueMember = "MessageBoardID";
                 editSettings.IsTextEditable = false;
                 myDefinition3.EditSettings = editSettings;
@@ -65,12 +65,12 @@ namespace taldeLin
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition4 = myDefinition;
-                myDefinition4.Path = "BackGroundButtonID";
+                myDefinition4.Path = "UndoButtonID";
                 myDefinition4.Header = "默认背景按钮:";
 
                 DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
                 editSettings.ItemsSource = ButtonList;
-                editSettings.DisplayMember = "ButtonCommonName";
+                editSettings.DisplayMember = "ButtonName";
                 editSettings.ValueMember = "ButtonID";
                 editSettings.IsTextEditable = false;
                 DevExpress.Xpf.Editors.ButtonInfo buttonInfo1 = new DevExpress.Xpf.Editors.ButtonInfo();
@@ -90,12 +90,12 @@ namespace taldeLin
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition5 = myDefinition;
-                myDefinition5.Path = "LeftSideButtonID";
+                myDefinition5.Path = "RedoButtonID";
                 myDefinition5.Header = "左边框按钮:";
 
                 DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
                 editSettings.ItemsSource = ButtonList;
-                editSettings.DisplayMember = "ButtonCommonName";
+                editSettings.DisplayMember = "ButtonName";
                 editSettings.ValueMember = "ButtonID";
                 editSettings.IsTextEditable = false;
                 DevExpress.Xpf.Editors.ButtonInfo buttonInfo2 = new DevExpress.Xpf.Editors.ButtonInfo();
@@ -113,12 +113,12 @@ namespace taldeLin
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition6 = myDefinition;
-                myDefinition6.Path = "RightSideButtonID";
+                myDefinition6.Path = "ClearButtonID";
                 myDefinition6.Header = "右边框按钮:";
 
                 DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
                 editSettings.ItemsSource = ButtonList;
-                editSettings.DisplayMember = "ButtonCommonName";
+                editSettings.DisplayMember = "ButtonName";
                 editSettings.ValueMember = "ButtonID";
                 editSettings.IsTextEditable = false;
                 DevExpress.Xpf.Editors.ButtonInfo buttonInfo3 = new DevExpress.Xpf.Editors.ButtonInfo();
@@ -136,12 +136,12 @@ namespace taldeLin
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition7 = myDefinition;
-                myDefinition7.Path = "TopSideButtonID";
+                myDefinition7.Path = "SaveButtonID";
                 myDefinition7.Header = "顶边框按钮:";
 
                 DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
                 editSettings.ItemsSource = ButtonList;
-                editSettings.DisplayMember = "ButtonCommonName";
+                editSettings.DisplayMember = "ButtonName";
                 editSettings.ValueMember = "ButtonID";
                 editSettings.IsTextEditable = false;
                 DevExpress.Xpf.Editors.ButtonInfo buttonInfo4 = new DevExpress.Xpf.Editors.ButtonInfo();
@@ -159,12 +159,12 @@ namespace taldeLin
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition8 = myDefinition;
-                myDefinition8.Path = "BottomSideButtonID";
+                myDefinition8.Path = "ColorButtonID";
                 myDefinition8.Header = "底边框按钮:";
 
                 DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
                 editSettings.ItemsSource = ButtonList;
-                editSettings.DisplayMember = "ButtonCommonName";
+                editSettings.DisplayMember = "ButtonName";
                 editSettings.ValueMember = "ButtonID";
                 editSettings.IsTextEditable = false;
                 DevExpress.Xpf.Editors.ButtonInfo buttonInfo5 = new DevExpress.Xpf.Editors.ButtonInfo();
@@ -182,7 +182,7 @@ namespace taldeLin
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition9 = myDefinition;
-                myDefinition9.Path = "Width";
+                myDefinition9.Path = "MessageBoardModuleLeft";
 
                 DevExpress.Xpf.Editors.Settings.SpinEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
                 editSettings.MaxLength = 5;
@@ -200,7 +200,7 @@ namespace taldeLin
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition10 = myDefinition;
-                myDefinition10.Path = "Height";
+                myDefinition10.Path = "MessageBoardModuleTop";
 
                 DevExpress.Xpf.Editors.Settings.SpinEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
                 editSettings.MaxLength = 5;
@@ -214,12 +214,12 @@ namespace taldeLin
                 PropertyDefinitions.Add(myDefinition10);
             }
 
-            // The object is assigned only after all definitions exist. Focus starts on Name.
+            // The object is assigned only after all definitions exist. Focus starts on the name.
             int intIndex = FindMessageBoardModuleIndex(intElementID);
             if (intIndex >= 0)
             {
                 PropertyElement.SelectedObject = this.MessageBoardModuleList[intIndex];
-                PropertyElement.SelectedPropertyPath = "Name";
+                PropertyElement.SelectedPropertyPath = "MessageBoardModuleName";
             }
         }
 

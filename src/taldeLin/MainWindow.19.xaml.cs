@@ -126,13 +126,6 @@ namespace taldeLin
                 return;
             }
 
-            DrawingVisual visual = new DrawingVisual();
-
-            using (DrawingContext dc = visual.RenderOpen())
-            {
-                dc.DrawVideo(VideoList[index].VideoPlayer, new Rect(0, 0, VideoList[index].VideoWidth, VideoList[index].VideoHeight));
-            }
-
             // video
             if (VideoList[index].VideoPlayer != null)
             {
@@ -149,8 +142,15 @@ namespace taldeLin
             VideoList[index].VideoPlayer.Open(new Uri(showFileName));
             VideoList[index].VideoPlayer.Play();
 
-            // draw video
-            string strName = "border_element_" + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
+            // draw video: the player is drawn only once it exists and has the new file open.
+            DrawingVisual visual = new DrawingVisual();
+
+            using (DrawingContext dc = visual.RenderOpen())
+            {
+                dc.DrawVideo(VideoList[index].VideoPlayer, new Rect(0, 0, VideoList[index].VideoWidth, VideoList[index].VideoHeight));
+            }
+
+            string strName = ResourceStrings.StringTable.DecryptStringAt(79830) + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
             Object objFound = FindName(strName);
 
             if (objFound is Border)
@@ -159,6 +159,7 @@ namespace taldeLin
             }
 
             // update file name
+            VideoList[index].VideoFileName = dlgOpenFile.SafeFileName;
             ApplyVideoFile(dlgOpenFile.SafeFileName);
 
             // The page is marked changed only after the file is copied and the element is
@@ -175,9 +176,9 @@ namespace taldeLin
             {
                 dlgOpenFile = new OpenFileDialog();
                 dlgOpenFile.Title = "Please select a flash";
-                dlgOpenFile.Filter = "XML file(*.xml)|*.xml";
+                dlgOpenFile.Filter = "Flash(*.swf)|*.swf";
                 dlgOpenFile.InitialDirectory = App.LatestFlashFolder;
-                dlgOpenFile.DefaultExt = ".xml";
+                dlgOpenFile.DefaultExt = ".swf";
 
                 bool? dlgValue = dlgOpenFile.ShowDialog();
                 if (dlgValue == false) return;
@@ -237,9 +238,9 @@ namespace taldeLin
             {
                 dlgOpenFile = new OpenFileDialog();
                 dlgOpenFile.Title = "Please select a gif";
-                dlgOpenFile.Filter = "SWF file (*.swf)|*.swf";
+                dlgOpenFile.Filter = "GIF(*.gif)|*.gif";
                 dlgOpenFile.InitialDirectory = App.LatestGifFolder;
-                dlgOpenFile.DefaultExt = ".swf";
+                dlgOpenFile.DefaultExt = ".gif";
 
                 bool? dlgValue = dlgOpenFile.ShowDialog();
                 if (dlgValue == false) return;
@@ -399,7 +400,7 @@ namespace taldeLin
             {
                 if (ButtonList[i].PictureFileName.ToLower() == strPictureFileName.ToLower() && ButtonList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string strName = "border_element_" + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(79612) + ButtonList[i].ButtonID.ToString();
                     Object objFound = FindName(strName);
                     if (objFound is Border)
                     {
@@ -414,7 +415,7 @@ namespace taldeLin
             {
                 if (PictureList[i].PictureFileName.ToLower() == strPictureFileName.ToLower())
                 {
-                    string strName = "border_element_" + PictureList[i].PictureID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(79730) + PictureList[i].PictureID.ToString();
                     Object objFound = FindName(strName);
                     if (objFound is Border)
                     {
@@ -433,7 +434,7 @@ namespace taldeLin
             {
                 if (TextBlockList[i].PictureFileName.ToLower() == strPictureFileName.ToLower() && TextBlockList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string strName = "border_element_" + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(79918) + TextBlockList[i].TextBlockID.ToString();
                     Object objFound = FindName(strName);
                     if (objFound is Border)
                     {
@@ -448,7 +449,7 @@ namespace taldeLin
             {
                 if (WebList[i].PictureFileName.ToLower() == strPictureFileName.ToLower() && WebList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string strName = "border_element_" + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(80124) + WebList[i].WebID.ToString();
                     Object objFound = FindName(strName);
                     if (objFound is Border)
                     {
@@ -463,7 +464,7 @@ namespace taldeLin
             {
                 if (FlashList[i].PictureFileName.ToLower() == strPictureFileName.ToLower() && FlashList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string strName = "border_element_" + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(80240) + FlashList[i].FlashID.ToString();
                     Object objFound = FindName(strName);
                     if (objFound is Border)
                     {
@@ -478,7 +479,7 @@ namespace taldeLin
             {
                 if (GifList[i].PictureFileName.ToLower() == strPictureFileName.ToLower() && GifList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string strName = "border_element_" + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(80596) + GifList[i].GifID.ToString();
                     Object objFound = FindName(strName);
                     if (objFound is Border)
                     {
@@ -493,7 +494,7 @@ namespace taldeLin
             {
                 if (MessageBoardList[i].PictureFileName.ToLower() == strPictureFileName.ToLower() && MessageBoardList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string strName = "border_element_" + ElementList[cmbElement.SelectedIndex].ElementID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(80356) + MessageBoardList[i].MessageBoardID.ToString();
                     Object objFound = FindName(strName);
                     if (objFound is Border)
                     {
@@ -524,7 +525,7 @@ namespace taldeLin
                 {
                     // texblock
 
-                    string strName = "TextBlock_" + TextBlockList[i].TextBlockID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(79952) + TextBlockList[i].TextBlockID.ToString();
                     Object objFound = FindName(strName);
 
                     if (objFound is RichTextBox)
@@ -576,7 +577,7 @@ namespace taldeLin
                     VideoList[i].OriginalDuration = VideoList[i].VideoPlayer.NaturalDuration;
 
                     // draw video
-                    string strName = "border_element_" + VideoList[i].VideoID.ToString();
+                    string strName = ResourceStrings.StringTable.DecryptStringAt(79830) + VideoList[i].VideoID.ToString();
                     Object objFound = FindName(strName);
 
                     if (objFound is Border)
@@ -675,7 +676,7 @@ namespace taldeLin
         {
             // The shadow settings are applied to the selected element's border, and the text field
             // then shows the button's updated shadow state.
-            ShowShadowSettings(ElementList[cmbElement.SelectedIndex].ElementType, ElementList[cmbElement.SelectedIndex].ElementID, "border_element_");
+            ShowShadowSettings(ElementList[cmbElement.SelectedIndex].ElementType, ElementList[cmbElement.SelectedIndex].ElementID, "BorderShadow");
             int index = FindButtonIndex(ElementList[cmbElement.SelectedIndex].ElementID);
             (sender as DevExpress.Xpf.Editors.TextEdit).Text = ButtonList[index].BorderShadowEnabledString;
         }

@@ -67,8 +67,8 @@ namespace taldeLin
                 if (ButtonList[i].BackMode == ElementBackModes.Picture)
                 {
                     // Canvas controls are registered by name as a type prefix plus the element's
-                    // ID, for example "MainButton3".
-                    string PropName = "MainButton" + ButtonList[i].ButtonID.ToString();
+                    // ID; the border prefixes are those SelectElement and Unregister*Names use.
+                    string PropName = LicenseManager2.DecryptStringAt(79612) + ButtonList[i].ButtonID.ToString();
                     object element = this.FindName(PropName);
                     if (element is Border)
                     {
@@ -83,7 +83,7 @@ namespace taldeLin
                 TextBlockList[i].PictureFileName = "";
                 if (TextBlockList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string PropName = "TextBlock" + TextBlockList[i].TextBlockID.ToString();
+                    string PropName = LicenseManager2.DecryptStringAt(79918) + TextBlockList[i].TextBlockID.ToString();
                     object element = this.FindName(PropName);
                     if (element is Border)
                     {
@@ -98,7 +98,7 @@ namespace taldeLin
                 WebList[i].PictureFileName = "";
                 if (WebList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string PropName = "Web" + WebList[i].WebID.ToString();
+                    string PropName = LicenseManager2.DecryptStringAt(80124) + WebList[i].WebID.ToString();
                     object element = this.FindName(PropName);
                     if (element is Border)
                     {
@@ -113,7 +113,7 @@ namespace taldeLin
                 FlashList[i].PictureFileName = "";
                 if (FlashList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string PropName = "Flash" + FlashList[i].FlashID.ToString();
+                    string PropName = LicenseManager2.DecryptStringAt(80240) + FlashList[i].FlashID.ToString();
                     object element = this.FindName(PropName);
                     if (element is Border)
                     {
@@ -129,7 +129,7 @@ namespace taldeLin
                 GifList[i].PictureFileName = "";
                 if (GifList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string PropName = "Gif" + GifList[i].GifID.ToString();
+                    string PropName = LicenseManager2.DecryptStringAt(80596) + GifList[i].GifID.ToString();
                     object element = this.FindName(PropName);
                     if (element is Border)
                     {
@@ -146,7 +146,7 @@ namespace taldeLin
                 MessageBoardList[i].PictureFileName = "";
                 if (MessageBoardList[i].BackMode == ElementBackModes.Picture)
                 {
-                    string PropName = "MessageBoard" + MessageBoardList[i].MessageBoardID.ToString();
+                    string PropName = LicenseManager2.DecryptStringAt(80356) + MessageBoardList[i].MessageBoardID.ToString();
                     object element = this.FindName(PropName);
                     if (element is Border)
                     {

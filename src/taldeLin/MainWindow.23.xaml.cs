@@ -189,7 +189,7 @@ namespace taldeLin
                             }
                         }
                     }
-                    // A back colour edit only repaints when the mode is BackColor. In the other
+                    // A back colour edit only repaints when the mode is SingleColor. In the other
                     // modes the colour is stored but not shown.
                     if (strID == LicenseManager2.DecryptStringAt(1018))
                     {
@@ -274,7 +274,7 @@ namespace taldeLin
                     }
                 }
                 // As for the page, the colour comes from e.NewValue and is only applied in
-                // BackColor mode.
+                // SingleColor mode.
                 if (strID == LicenseManager2.DecryptStringAt(1018))
                 {
                     if (ButtonList[pidx].BackMode == ElementBackModes.SingleColor)

@@ -44,7 +44,7 @@ namespace taldeLin
             // The name cannot be null and is limited to 128 characters.
             pd = new DevExpress.Xpf.PropertyGrid.PropertyDefinition
             {
-                Path = "@name", Header = "表示名称", Description = "表示名称を入力してください。", EditSettings = new DevExpress.Xpf.Editors.Settings.TextEditSettings
+                Path = "PictureName", Header = "表示名称", Description = "表示名称を入力してください。", EditSettings = new DevExpress.Xpf.Editors.Settings.TextEditSettings
                 {
                     AllowNullInput = false, MaxLength = 128
                 }, PostOnEditValueChanged = true
@@ -97,7 +97,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(pd);
             pd = new DevExpress.Xpf.PropertyGrid.PropertyDefinition
             {
-                Path = "BorderShadow", Header = "枠線・影", Description = "枠線と影を設定します。", EditSettings = new DevExpress.Xpf.Editors.Settings.ButtonEditSettings
+                Path = "BorderShadowEnabledString", Header = "枠線・影", Description = "枠線と影を設定します。", EditSettings = new DevExpress.Xpf.Editors.Settings.ButtonEditSettings
                 {
                     IsTextEditable = false
                 }, PostOnEditValueChanged = true
@@ -175,7 +175,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(pd);
             pd = new DevExpress.Xpf.PropertyGrid.PropertyDefinition
             {
-                Path = "PermanentDisplay", Header = "常時表示", Description = "常時表示にする。",
+                Path = "EnlargeEnabled", Header = "常時表示", Description = "常時表示にする。",
                 PostOnEditValueChanged = true
             };
             PropertyElement.PropertyDefinitions.Add(pd);
@@ -227,7 +227,7 @@ namespace taldeLin
             // display format.
             pd = new DevExpress.Xpf.PropertyGrid.PropertyDefinition
             {
-                Path = "Memo", Header = "メモ(非表示データ)", Description = "製作者へのメモを記述できます。エフェクトには保存されません。",
+                Path = "OriginalWidth", Header = "メモ(非表示データ)", Description = "製作者へのメモを記述できます。エフェクトには保存されません。",
                 EditSettings = new DevExpress.Xpf.Editors.Settings.TextEditSettings()
                 {
                     DisplayFormat = "The Memo"
@@ -256,7 +256,7 @@ namespace taldeLin
                 // against the complete list.
                 PropertyElement.SelectedObject = PictureList[n];
                 // Focus starts on the name row, whose path matches the first definition.
-                PropertyElement.SelectedPropertyPath = "@name";
+                PropertyElement.SelectedPropertyPath = "PictureName";
             }
         }
     }

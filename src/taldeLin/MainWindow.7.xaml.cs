@@ -112,6 +112,24 @@ namespace taldeLin
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        private int GetMaxFolderPageId(FolderPageTypes folderPageType)
+        {
+            // The largest ID among the tree entries of one type (folder or page), or 0 when there
+            // are none.
+            int intMaxID = 0;
+
+            for (int i = 0; i < FolderPageList.Count; i++)
+            {
+                if (FolderPageList[i].FolderPageType == folderPageType && FolderPageList[i].FolderPageID > intMaxID)
+                {
+                    intMaxID = FolderPageList[i].FolderPageID;
+                }
+            }
+
+            return intMaxID;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnPreviewProjectClick(object sender, ItemClickEventArgs e)
         {
            AddFolder();
@@ -151,14 +169,13 @@ namespace taldeLin
             {
                 if (IFolderPageType == FolderPageTypes.Folder)
                 {
-                    // Children store their parent as a string made of this prefix and the folder
-                    // ID, not as a bare number. The match below is an ordinal string comparison,
-                    // so the format must be identical to the one used when a child is saved.
-                    string strParentID = ResourceStrings.StringTable.DecryptStringAt(78538) + intFolderPageID.ToString();
+                    // Children store their parent's KeyID as their ParentID, so the folder's own
+                    // KeyID finds its pages.
+                    string strParentID = oItemData.KeyID;
 
                     // Walk the list backwards so that RemoveAt does not shift an unvisited item
                     // into the index just checked. A forward loop would skip the item after each
-                    // removal. Only items whose ParentID exactly equals this folder's built string
+                    // removal. Only items whose ParentID exactly equals this folder's KeyID
                     // are deleted, both from the database and from the tree list.
                     for (int i = FolderPageList.Count - 1; i >= 0; i--)
                     {
@@ -371,94 +388,105 @@ namespace taldeLin
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UnregisterCanvasName(string strName)
+        {
+            // UnregisterName throws on a name that is not registered, so only a registered name is
+            // removed.
+            if (cvPage.FindName(strName) != null)
+            {
+                cvPage.UnregisterName(strName);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterButtonNames(int intButtonID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79640) + intButtonID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79612) + intButtonID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79664) + intButtonID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79640) + intButtonID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79612) + intButtonID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79664) + intButtonID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterPictureNames(int intPictureID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79730) + intPictureID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79760) + intPictureID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79730) + intPictureID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79760) + intPictureID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterTextBlockNames(int intTextBlockID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79952) + intTextBlockID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79918) + intTextBlockID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80044) + intTextBlockID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79952) + intTextBlockID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79918) + intTextBlockID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80044) + intTextBlockID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterVideoNames(int intVideoID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79830) + intVideoID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79856) + intVideoID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79830) + intVideoID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79856) + intVideoID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterWebNames(int intWebID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80146) + intWebID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80124) + intWebID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80170) + intWebID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80146) + intWebID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80124) + intWebID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80170) + intWebID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterFlashNames(int intFlashID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80266) + intFlashID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80240) + intFlashID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80294) + intFlashID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80266) + intFlashID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80240) + intFlashID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80294) + intFlashID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterGifNames(int intGifID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80618) + intGifID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80596) + intGifID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80638) + intGifID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80618) + intGifID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80596) + intGifID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80638) + intGifID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterMessageBoardNames(int intMessageBoardID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80442) + intMessageBoardID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80396) + intMessageBoardID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80356) + intMessageBoardID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(80506) + intMessageBoardID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80442) + intMessageBoardID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80396) + intMessageBoardID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80356) + intMessageBoardID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(80506) + intMessageBoardID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterPictureGalleryNames(int intPictureGalleryModuleID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(78566) + intPictureGalleryModuleID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(78622) + intPictureGalleryModuleID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(78566) + intPictureGalleryModuleID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(78622) + intPictureGalleryModuleID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterVideoGalleryNames(int intVideoGalleryModuleID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(78874) + intVideoGalleryModuleID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(78926) + intVideoGalleryModuleID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(78874) + intVideoGalleryModuleID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(78926) + intVideoGalleryModuleID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterWebModuleNames(int intWebModuleID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79136) + intWebModuleID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79170) + intWebModuleID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79136) + intWebModuleID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79170) + intWebModuleID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void UnregisterMessageBoardModuleNames(int intMessageBoardModuleID)
         {
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79354) + intMessageBoardModuleID.ToString());
-            cvPage.UnregisterName(ResourceStrings.StringTable.DecryptStringAt(79406) + intMessageBoardModuleID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79354) + intMessageBoardModuleID.ToString());
+            UnregisterCanvasName(ResourceStrings.StringTable.DecryptStringAt(79406) + intMessageBoardModuleID.ToString());
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -490,8 +518,8 @@ namespace taldeLin
         {
             StopAllVideos();
 
-            // UnregisterName throws when a name is not registered. Every element still listed must
-            // therefore have all of its names registered on cvPage.
+            // Each listed element's names are unregistered under the prefixes its builder
+            // registered them with; a name that is not registered is skipped.
             for (int i = 0; i < ButtonList.Count; i++)
             {
                 UnregisterButtonNames(ButtonList[i].ButtonID);

@@ -643,7 +643,7 @@ namespace taldeLin
         /// <returns></returns>
         private FlowDocument LoadRtfDocument(string ResourceFile, double FontHeight)
         {
-            string MessageBoardPath = App.ResourceFolder + @"\MessageBoard\" + ResourceFile;
+            string MessageBoardPath = App.ResourceFolder + App.ResourceSubName + ResourceFile;
             FlowDocument FD = new FlowDocument();
             var textRange = new TextRange(FD.ContentStart, FD.ContentEnd);
             FileStream fileStream = null;

@@ -245,9 +245,9 @@ namespace taldeLin
 
             FolderRecord folder = new FolderRecord();
 
-            // The new ID is the stored record count plus 1, so it follows from how many folder
-            // records exist, not from the largest ID in use.
-            intFolderID = folder.ReadCount() + 1;
+            // The new ID is one past the largest folder ID in use (the tree list holds every
+            // stored folder), so it never repeats an existing ID.
+            intFolderID = GetMaxFolderPageId(FolderPageTypes.Folder) + 1;
             folder.SetIsNew(true);
             folder.FolderID = intFolderID;
             folder.FolderName = strFolderName;
@@ -262,8 +262,8 @@ namespace taldeLin
             // TreeView에 추가합니다.
             FolderPageList.Add(new FolderPageData()
             {
-                KeyID = "Folder" + intFolderID.ToString(),
-                ParentID = "Root    ",
+                KeyID = "F" + intFolderID.ToString(),
+                ParentID = "T000",
                 FolderPageType = FolderPageTypes.Folder,
                 FolderPageName = strFolderName,
                 FolderPageID = intFolderID,
@@ -276,7 +276,8 @@ namespace taldeLin
         private void AddPage()
         {
             // Adds a page under the selected folder. If a page is selected, the page goes into
-            // that page's folder. With no selection, the page goes at root, with folder ID 0.
+            // that page's folder. With no selection or the project root selected, the page goes
+            // at root, with folder ID 0.
             int intFolderID;
             string strParentKeyID;
             bool blnIsSameFolderName;
@@ -300,7 +301,7 @@ namespace taldeLin
             {
                 data = treePage.SelectedItem as FolderPageData;
 
-                if (data.FolderPageType == FolderPageTypes.None || data.FolderPageType == FolderPageTypes.Folder)
+                if (data.FolderPageType == FolderPageTypes.Project || data.FolderPageType == FolderPageTypes.Folder)
                 {
                     intFolderID = data.FolderPageID;
                 }
@@ -308,15 +309,15 @@ namespace taldeLin
                 {
                     strParentKeyID = data.ParentID;
 
-                    if (strParentKeyID.Substring(0, 7) == "Root    ")
+                    if (strParentKeyID == "T000")
                     {
                         intFolderID = 0;
                     }
                     else
                     {
-                        // The ParentID has the form "Folder" plus a number, so the text after its
-                        // 6-character prefix is the folder ID. For example, "Folder12" gives 12.
-                        intFolderID = Convert.ToInt32(strParentKeyID.Substring(6));
+                        // The ParentID has the form "F" plus a number, so the text after its
+                        // 1-character prefix is the folder ID. For example, "F12" gives 12.
+                        intFolderID = Convert.ToInt32(strParentKeyID.Substring(1));
                     }
                 }
             }
@@ -360,8 +361,9 @@ namespace taldeLin
 
             PageRecord index = new PageRecord();
             
-            // The new page ID is one more than the value GetNextPageId returns.
-            intPageID = index.GetNextPageId() + 1;
+            // The new page ID is one past the largest page ID in use (the tree list holds every
+            // stored page), so it never repeats an existing ID.
+            intPageID = GetMaxFolderPageId(FolderPageTypes.Page) + 1;
             index.SetIsNew(true);
             index.PageID = intPageID;
             index.PageName = strPageName;
@@ -381,16 +383,16 @@ namespace taldeLin
             index.Save();
 
             // TreeView에 추가합니다.
-            strParentID = "Root    ";
+            strParentID = "T000";
             if (intFolderID > 0)
             {
-                strParentID = "Folder" + intFolderID.ToString();
+                strParentID = "F" + intFolderID.ToString();
             }
 
             // TreeView에 추가합니다.
             FolderPageList.Add(new FolderPageData()
             {
-                KeyID = "Page" + intPageID.ToString(),
+                KeyID = "P" + intPageID.ToString(),
                 ParentID = strParentID,
                 FolderPageType = FolderPageTypes.Page,
                 FolderPageName = strPageName,

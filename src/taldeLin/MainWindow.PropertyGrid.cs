@@ -42,7 +42,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Clear();
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "HTMLValue";
+            def.Path = "WebName";
             def.Header = "HTML";
             def.Description = "HTMLコードを指定します。";
             DevExpress.Xpf.Editors.Settings.TextEditSettings settings_0 = new DevExpress.Xpf.Editors.Settings.TextEditSettings();
@@ -50,13 +50,13 @@ namespace taldeLin
             settings_0.MaxLength = 128;
             def.EditSettings = settings_0;
             // PostOnEditValueChanged pushes each keystroke or pick into the bound panel at once,
-            // so the preview follows the editor. TabName below does not set it, so the caption is
-            // committed only when its editor loses focus.
+            // so the preview follows the editor. The URL row below does not set it, so the address
+            // is committed only when its editor loses focus.
             def.PostOnEditValueChanged = true;
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "TabName";
+            def.Path = "URL";
             def.Header = "TabName";
             def.Description = "pleace type web control's page tab caption.";
             settings_0 = new DevExpress.Xpf.Editors.Settings.TextEditSettings();
@@ -66,14 +66,14 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "DockStyleValue";
+            def.Path = "BackModeString";
             def.Header = "DockPosition";
             DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings settings_1 = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
-            // FindResource throws if the DockValues1 key is not found in this window's resource
-            // lookup, so the whole grid rebuild stops at this row.
-            settings_1.ItemsSource = this.FindResource("DockValues1");
-            // Because the text cannot be edited, the value can only be one of the items in
-            // DockValues1.
+            // The back-mode list that the page, Flash and message board grids use. FindResource
+            // throws if the key is not found in this window's resource lookup, so the whole grid
+            // rebuild stops at this row.
+            settings_1.ItemsSource = this.FindResource(Localization.LicenseManager2.DecryptStringAt(111182));
+            // Because the text cannot be edited, the value can only be one of the listed items.
             settings_1.IsTextEditable = false;
             def.EditSettings = settings_1;
             def.Description = "pleace set Present Mode.";
@@ -90,7 +90,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "foreColorValue";
+            def.Path = "GradientColor1";
             def.Header = "foreground color";
             def.Description = "web control element's front ground Color.";
             settings_2 = new DevExpress.Xpf.Editors.Settings.PopupColorEditSettings();
@@ -99,7 +99,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "RingColorValue";
+            def.Path = "GradientColor2";
             def.Header = "RingColor";
             def.Description = "web control element's ring Color.";
             settings_2 = new DevExpress.Xpf.Editors.Settings.PopupColorEditSettings();
@@ -108,7 +108,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "PopupWindowUseValue";
+            def.Path = "PictureFileName";
             def.Header = "PopupWindowUse";
             def.Description = "use PopupWindow or not.";
             DevExpress.Xpf.Editors.Settings.ButtonEditSettings settings_3 = new DevExpress.Xpf.Editors.Settings.ButtonEditSettings();
@@ -128,7 +128,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "TitleForeColorValue";
+            def.Path = "BorderColor";
             def.Header = "title foreColor";
             def.Description = "pop up window's title foreground color";
             settings_2 = new DevExpress.Xpf.Editors.Settings.PopupColorEditSettings();
@@ -137,7 +137,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
             
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "AlphaChannelSupportingValue";
+            def.Path = "BorderThickness";
             def.Header = "AlphaChannelSupporting";
             def.Description = "pleace enable display to trancelate mode on/off.";
             DevExpress.Xpf.Editors.Settings.SpinEditSettings settings_4 = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
@@ -152,7 +152,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "ImageValue";
+            def.Path = "CornerRadius";
             settings_4 = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
             settings_4.MinValue = 0;
             // The editor limits this row to 0 to MAX_SIZE, which is 0 to 360.
@@ -166,7 +166,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "AlphaChannelValue";
+            def.Path = "BorderPadding";
             settings_4 = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
             settings_4.MinValue = 0;
             // The editor limits this row to 0 to MAX_ELEV, which is 0 to 999.
@@ -180,7 +180,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "SelectSetValue";
+            def.Path = "BorderShadowEnabledString";
             def.Header = "SelectSet";
             def.Description = "$pleace set URL.";
             DevExpress.Xpf.Editors.Settings.ButtonEditSettings settings_5 = new DevExpress.Xpf.Editors.Settings.ButtonEditSettings();
@@ -193,10 +193,10 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "width";
+            def.Path = "WebLeft";
             settings_4 = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
-            // Width and height have no MinValue or MaxValue. MaxLength 5 limits typed input to
-            // five characters, so the largest value that can be entered is 99999.
+            // Left and top have no MinValue or MaxValue. MaxLength 5 limits typed input to five
+            // characters, so the largest value that can be entered is 99999.
             settings_4.MaxLength = 5;
             // D0 formats the value as a whole number with no decimals.
             settings_4.Mask = "D0";
@@ -208,7 +208,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "height";
+            def.Path = "WebTop";
             settings_4 = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
             settings_4.MaxLength = 5;
             settings_4.Mask = "D0";
@@ -220,9 +220,9 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "zorder";
+            def.Path = "WebWidth";
             settings_4 = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
-            // The editor limits z-order to MIN_ZORDER through MAX_ZORDER, which is 1 to 3840.
+            // The editor limits the width to MIN_ZORDER through MAX_ZORDER, which is 1 to 3840.
             settings_4.MinValue = MIN_ZORDER;
             settings_4.MaxValue = MAX_ZORDER;
             settings_4.Mask = "D0";
@@ -234,9 +234,9 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "visible";
+            def.Path = "WebHeight";
             settings_4 = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
-            // This row reuses the z-order bounds, so it also accepts 1 to 3840.
+            // The height uses the same bounds, so it also accepts 1 to 3840.
             settings_4.MinValue = MIN_ZORDER;
             settings_4.MaxValue = MAX_ZORDER;
             settings_4.Mask = "D0";
@@ -248,7 +248,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(def);
 
             def = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
-            def.Path = "offsetAll";
+            def.Path = "Angle";
             settings_4 = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
             // Offset runs from -180 to 180 and steps by 1 per spin. For example, one click up from
             // 179 gives 180, and the editor stops there.
@@ -274,9 +274,9 @@ namespace taldeLin
                 // once against the full set. Each Path above must match a property name on the
                 // WebList item, or that row stays empty.
                 PropertyElement.SelectedObject = this.WebList[idx];
-                // This focuses the HTML row. The string must stay equal to the Path of the first
+                // This focuses the name row. The string must stay equal to the Path of the first
                 // definition, or no row is selected.
-                PropertyElement.SelectedPropertyPath = "HTMLValue";
+                PropertyElement.SelectedPropertyPath = "WebName";
             }
         }
     }

@@ -634,8 +634,8 @@ namespace taldeLin
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Title = "请选择一个taldeLinDesigner项目文件...";
             openFileDialog1.InitialDirectory = App.LatestProjectFolder;
-            openFileDialog1.DefaultExt = ".idproj";
-            openFileDialog1.Filter = "taldeLinDesigner项目文件(*.idproj)|*.idproj|所有文件(*.*)|*.*";
+            openFileDialog1.DefaultExt = ".ids";
+            openFileDialog1.Filter = "taldeLinDesigner项目文件(*.ids)|*.ids|所有文件(*.*)|*.*";
             if (openFileDialog1.ShowDialog() == false)
             {
                 return;

@@ -125,7 +125,7 @@ namespace taldeLin
             #region set data
             if (etType == ElementTypes.Folder)
             {
-                if (strPropertyName == "Text")
+                if (strPropertyName == "FolderName")
                 {
 
                     // Null and whitespace-only values are both rejected, so "   " counts as empty.
@@ -142,7 +142,7 @@ namespace taldeLin
             }
             if (etType == ElementTypes.Page)
             {
-                if (strPropertyName == "Text")
+                if (strPropertyName == "PageName")
                 {
 
                     if (e.NewValue == null)
@@ -171,7 +171,7 @@ namespace taldeLin
                 }
                 // Button width must parse as a double and be strictly positive. Null, unparsable
                 // text, 0 and negative values all cancel the edit.
-                if (strPropertyName == "Width")
+                if (strPropertyName == "ButtonWidth")
                 {
                     double dblValue = 0;
                     if (e.NewValue != null && double.TryParse(e.NewValue.ToString(), out dblValue))
@@ -191,7 +191,7 @@ namespace taldeLin
             }
             if (etType == ElementTypes.Picture)
             {
-                if (strPropertyName == "PictureFile")
+                if (strPropertyName == "PictureFileName")
                 {
 
                     if (e.NewValue == null)
@@ -206,7 +206,7 @@ namespace taldeLin
             }
             if (etType == ElementTypes.TextBlock)
             {
-                if (strPropertyName == "Text")
+                if (strPropertyName == "TextBlockName")
                 {
 
                     if (e.NewValue == null)
@@ -221,7 +221,7 @@ namespace taldeLin
             }
             if (etType == ElementTypes.Video)
             {
-                if (strPropertyName == "VedioFile")
+                if (strPropertyName == "VideoFileName")
                 {
 
                     if (e.NewValue == null)
@@ -237,7 +237,7 @@ namespace taldeLin
             if (etType == ElementTypes.Web)
             {
                 
-                if (strPropertyName == "AddressURL")
+                if (strPropertyName == "URL")
                 {
 
                     if (e.NewValue == null)
@@ -253,7 +253,7 @@ namespace taldeLin
             if (etType == ElementTypes.Flash)
             {
 
-                if (strPropertyName == "FlashFile")
+                if (strPropertyName == "FlashFileName")
                 {
 
                     if (e.NewValue == null)
@@ -269,7 +269,7 @@ namespace taldeLin
             if (etType == ElementTypes.Gif)
             {
 
-                if (strPropertyName == "GifFile")
+                if (strPropertyName == "GifFileName")
                 {
 
                     if (e.NewValue == null)
@@ -300,7 +300,7 @@ namespace taldeLin
             if (etType == ElementTypes.PictureGalleryModule)
             {
 
-                if (strPropertyName == "BannerModuleID")
+                if (strPropertyName == "PictureGalleryModuleID")
                 {
 
                     if (e.NewValue == null)
@@ -316,7 +316,7 @@ namespace taldeLin
             if (etType == ElementTypes.VideoGalleryModule)
             {
 
-                if (strPropertyName == "VideoModuleID")
+                if (strPropertyName == "VideoGalleryModuleID")
                 {
 
                     if (e.NewValue == null)

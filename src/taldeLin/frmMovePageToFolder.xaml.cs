@@ -34,20 +34,20 @@ namespace taldeLin
             var selectedTHFData = treePage.SelectedItem as DataClass.FolderPageData;
 
             var ownerindex = (MainWindow)Owner;
-            // The selected folder's KeyID is passed back; choosing the root row passes "XXX",
-            // which stands for all pages.
+            // The selected folder's KeyID is passed back; choosing the root row passes "T000",
+            // the main tree's project root, so the page leaves any folder.
             ownerindex.DoMovePageToFolder(selectedTHFData.KeyID);
             Close();
         }
 
         private void Window_Loaded(object e, RoutedEventArgs o)
         {
-            // The synthetic root row has KeyID "XXX", and every folder below is parented to it, so
-            // the tree is exactly two levels deep.
+            // The root row has the main tree's root KeyID "T000", and every folder below is
+            // parented to it, so the tree is exactly two levels deep.
             mdatFolder.Add(new DataClass.FolderPageData
             {
-                KeyID = "XXX",
-                ParentID = "ALLPAGE",
+                KeyID = "T000",
+                ParentID = "",
                 FolderPageType = FolderPageTypes.Folder,
                 FolderPageName = "全部页面",
                 FolderPageID = 0
@@ -59,7 +59,7 @@ namespace taldeLin
                     mdatFolder.Add(new DataClass.FolderPageData
                     {
                         KeyID = MainWindow.FolderPageList[j].KeyID,
-                        ParentID = "XXX",
+                        ParentID = "T000",
                         FolderPageType = FolderPageTypes.Folder,
                         FolderPageName = MainWindow.FolderPageList[j].FolderPageName,
                         FolderPageID = MainWindow.FolderPageList[j].FolderPageID
