@@ -23,9 +23,10 @@ namespace taldeLin
 
         /// <summary>
         /// Records the new drop shadow on the element's stored data first, then shows it on the
-        /// named control on the canvas. strDst picks which part of the element gets the shadow: the
-        /// border, or for buttons and text blocks also the text. A strDst that no branch expects
-        /// changes nothing, but the page is still marked as changed at the end.
+        /// named control on the canvas. strDst picks which part of the element gets the shadow:
+        /// "BorderShadow" for the border, or for buttons and text blocks also "TextShadow" for the
+        /// text (the keys ShowShadowSettings hands to frmShadowSetting). A strDst that no branch
+        /// expects changes nothing, but the page is still marked as changed at the end.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DoSetShadow(ElementTypes et, int intElementID, string strDst, bool blnShadowEnabled, double dblShadowBlurRadius, double dblShadowDepth, double dblShadowDirection, double dblShadowOpacity, Color colShadowColor)
@@ -35,9 +36,9 @@ namespace taldeLin
                 #region Button
                 // The index comes from a linear scan by ID. It is -1 when no button has this ID.
                 int intElementIndex = FindButtonIndex(intElementID);
-                // The border and text branches are independent ifs, so at most the one whose name
-                // equals strDst runs.
-                if (strDst == "_BUTTONBORDER_")
+                // The border and text branches are independent ifs, so at most the one whose key
+                // ("BorderShadow" or "TextShadow", as ShowShadowSettings uses) equals strDst runs.
+                if (strDst == "BorderShadow")
                 {
                     ButtonList[intElementIndex].BorderShadowEnabled = blnShadowEnabled;
                     ButtonList[intElementIndex].BorderShadowBlurRadius = dblShadowBlurRadius;
@@ -45,10 +46,9 @@ namespace taldeLin
                     ButtonList[intElementIndex].BorderShadowDirection = dblShadowDirection;
                     ButtonList[intElementIndex].BorderShadowOpacity = dblShadowOpacity;
                     ButtonList[intElementIndex].BorderShadowColor = colShadowColor;
-                    // Canvas controls are registered under a prefix plus the element ID, e.g.
-                    // "_BUTTONBORDER_" and 7 give "_BUTTONBORDER_7". The prefix here has to match
-                    // the one used when the control was created.
-                    string strName = "_BUTTONBORDER_" + intElementID.ToString();
+                    // Canvas controls are registered under a prefix plus the element ID. The prefix
+                    // here is the one used when the control was created (MainWindow.cs).
+                    string strName = Localization.LicenseManager2.DecryptStringAt(79612) + intElementID.ToString();
                     object o = FindName(strName);
                     // If the named control is missing or is not a Border, only the stored values
                     // change and the canvas is left as it is.
@@ -83,7 +83,7 @@ namespace taldeLin
                 }
                 // The button caption is a separate TextBlock with its own shadow settings, kept
                 // apart from the border shadow.
-                if (strDst == "_BUTTONTEXT_")
+                if (strDst == "TextShadow")
                 {
                     ButtonList[intElementIndex].TextShadowEnabled = blnShadowEnabled;
                     ButtonList[intElementIndex].TextShadowBlurRadius = dblShadowBlurRadius;
@@ -91,9 +91,9 @@ namespace taldeLin
                     ButtonList[intElementIndex].TextShadowDirection = dblShadowDirection;
                     ButtonList[intElementIndex].TextShadowOpacity = dblShadowOpacity;
                     ButtonList[intElementIndex].TextShadowColor = colShadowColor;
-                    // Looked up under the "_BUTTONTEXT_" prefix, which is distinct from the
-                    // border's name for the same ID.
-                    string strName = "_BUTTONTEXT_" + intElementID.ToString();
+                    // Looked up under the caption's prefix, which is distinct from the border's
+                    // name for the same ID.
+                    string strName = Localization.LicenseManager2.DecryptStringAt(79640) + intElementID.ToString();
                     object o = FindName(strName);
                     if (o is TextBlock)
                     {
@@ -126,7 +126,7 @@ namespace taldeLin
             {
                 #region Picture
                 int intElementIndex = FindPictureIndex(intElementID);
-                if (strDst == "_PICTUREBORDER_")
+                if (strDst == "BorderShadow")
                 {
                     PictureList[intElementIndex].BorderShadowEnabled = blnShadowEnabled;
                     PictureList[intElementIndex].BorderShadowBlurRadius = dblShadowBlurRadius;
@@ -135,7 +135,7 @@ namespace taldeLin
                     PictureList[intElementIndex].BorderShadowOpacity = dblShadowOpacity;
                     PictureList[intElementIndex].BorderShadowColor = colShadowColor;
                     // Same naming scheme as the other elements: prefix plus picture ID.
-                    string strName = "_PICTUREBORDER_" + intElementID.ToString();
+                    string strName = Localization.LicenseManager2.DecryptStringAt(79730) + intElementID.ToString();
                     object o = FindName(strName);
                     if (o is Border)
                     {
@@ -169,7 +169,7 @@ namespace taldeLin
             {
                 #region TextBlock
                 int intElementIndex = FindTextBlockIndex(intElementID);
-                if (strDst == "_TEXTBLOCKBORDER_")
+                if (strDst == "BorderShadow")
                 {
                     TextBlockList[intElementIndex].BorderShadowEnabled = blnShadowEnabled;
                     TextBlockList[intElementIndex].BorderShadowBlurRadius = dblShadowBlurRadius;
@@ -177,7 +177,7 @@ namespace taldeLin
                     TextBlockList[intElementIndex].BorderShadowDirection = dblShadowDirection;
                     TextBlockList[intElementIndex].BorderShadowOpacity = dblShadowOpacity;
                     TextBlockList[intElementIndex].BorderShadowColor = colShadowColor;
-                    string strName = "_TEXTBLOCKBORDER_" + intElementID.ToString();
+                    string strName = Localization.LicenseManager2.DecryptStringAt(79918) + intElementID.ToString();
                     object o = FindName(strName);
                     if (o is Border)
                     {
@@ -204,7 +204,7 @@ namespace taldeLin
                 }
                 // The text of a text block is hosted in a RichTextBox, not a TextBlock. The type
                 // check below matches that.
-                if (strDst == "_TEXTBLOCKTEXT_")
+                if (strDst == "TextShadow")
                 {
                     TextBlockList[intElementIndex].TextShadowEnabled = blnShadowEnabled;
                     TextBlockList[intElementIndex].TextShadowBlurRadius = dblShadowBlurRadius;
@@ -212,7 +212,7 @@ namespace taldeLin
                     TextBlockList[intElementIndex].TextShadowDirection = dblShadowDirection;
                     TextBlockList[intElementIndex].TextShadowOpacity = dblShadowOpacity;
                     TextBlockList[intElementIndex].TextShadowColor = colShadowColor;
-                    string strName = "_TEXTBLOCKTEXT_" + intElementID.ToString();
+                    string strName = Localization.LicenseManager2.DecryptStringAt(79952) + intElementID.ToString();
                     object o = FindName(strName);
                     // Any other control type under this name is ignored, and only the stored
                     // values are updated.
@@ -248,7 +248,7 @@ namespace taldeLin
             {
                 #region Video
                 int intElementIndex = FindVideoIndex(intElementID);
-                if (strDst == "_VIDEOBORDER_")
+                if (strDst == "BorderShadow")
                 {
                     VideoList[intElementIndex].BorderShadowEnabled = blnShadowEnabled;
                     VideoList[intElementIndex].BorderShadowBlurRadius = dblShadowBlurRadius;
@@ -258,7 +258,7 @@ namespace taldeLin
                     VideoList[intElementIndex].BorderShadowColor = colShadowColor;
                     // Prefix plus video ID, matching the name the video's border was registered
                     // under.
-                    string strName = "_VIDEOBORDER_" + intElementID.ToString();
+                    string strName = Localization.LicenseManager2.DecryptStringAt(79830) + intElementID.ToString();
                     object o = FindName(strName);
                     if (o is Border)
                     {
@@ -286,12 +286,12 @@ namespace taldeLin
                 #endregion
             }
 
-            // The web branch uses the "_WEBBORDER_" prefix and the WebList entry found by ID.
+            // The web branch uses the web border's prefix and the WebList entry found by ID.
             if (et == ElementTypes.Web)
             {
                 #region Web
                 int intElementIndex = FindWebIndex(intElementID);
-                if (strDst == "_WEBBORDER_")
+                if (strDst == "BorderShadow")
                 {
                     WebList[intElementIndex].BorderShadowEnabled = blnShadowEnabled;
                     WebList[intElementIndex].BorderShadowBlurRadius = dblShadowBlurRadius;
@@ -299,7 +299,7 @@ namespace taldeLin
                     WebList[intElementIndex].BorderShadowDirection = dblShadowDirection;
                     WebList[intElementIndex].BorderShadowOpacity = dblShadowOpacity;
                     WebList[intElementIndex].BorderShadowColor = colShadowColor;
-                    string strName = "_WEBBORDER_" + intElementID.ToString();
+                    string strName = Localization.LicenseManager2.DecryptStringAt(80124) + intElementID.ToString();
                     object o = FindName(strName);
                     if (o is Border)
                     {
@@ -327,13 +327,12 @@ namespace taldeLin
                 #endregion
             }
 
-            // The Flash branch uses the "_FLASHBORDER_" prefix and the FlashList entry found by
-            // ID.
+            // The Flash branch uses the Flash border's prefix and the FlashList entry found by ID.
             if (et == ElementTypes.Flash)
             {
                 #region Flash
                 int intElementIndex = FindFlashIndex(intElementID);
-                if (strDst == "_FLASHBORDER_")
+                if (strDst == "BorderShadow")
                 {
                     FlashList[intElementIndex].BorderShadowEnabled = blnShadowEnabled;
                     FlashList[intElementIndex].BorderShadowBlurRadius = dblShadowBlurRadius;
@@ -341,7 +340,7 @@ namespace taldeLin
                     FlashList[intElementIndex].BorderShadowDirection = dblShadowDirection;
                     FlashList[intElementIndex].BorderShadowOpacity = dblShadowOpacity;
                     FlashList[intElementIndex].BorderShadowColor = colShadowColor;
-                    string strName = "_FLASHBORDER_" + intElementID.ToString();
+                    string strName = Localization.LicenseManager2.DecryptStringAt(80240) + intElementID.ToString();
                     object o = FindName(strName);
                     if (o is Border)
                     {
@@ -369,12 +368,12 @@ namespace taldeLin
                 #endregion
             }
 
-            // The GIF branch uses the "_GIFBORDER_" prefix and the GifList entry found by ID.
+            // The GIF branch uses the GIF border's prefix and the GifList entry found by ID.
             if (et == ElementTypes.Gif)
             {
                 #region Gif
                 int intElementIndex = FindGifIndex(intElementID);
-                if (strDst == "_GIFBORDER_")
+                if (strDst == "BorderShadow")
                 {
                     GifList[intElementIndex].BorderShadowEnabled = blnShadowEnabled;
                     GifList[intElementIndex].BorderShadowBlurRadius = dblShadowBlurRadius;
@@ -382,7 +381,7 @@ namespace taldeLin
                     GifList[intElementIndex].BorderShadowDirection = dblShadowDirection;
                     GifList[intElementIndex].BorderShadowOpacity = dblShadowOpacity;
                     GifList[intElementIndex].BorderShadowColor = colShadowColor;
-                    string strName = "_GIFBORDER_" + intElementID.ToString();
+                    string strName = Localization.LicenseManager2.DecryptStringAt(80596) + intElementID.ToString();
                     object o = FindName(strName);
                     if (o is Border)
                     {
@@ -410,13 +409,13 @@ namespace taldeLin
                 #endregion
             }
 
-            // The message board branch uses the "_MESSAGEBOARDBORDER_" prefix and the
+            // The message board branch uses the message board border's prefix and the
             // MessageBoardList entry found by ID.
             if (et == ElementTypes.MessageBoard)
             {
                 #region MessageBoard
                 int intElementIndex = FindMessageBoardIndex(intElementID);
-                if (strDst == "_MESSAGEBOARDBORDER_")
+                if (strDst == "BorderShadow")
                 {
                     MessageBoardList[intElementIndex].BorderShadowEnabled = blnShadowEnabled;
                     MessageBoardList[intElementIndex].BorderShadowBlurRadius = dblShadowBlurRadius;
@@ -424,7 +423,7 @@ namespace taldeLin
                     MessageBoardList[intElementIndex].BorderShadowDirection = dblShadowDirection;
                     MessageBoardList[intElementIndex].BorderShadowOpacity = dblShadowOpacity;
                     MessageBoardList[intElementIndex].BorderShadowColor = colShadowColor;
-                    string strName = "_MESSAGEBOARDBORDER_" + intElementID.ToString();
+                    string strName = Localization.LicenseManager2.DecryptStringAt(80356) + intElementID.ToString();
                     object o = FindName(strName);
                     if (o is Border)
                     {

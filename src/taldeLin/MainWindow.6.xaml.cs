@@ -399,6 +399,7 @@ namespace taldeLin
     /// </summary>
     private void InitializeDatabase()
     {
+      RecordTables.Create(App.Connection);
       // The statements run in this fixed order. A later statement may rely on what an earlier one
       // set up, so keep the order when adding or moving one.
       string strSql = LicenseManager2.DecryptStringAt(83394);

@@ -26,6 +26,7 @@ namespace taldeLin
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CheckDatabaseSchema()
         {
+           RecordTables.Create(App.Connection);
            // The three statements below run only when this entry is missing. They run in order
            // with no transaction, so a failure part way leaves the earlier statements applied.
            if ((!DatabaseEntryExists(ResourceStrings.StringTable.DecryptStringAt(104720), ResourceStrings.StringTable.DecryptStringAt(34758), ResourceStrings.StringTable.DecryptStringAt(104744))))

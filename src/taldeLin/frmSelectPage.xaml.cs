@@ -79,8 +79,8 @@ namespace taldeLin
         }
 
         /// <summary>
-        /// The XAML never wires this handler to the tree, so the OK button's enabled state depends
-        /// only on how it is wired elsewhere.
+        /// Wired to the tree's SelectedItemChanged in the XAML: OK is enabled only while a page is
+        /// selected.
         /// </summary>
         private void treePage_SelectedItemChanged(object sender, SelectedItemChangedEventArgs e)
         {

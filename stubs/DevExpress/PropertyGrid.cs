@@ -191,7 +191,18 @@ namespace DevExpress.Xpf.PropertyGrid
                 };
                 combo.SetBinding(string.IsNullOrEmpty(comboSettings.ValueMember) ? Selector.SelectedItemProperty : Selector.SelectedValueProperty,
                     new Binding("EditValue") { Source = edit, Mode = BindingMode.TwoWay });
-                edit.Content = combo;
+                // The combo's extra buttons (for example the reset button of a button list) sit on
+                // its right, as on a button edit.
+                DockPanel comboPanel = new DockPanel();
+                foreach (ButtonInfo info in comboSettings.Buttons)
+                {
+                    Button button = new Button { Content = info.Content ?? GlyphText(info.GlyphKind), Width = 24 };
+                    button.Click += info.RaiseClick;
+                    DockPanel.SetDock(button, Dock.Right);
+                    comboPanel.Children.Add(button);
+                }
+                comboPanel.Children.Add(combo);
+                edit.Content = comboPanel;
                 return edit;
             }
             if (settings is CheckEditSettings)
