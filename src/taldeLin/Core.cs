@@ -20,9 +20,10 @@ namespace taldeLin
         public const string CreationTimePath = "OriginalHeight";
 
         // The list of the grids' back-mode combo rows, which look it up with
-        // FindResource(DecryptStringAt(111182)): the three texts that the data classes'
-        // BackModeString reads and writes (SingleColor, GradientColor, Picture). MainWindow.xaml
-        // holds it under this key.
+        // FindResource(DecryptStringAt(111182)): the three texts that ButtonData, FlashData and
+        // GifData's BackModeString read and write (SingleColor, GradientColor, Picture).
+        // PageData's BackModeString compares the Const texts instead, which stand for the same
+        // three but cannot be checked against these. MainWindow.xaml holds it under this key.
         public static readonly string BackModeListKey = Localization.LicenseManager2.DecryptStringAt(111182);
         public static readonly string[] BackModeList =
         {

@@ -252,7 +252,7 @@ namespace taldeLin
 
             
             propdef = new PropertyDefinition();
-            propdef.Path = "FontSize";
+            propdef.Path = "Align";
             propdef.Header = "수평 정렬";
             ComboBoxEditSettings fontAlign_cbES = new ComboBoxEditSettings();
             // The items come from the "Align" resource. The RegEx mask accepts only the whole

@@ -259,7 +259,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "OriginalWidth";
+            A.Path = "URL";
             A.Header = "URL";
             A.Description = "만물은 그들에게 사는 있는 우리의 청춘의 피가 있다.";
             A.EditSettings = new TextEditSettings()
@@ -271,7 +271,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             A = new PropertyDefinition();
-            A.Path = "OriginalHeight";
+            A.Path = "Proj_URL";
             A.Header = "Proj_URL";
             A.Description = "인생에 방황하였으며 이상의 용기가 거선의 피내는 인류의 있는 봄바람이다.";
             A.EditSettings = new TextEditSettings()

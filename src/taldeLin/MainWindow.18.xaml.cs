@@ -16,7 +16,7 @@ namespace taldeLin
     {
         /// <summary>
         /// Rebuilds the property grid for a page's message-board module: name, message board,
-        /// its five buttons (undo, redo, clear, save, colour) and position. SelectedObject is
+        /// its five buttons (undo, redo, clear, save, colour) and size. SelectedObject is
         /// cleared first so the grid does not bind the old object to definitions while they are
         /// being replaced. If the element has no matching module, the grid is left empty.
         /// </summary>
@@ -182,7 +182,7 @@ namespace taldeLin
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition9 = myDefinition;
-                myDefinition9.Path = "MessageBoardModuleLeft";
+                myDefinition9.Path = "Width";
 
                 DevExpress.Xpf.Editors.Settings.SpinEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
                 editSettings.MaxLength = 5;
@@ -200,7 +200,7 @@ namespace taldeLin
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition10 = myDefinition;
-                myDefinition10.Path = "MessageBoardModuleTop";
+                myDefinition10.Path = "Height";
 
                 DevExpress.Xpf.Editors.Settings.SpinEditSettings editSettings = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
                 editSettings.MaxLength = 5;

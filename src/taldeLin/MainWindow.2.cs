@@ -67,7 +67,7 @@ namespace taldeLin
                 if (ButtonList[i].BackMode == ElementBackModes.Picture)
                 {
                     // Canvas controls are registered by name as a type prefix plus the element's
-                    // ID; the border prefixes are those SelectElement and Unregister*Names use.
+                    // ID; the border prefixes are those the builders and Unregister*Names use.
                     string PropName = LicenseManager2.DecryptStringAt(79612) + ButtonList[i].ButtonID.ToString();
                     object element = this.FindName(PropName);
                     if (element is Border)

@@ -307,8 +307,9 @@ namespace taldeLin
                     else
                     {
                         blnSuccess = true;
-                        // The record read from the database sets the properties listed here, the
-                        // enlarge settings included, as the same-page copy does.
+                        // The record read from the database sets only the properties listed here.
+                        // Any other PictureData property keeps whatever value the constructor
+                        // gives it.
                         PictureList.Add(new PictureData()
                         {
                             PictureID = iMaxPictureID,
@@ -336,10 +337,6 @@ namespace taldeLin
                             PictureWidth = oExport.PictureWidth,
                             PictureHeight = oExport.PictureHeight,
                             Angle = oExport.Angle,
-
-                            EnlargeEnabled = oExport.EnlargeEnabled,
-                            EnlargeScale = oExport.EnlargeScale,
-                            EnlargeAnimationDuration = oExport.EnlargeAnimationDuration,
 
                             //轉場特效
                             TransitionID = oExport.TransitionID

@@ -75,9 +75,9 @@ namespace taldeLin
                 if (theTextBlock is System.Windows.Controls.TextBlock)
                 {
                     Size tmpSize = MeasureTextBlock(theTextBlock as System.Windows.Controls.TextBlock);
-                    // Centres the caption in the button. For example, a 200-wide button with a
-                    // 120-wide caption gives left = (200 - 120) / 2 = 40. A caption wider than the
-                    // button gets a negative offset and overhangs both sides equally.
+                    // Centres the message board's text in its item. For example, a 200-wide item
+                    // with a 120-wide text gives left = (200 - 120) / 2 = 40. A text wider than the
+                    // item gets a negative offset and overhangs both sides equally.
                     InkCanvas.SetLeft((theTextBlock as System.Windows.Controls.TextBlock), ((theButton as System.Windows.Controls.ContentControl).Width - tmpSize.Width) / 2);
                     InkCanvas.SetTop((theTextBlock as System.Windows.Controls.TextBlock), ((theButton as System.Windows.Controls.ContentControl).Height - tmpSize.Height) / 2);
                 }
@@ -694,15 +694,15 @@ namespace taldeLin
         {
             PictureGalleryModuleReader tmpPictureGalleryModule = new PictureGalleryModuleReader();
 
-            // Gallery component rows are cleared together with the module rows, before any module
-            // is reinserted: the files that each module stored for this page has on this page
-            // (module IDs are numbered per page).
+            // The gallery files of each module stored for this page are cleared with the module
+            // rows, before any module is reinserted (module IDs are numbered per page).
             GalleryPictureRecord tmpPictureGalleryModule_COMPONENT = new GalleryPictureRecord();
             tmpPictureGalleryModule.LoadByPageId(paramPageID);
             while (tmpPictureGalleryModule.ReadRecord() == true)
             {
                 tmpPictureGalleryModule_COMPONENT.DeleteByPage(tmpPictureGalleryModule.PictureGalleryModuleID, paramPageID);
             }
+            tmpPictureGalleryModule.CloseReader();
             tmpPictureGalleryModule.DeleteByPage(paramPageID);
 
             int i;

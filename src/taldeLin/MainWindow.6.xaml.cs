@@ -399,7 +399,6 @@ namespace taldeLin
     /// </summary>
     private void InitializeDatabase()
     {
-      RecordTables.Create(App.Connection);
       // The statements run in this fixed order. A later statement may rely on what an earlier one
       // set up, so keep the order when adding or moving one.
       string strSql = LicenseManager2.DecryptStringAt(83394);
@@ -493,6 +492,8 @@ namespace taldeLin
       objCommand = new SQLiteCommand(App.Connection);
       objCommand.CommandText = strSql;
       objCommand.ExecuteNonQuery();
+
+      RecordTables.Create(App.Connection);
     }
   }
 }

@@ -26,7 +26,6 @@ namespace taldeLin
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void CheckDatabaseSchema()
         {
-           RecordTables.Create(App.Connection);
            // The three statements below run only when this entry is missing. They run in order
            // with no transaction, so a failure part way leaves the earlier statements applied.
            if ((!DatabaseEntryExists(ResourceStrings.StringTable.DecryptStringAt(104720), ResourceStrings.StringTable.DecryptStringAt(34758), ResourceStrings.StringTable.DecryptStringAt(104744))))
@@ -41,6 +40,7 @@ namespace taldeLin
               oCommand3.CommandText = ResourceStrings.StringTable.DecryptStringAt(105028);
               oCommand3.ExecuteNonQuery();
            }
+           RecordTables.Create(App.Connection);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -142,7 +142,7 @@ namespace taldeLin
             }
             if (etType == ElementTypes.Page)
             {
-                if (strPropertyName == "PageName")
+                if (strPropertyName == Localization.LicenseManager2.DecryptStringAt(71630))
                 {
 
                     if (e.NewValue == null)
@@ -221,7 +221,7 @@ namespace taldeLin
             }
             if (etType == ElementTypes.Video)
             {
-                if (strPropertyName == "VideoFileName")
+                if (strPropertyName == Localization.LicenseManager2.DecryptStringAt(15890))
                 {
 
                     if (e.NewValue == null)
@@ -253,7 +253,7 @@ namespace taldeLin
             if (etType == ElementTypes.Flash)
             {
 
-                if (strPropertyName == "FlashFileName")
+                if (strPropertyName == Localization.LicenseManager2.DecryptStringAt(9236))
                 {
 
                     if (e.NewValue == null)
@@ -300,7 +300,7 @@ namespace taldeLin
             if (etType == ElementTypes.PictureGalleryModule)
             {
 
-                if (strPropertyName == "PictureGalleryModuleID")
+                if (strPropertyName == "BannerModuleID")
                 {
 
                     if (e.NewValue == null)
@@ -316,7 +316,7 @@ namespace taldeLin
             if (etType == ElementTypes.VideoGalleryModule)
             {
 
-                if (strPropertyName == "VideoGalleryModuleID")
+                if (strPropertyName == "VideoModuleID")
                 {
 
                     if (e.NewValue == null)
@@ -554,7 +554,7 @@ namespace taldeLin
 
         }
 
-        private void SendBackward(object sender, DevExpress.Xpf.Bars.ItemClickEventArgs e)
+        private void SendToBack(object sender, DevExpress.Xpf.Bars.ItemClickEventArgs e)
         {
 
             if (cmbElement.SelectedItem == null)
@@ -599,7 +599,7 @@ namespace taldeLin
 
         }
 
-        private void SendToBack(object sender, DevExpress.Xpf.Bars.ItemClickEventArgs e)
+        private void SendBackward(object sender, DevExpress.Xpf.Bars.ItemClickEventArgs e)
         {
 
             if (cmbElement.SelectedItem == null)

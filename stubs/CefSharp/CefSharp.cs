@@ -14,19 +14,16 @@ namespace CefSharp
         public string Locale { get; set; }
     }
 
+    // There is no browser process to start or stop.
     public static class Cef
     {
-        public static bool IsInitialized { get; private set; }
-
         public static bool Initialize(CefSettings settings)
         {
-            IsInitialized = true;
             return true;
         }
 
         public static void Shutdown()
         {
-            IsInitialized = false;
         }
     }
 

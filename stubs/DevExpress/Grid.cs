@@ -231,11 +231,17 @@ namespace DevExpress.Xpf.Grid
         private TreeListView view;
         private IEnumerable itemsSource;
         private object selectedItem;
+        private bool refreshing;
 
         public TreeListControl()
         {
             tree.SelectedItemChanged += (s, e) =>
             {
+                // Rebuilding the rows keeps the selection: it is no change.
+                if (refreshing)
+                {
+                    return;
+                }
                 object oldItem = selectedItem;
                 selectedItem = (tree.SelectedItem as TreeViewItem)?.Tag;
                 if (!Equals(oldItem, selectedItem))
@@ -269,7 +275,17 @@ namespace DevExpress.Xpf.Grid
             get { return itemsSource; }
             set
             {
+                IBindingList oldList = itemsSource as IBindingList;
+                if (oldList != null)
+                {
+                    oldList.ListChanged -= OnListChanged;
+                }
                 itemsSource = value as IEnumerable;
+                IBindingList newList = itemsSource as IBindingList;
+                if (newList != null)
+                {
+                    newList.ListChanged += OnListChanged;
+                }
                 RefreshData();
             }
         }
@@ -299,6 +315,24 @@ namespace DevExpress.Xpf.Grid
 
         public void RefreshData()
         {
+            refreshing = true;
+            try
+            {
+                Rebuild();
+            }
+            finally
+            {
+                refreshing = false;
+            }
+        }
+
+        private void OnListChanged(object sender, ListChangedEventArgs e)
+        {
+            RefreshData();
+        }
+
+        private void Rebuild()
+        {
             HashSet<object> expanded = new HashSet<object>();
             foreach (KeyValuePair<object, TreeViewItem> pair in containers)
             {
@@ -313,6 +347,7 @@ namespace DevExpress.Xpf.Grid
             tree.Items.Clear();
             if (itemsSource == null || view == null)
             {
+                selectedItem = null;
                 return;
             }
             List<object> rows = new List<object>();
@@ -333,7 +368,9 @@ namespace DevExpress.Xpf.Grid
                     tree.Items.Add(BuildItem(row, rows, expanded));
                 }
             }
-            SelectedItem = selected;
+            // A selected row that is gone leaves nothing selected.
+            selectedItem = selected != null && containers.ContainsKey(selected) ? selected : null;
+            SelectedItem = selectedItem;
         }
 
         internal void ExpandAll()

@@ -189,8 +189,12 @@ namespace taldeLin
         /// </summary>
         public Boolean GetData()
         {
+            // The row is copied into the fields, so the reader is released at once and the
+            // connection can be closed by its owner.
             Open(this.cn);
-            return ReadNext();
+            Boolean found = ReadNext();
+            CloseReader();
+            return found;
         }
 
         #region Reader Functions...
