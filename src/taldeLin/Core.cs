@@ -19,9 +19,10 @@ namespace taldeLin
         public const string ResizeTimePath = "EnlargeAnimationDuration";
         public const string CreationTimePath = "OriginalHeight";
 
-        // The list of the grids' back-mode combo rows, which look it up with
+        // The list of the back-mode combo rows that look it up with
         // FindResource(DecryptStringAt(111182)): the three texts that ButtonData, FlashData and
-        // GifData's BackModeString read and write (SingleColor, GradientColor, Picture).
+        // GifData's BackModeString read and write (single colour, gradient, picture). The text
+        // block and web rows use lists of their own (MainWindow.xaml).
         // PageData's BackModeString compares the Const texts instead, which stand for the same
         // three but cannot be checked against these. MainWindow.xaml holds it under this key.
         public static readonly string BackModeListKey = Localization.LicenseManager2.DecryptStringAt(111182);

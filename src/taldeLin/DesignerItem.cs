@@ -1,5 +1,7 @@
 using System.Windows;
+using System;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -10,7 +12,8 @@ namespace taldeLin
     /// <summary>
     /// One page element on the design canvas. A click selects it and reports it to the main
     /// window; its template lays a MoveThumb over the content, so that a drag moves the
-    /// selected items, and outlines it while it is selected.
+    /// selected items, and outlines it while it is selected. While it is selected, its right
+    /// and bottom edges can be dragged to resize it.
     /// </summary>
     public class DesignerItem : ContentControl
     {
@@ -40,9 +43,64 @@ namespace taldeLin
                 Converter = new BooleanToVisibilityConverter(),
             });
             grid.AppendChild(outline);
+            grid.AppendChild(EdgeThumb(true));
+            grid.AppendChild(EdgeThumb(false));
 
             TemplateProperty.OverrideMetadata(typeof(DesignerItem),
                 new FrameworkPropertyMetadata(new ControlTemplate(typeof(DesignerItem)) { VisualTree = grid }));
+        }
+
+        // A thumb on the right (or the bottom) edge, shown while the item is selected.
+        private static FrameworkElementFactory EdgeThumb(bool right)
+        {
+            FrameworkElementFactory face = new FrameworkElementFactory(typeof(Rectangle));
+            face.SetValue(Shape.FillProperty, Brushes.DodgerBlue);
+            FrameworkElementFactory thumb = new FrameworkElementFactory(typeof(Thumb));
+            thumb.SetValue(Control.TemplateProperty, new ControlTemplate(typeof(Thumb)) { VisualTree = face });
+            thumb.SetValue(right ? WidthProperty : HeightProperty, 4.0);
+            thumb.SetValue(HorizontalAlignmentProperty, right ? HorizontalAlignment.Right : HorizontalAlignment.Stretch);
+            thumb.SetValue(VerticalAlignmentProperty, right ? VerticalAlignment.Stretch : VerticalAlignment.Bottom);
+            thumb.SetValue(CursorProperty, right ? Cursors.SizeWE : Cursors.SizeNS);
+            thumb.SetBinding(VisibilityProperty, new Binding("IsSelected")
+            {
+                RelativeSource = RelativeSource.TemplatedParent,
+                Converter = new BooleanToVisibilityConverter(),
+            });
+            thumb.AddHandler(Thumb.DragDeltaEvent, new DragDeltaEventHandler(OnEdgeDragDelta));
+            return thumb;
+        }
+
+        // The dragged edge resizes the item through the main window's edge helpers; with "Keep
+        // aspect ratio" on, the other side follows in proportion. The new size is reported as
+        // any size change is (OnPropertyChanged).
+        private static void OnEdgeDragDelta(object sender, DragDeltaEventArgs e)
+        {
+            Thumb thumb = (Thumb)sender;
+            DesignerItem item = thumb.TemplatedParent as DesignerItem;
+            MainWindow window = Application.Current.MainWindow as MainWindow;
+            if (item == null || window == null)
+            {
+                return;
+            }
+            bool right = thumb.HorizontalAlignment == HorizontalAlignment.Right;
+            double width = item.Width;
+            double height = item.Height;
+            double newWidth = right ? Math.Max(1, width + e.HorizontalChange) : width;
+            double newHeight = right ? height : Math.Max(1, height + e.VerticalChange);
+            if (App.KeepAspectRatio)
+            {
+                if (right)
+                {
+                    newHeight = height * newWidth / width;
+                }
+                else
+                {
+                    newWidth = width * newHeight / height;
+                }
+            }
+            window.ApplyRightResize(item, width, newWidth);
+            window.ApplyBottomResize(item, height, newHeight);
+            e.Handled = true;
         }
 
         public bool IsSelected
@@ -61,8 +119,8 @@ namespace taldeLin
         {
             base.OnPreviewMouseDown(e);
             DesignerCanvas canvas = VisualTreeHelper.GetParent(this) as DesignerCanvas;
-            // Ctrl adds the item to the selection; a plain click selects it alone.
-            if (canvas != null && !IsSelected && (Keyboard.Modifiers & ModifierKeys.Control) == 0)
+            // A click selects the item alone.
+            if (canvas != null && !IsSelected)
             {
                 canvas.DeselectAll();
             }

@@ -112,8 +112,7 @@ namespace taldeLin
                 Header = "字体类型",
                 EditSettings = new ComboBoxEditSettings
                 {
-                    // The back-mode list that the page, Flash and message board grids use.
-                    ItemsSource = this.FindResource(Localization.LicenseManager2.DecryptStringAt(111182)),
+                    ItemsSource = this.FindResource("AllFontsName"),
                     IsTextEditable = false,
                 },
                 Description = "目前只能选择系统字体",

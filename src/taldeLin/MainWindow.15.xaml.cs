@@ -103,8 +103,8 @@ namespace taldeLin
             {
                 GlyphKind = GlyphKind.Cancel
             };
-            // The cancel glyph is an extra button; the default button on line 106 still opens the
-            // picture browser.
+            // The cancel glyph is an extra button; the default button (DefaultButtonClick below)
+            // still opens the picture browser.
             clearPictureButton.Click += new RoutedEventHandler(ClearSelectedPicture);
             var pictureSettings = new ButtonEditSettings()
             {
@@ -282,7 +282,7 @@ namespace taldeLin
             PropertyElement.PropertyDefinitions.Add(A);
 
             // A negative result means no item matches gifIndex; the rows are still built, but
-            // SelectedObject stays null from line 25, so the panel shows no values.
+            // SelectedObject stays null from the start of this method, so the panel shows no values.
             var j = FindGifIndex(gifIndex);
             if (j >= 0)
             {

@@ -61,7 +61,7 @@ namespace taldeLin
 
                 PropertyDefinitions.Add(myDefinition3);
             }
-            // Add Background
+            // Add Undo Button
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition4 = myDefinition;
@@ -86,7 +86,7 @@ namespace taldeLin
 
                 PropertyDefinitions.Add(myDefinition4);
             }
-            // Add Left Border
+            // Add Redo Button
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition5 = myDefinition;
@@ -109,7 +109,7 @@ namespace taldeLin
 
                 PropertyDefinitions.Add(myDefinition5);
             }
-            // Add Right Border
+            // Add Clear Button
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition6 = myDefinition;
@@ -132,7 +132,7 @@ namespace taldeLin
 
                 PropertyDefinitions.Add(myDefinition6);
             }
-            // Add Top Border
+            // Add Save Button
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition7 = myDefinition;
@@ -155,7 +155,7 @@ namespace taldeLin
 
                 PropertyDefinitions.Add(myDefinition7);
             }
-            // Add Bottom Border
+            // Add Colour Button
             {
                 myDefinition = new DevExpress.Xpf.PropertyGrid.PropertyDefinition();
                 DevExpress.Xpf.PropertyGrid.PropertyDefinition myDefinition8 = myDefinition;

@@ -958,7 +958,7 @@ namespace taldeLin
                 else
                 {
                     FlashPageRepository oExport = new FlashPageRepository();
-                    oExport.QueryByFlashAndPage(clipboardState.ElementID, clipboardState.GetSourcePageID());
+                    oExport.QueryByIdAndPage(clipboardState.ElementID, clipboardState.GetSourcePageID());
 
                     // For flash elements the read step is ReadFlashRecord instead of
                     // LoadFromReader. A false result still means no row and leads to the warning.

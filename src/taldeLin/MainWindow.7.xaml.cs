@@ -339,6 +339,7 @@ namespace taldeLin
 
             if (treePage.SelectedItem == null)
             {
+                oMyDataBinding.IsPageOpened = false;
                 return;
             }
 

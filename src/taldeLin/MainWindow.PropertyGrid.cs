@@ -69,11 +69,11 @@ namespace taldeLin
             def.Path = "BackModeString";
             def.Header = "DockPosition";
             DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings settings_1 = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
-            // The back-mode list that the page, Flash and message board grids use. FindResource
-            // throws if the key is not found in this window's resource lookup, so the whole grid
-            // rebuild stops at this row.
-            settings_1.ItemsSource = this.FindResource(Localization.LicenseManager2.DecryptStringAt(111182));
-            // Because the text cannot be edited, the value can only be one of the listed items.
+            // FindResource throws if the DockValues1 key is not found in this window's resource
+            // lookup, so the whole grid rebuild stops at this row.
+            settings_1.ItemsSource = this.FindResource("DockValues1");
+            // Because the text cannot be edited, the value can only be one of the items in
+            // DockValues1.
             settings_1.IsTextEditable = false;
             def.EditSettings = settings_1;
             def.Description = "pleace set Present Mode.";

@@ -43,7 +43,7 @@ namespace taldeLin
         //drag & drop
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void ApplyRightResize(DesignerItem designerItem, double OriginalLeft, double change)
+        internal void ApplyRightResize(DesignerItem designerItem, double OriginalLeft, double change)
         {
 
             Point transformOrigin = designerItem.RenderTransformOrigin;
@@ -77,7 +77,7 @@ namespace taldeLin
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         
-        private void ApplyBottomResize(DesignerItem designerItem, double OriginalTop, double change)
+        internal void ApplyBottomResize(DesignerItem designerItem, double OriginalTop, double change)
         {
             Point transformOrigin = designerItem.RenderTransformOrigin;
             double angle;

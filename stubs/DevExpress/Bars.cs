@@ -11,12 +11,6 @@ namespace DevExpress.Xpf.Bars
 {
     public class ItemClickEventArgs : RoutedEventArgs
     {
-        public ItemClickEventArgs(BarItem item)
-        {
-            Item = item;
-        }
-
-        public BarItem Item { get; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
@@ -41,7 +35,7 @@ namespace DevExpress.Xpf.Bars
                 menu.IsOpen = false;
             }
             base.OnClick();
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this));
+            ItemClick?.Invoke(this, new ItemClickEventArgs());
         }
     }
 

@@ -69,7 +69,7 @@ namespace DevExpress.Xpf.Editors
 
     public class TextEdit : BaseEdit
     {
-        protected readonly TextBox box = new TextBox();
+        protected internal readonly TextBox box = new TextBox();
 
         public TextEdit()
         {
@@ -156,6 +156,15 @@ namespace DevExpress.Xpf.Editors
         {
             get { return box.Password; }
             set { box.Password = value; }
+        }
+
+        protected override void OnEditValueChanged(object oldValue, object newValue)
+        {
+            string text = newValue == null ? "" : newValue.ToString();
+            if (box.Password != text)
+            {
+                box.Password = text;
+            }
         }
 
         protected override void OnGotFocus(RoutedEventArgs e)
@@ -281,12 +290,6 @@ namespace DevExpress.Xpf.Editors
 
     public class HyperlinkEditRequestNavigationEventArgs : RoutedEventArgs
     {
-        public HyperlinkEditRequestNavigationEventArgs(object navigateUri)
-        {
-            NavigateUri = navigateUri;
-        }
-
-        public object NavigateUri { get; }
     }
 
     public delegate void HyperlinkEditRequestNavigationEventHandler(object sender, HyperlinkEditRequestNavigationEventArgs e);
@@ -295,8 +298,6 @@ namespace DevExpress.Xpf.Editors
     public class ButtonInfo
     {
         public GlyphKind GlyphKind { get; set; }
-
-        public object Content { get; set; }
 
         public event RoutedEventHandler Click;
 

@@ -17,9 +17,7 @@ namespace DevExpress.Xpf.Grid
 {
     public enum AutoGenerateColumnsMode
     {
-        None,
-        AddNew,
-        KeepOld
+        None
     }
 
     public class GridMenuEventArgs : RoutedEventArgs
@@ -180,7 +178,7 @@ namespace DevExpress.Xpf.Grid
             {
                 Hyperlink clicked = (Hyperlink)s;
                 Rows.SelectedItem = clicked.DataContext;
-                settings.RaiseRequestNavigation(this, new HyperlinkEditRequestNavigationEventArgs(clicked.DataContext));
+                settings.RaiseRequestNavigation(this, new HyperlinkEditRequestNavigationEventArgs());
             }));
             text.AppendChild(link);
             return new DataTemplate { VisualTree = text };
@@ -189,12 +187,6 @@ namespace DevExpress.Xpf.Grid
 
     public class TreeListNode
     {
-        public TreeListNode(object content)
-        {
-            Content = content;
-        }
-
-        public object Content { get; }
     }
 
     public class TreeListView : DataViewBase
@@ -315,6 +307,8 @@ namespace DevExpress.Xpf.Grid
 
         public void RefreshData()
         {
+            object selected = selectedItem;
+            int index = Shown.IndexOf(selected);
             refreshing = true;
             try
             {
@@ -323,6 +317,20 @@ namespace DevExpress.Xpf.Grid
             finally
             {
                 refreshing = false;
+            }
+            if (selected == null || selectedItem != null)
+            {
+                return;
+            }
+            // The selected row is gone: the selection moves to the row now in its place (or the
+            // last row), and the change is reported, with no row left too.
+            object next = GetRow(Math.Min(index, Shown.Count - 1));
+            selectedItem = selected;
+            SelectedItem = next;
+            if (next == null)
+            {
+                selectedItem = null;
+                SelectedItemChanged?.Invoke(this, new SelectedItemChangedEventArgs(selected, null));
             }
         }
 
@@ -368,7 +376,7 @@ namespace DevExpress.Xpf.Grid
                     tree.Items.Add(BuildItem(row, rows, expanded));
                 }
             }
-            // A selected row that is gone leaves nothing selected.
+            // A selected row that is gone leaves nothing selected here (see RefreshData).
             selectedItem = selected != null && containers.ContainsKey(selected) ? selected : null;
             SelectedItem = selectedItem;
         }

@@ -3,6 +3,7 @@
 // An edit raises CellValueChanging (which may cancel it), is written to the object, then
 // raises CellValueChanged.
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Windows;
@@ -33,7 +34,23 @@ namespace DevExpress.Xpf.PropertyGrid
 
     public class PropertyDefinition : PropertyDefinitionBase
     {
-        public BaseEditSettings EditSettings { get; set; }
+        private BaseEditSettings editSettings;
+
+        // The settings join the definition's logical tree, so that their bindings find elements
+        // by name.
+        public BaseEditSettings EditSettings
+        {
+            get { return editSettings; }
+            set
+            {
+                editSettings = value;
+                if (value != null && value.Parent == null)
+                {
+                    AddLogicalChild(value);
+                }
+            }
+        }
+
         public bool PostOnEditValueChanged { get; set; }
     }
 
@@ -68,6 +85,7 @@ namespace DevExpress.Xpf.PropertyGrid
     public class PropertyGridControl : ContentControl
     {
         private readonly System.Windows.Controls.Grid rows = new System.Windows.Controls.Grid();
+        private readonly List<PropertyDefinitionBase> attached = new List<PropertyDefinitionBase>();
         private object selectedObject;
         private bool rebuildPending;
 
@@ -76,7 +94,7 @@ namespace DevExpress.Xpf.PropertyGrid
             rows.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
             rows.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.5, GridUnitType.Star) });
             Content = new ScrollViewer { Content = rows, VerticalScrollBarVisibility = ScrollBarVisibility.Auto };
-            PropertyDefinitions.CollectionChanged += (s, e) => ScheduleRebuild();
+            PropertyDefinitions.CollectionChanged += OnDefinitionsChanged;
         }
 
         public event CellValueChangedEventHandler CellValueChanged;
@@ -95,6 +113,23 @@ namespace DevExpress.Xpf.PropertyGrid
                 selectedObject = value;
                 ScheduleRebuild();
             }
+        }
+
+        // The definitions join the grid's logical tree, so that their bindings find elements of
+        // the window by name.
+        private void OnDefinitionsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                attached.ForEach(RemoveLogicalChild);
+                attached.Clear();
+            }
+            foreach (PropertyDefinitionBase definition in e.NewItems ?? new PropertyDefinitionBase[0])
+            {
+                AddLogicalChild(definition);
+                attached.Add(definition);
+            }
+            ScheduleRebuild();
         }
 
         // Definitions are added one by one, so the rows are built once they are all there.
@@ -158,6 +193,14 @@ namespace DevExpress.Xpf.PropertyGrid
                 current[0] = newValue;
                 return;
             }
+            // A spin row keeps its value within its settings' limits.
+            SpinEditSettings spin = definition.EditSettings as SpinEditSettings;
+            decimal number;
+            if (spin != null && decimal.TryParse(Convert.ToString(newValue), out number) && (number < spin.MinValue || number > spin.MaxValue))
+            {
+                editor.EditValue = number < spin.MinValue ? spin.MinValue : spin.MaxValue;
+                return;
+            }
             CellValueChangingEventArgs changing = new CellValueChangingEventArgs(definition, current[0], newValue);
             CellValueChanging?.Invoke(this, changing);
             if (changing.Cancel)
@@ -196,7 +239,7 @@ namespace DevExpress.Xpf.PropertyGrid
                 DockPanel comboPanel = new DockPanel();
                 foreach (ButtonInfo info in comboSettings.Buttons)
                 {
-                    Button button = new Button { Content = info.Content ?? GlyphText(info.GlyphKind), Width = 24 };
+                    Button button = new Button { Content = GlyphText(info.GlyphKind), Width = 24 };
                     button.Click += info.RaiseClick;
                     DockPanel.SetDock(button, Dock.Right);
                     comboPanel.Children.Add(button);
@@ -219,17 +262,29 @@ namespace DevExpress.Xpf.PropertyGrid
                 ButtonEdit edit = new ButtonEdit { IsReadOnly = buttonSettings.IsTextEditable == false };
                 edit.DefaultButtonClick += buttonSettings.RaiseDefaultButtonClick;
                 DockPanel panel = (DockPanel)edit.Content;
-                panel.Children[0].Visibility = buttonSettings.AllowDefaultButton == false ? Visibility.Collapsed : Visibility.Visible;
+                edit.box.MaxLength = buttonSettings.MaxLength;
+                BindingOperations.SetBinding(panel.Children[0], VisibilityProperty,
+                    new Binding("AllowDefaultButton") { Source = buttonSettings, Converter = new BooleanToVisibilityConverter() });
                 foreach (ButtonInfo info in buttonSettings.Buttons)
                 {
-                    Button button = new Button { Content = info.Content ?? GlyphText(info.GlyphKind), Width = 24 };
+                    Button button = new Button { Content = GlyphText(info.GlyphKind), Width = 24 };
                     button.Click += info.RaiseClick;
                     DockPanel.SetDock(button, Dock.Right);
                     panel.Children.Insert(0, button);
                 }
                 return edit;
             }
-            return new TextEdit();
+            if (settings is PasswordBoxEditSettings)
+            {
+                return new PasswordBoxEdit();
+            }
+            if (settings is SpinEditSettings)
+            {
+                return new SpinEdit();
+            }
+            TextEdit textEdit = new TextEdit();
+            textEdit.box.MaxLength = (settings as TextEditSettings)?.MaxLength ?? 0;
+            return textEdit;
         }
 
         private static string GlyphText(GlyphKind kind)

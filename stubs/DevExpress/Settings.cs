@@ -35,13 +35,13 @@ namespace DevExpress.Xpf.Editors.Settings
     public class ButtonEditSettings : TextEditSettings
     {
         public static readonly DependencyProperty AllowDefaultButtonProperty = DependencyProperty.Register(
-            "AllowDefaultButton", typeof(bool?), typeof(ButtonEditSettings), new PropertyMetadata(true));
+            "AllowDefaultButton", typeof(bool), typeof(ButtonEditSettings), new PropertyMetadata(true));
 
         public bool? IsTextEditable { get; set; } = true;
 
-        public bool? AllowDefaultButton
+        public bool AllowDefaultButton
         {
-            get { return (bool?)GetValue(AllowDefaultButtonProperty); }
+            get { return (bool)GetValue(AllowDefaultButtonProperty); }
             set { SetValue(AllowDefaultButtonProperty, value); }
         }
 

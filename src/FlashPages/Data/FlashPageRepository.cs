@@ -80,6 +80,16 @@ internal class FlashPageRepository : IDisposable
 	}
 
 	/// <summary>
+	/// Opens one Flash element of one page (paste from another page) for ReadFlashRecord.
+	/// </summary>
+	public void QueryByIdAndPage(int id, int pageId){
+		SQLiteCommand command = new SQLiteCommand("SELECT * FROM TSOP_PlayerFlash WHERE ID = @ID AND PageID = @PageID", taldeLin.App.Connection);
+		command.Parameters.AddWithValue("@ID", id);
+		command.Parameters.AddWithValue("@PageID", pageId);
+		this.reader = command.ExecuteReader();
+	}
+
+	/// <summary>
 	/// This may match several rows. Each call to ReadFlashRecord moves to the next one.
 	/// </summary>
 	public void QueryByFlashAndPage(int flashId, int pageId){

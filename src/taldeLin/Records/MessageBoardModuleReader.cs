@@ -9,12 +9,6 @@ namespace taldeLin
     /// </summary>
     class MessageBoardModuleReader
     {
-        /// <summary>
-        /// When true, Save inserts a new row. When false, Save updates the row with the same
-        /// MessageBoardModuleID and PageID.
-        /// </summary>
-        private bool fIsNew = false;
-
         // Fields...
         private int _MessageBoardModuleID;
         private string _MessageBoardModuleName = "";
@@ -35,7 +29,7 @@ namespace taldeLin
         #region Properties
         public void SetIsNew(bool value)
         {
-            this.fIsNew = value;
+            // Save always inserts: every caller deletes the page's rows first.
         }
 
         public int MessageBoardModuleID
@@ -206,30 +200,18 @@ namespace taldeLin
         #endregion
 
         /// <summary>
-        /// Writes the fields as one row, inserting or updating as chosen by SetIsNew.
+        /// Inserts the fields as a new row.
         /// </summary>
         public void Save()
         {
             using (var cmd = new SQLiteCommand(App.Connection))
             {
-                if (this.fIsNew)
-                {
-                    cmd.CommandText = "INSERT INTO MessageBoardModules (MessageBoardModuleID, MessageBoardModuleName, PageID, " +
-                        "MessageBoardModuleLeft, MessageBoardModuleTop, MessageBoardID, UndoButtonID, RedoButtonID, " +
-                        "ClearButtonID, SaveButtonID, ColorButtonID, TransitionID) " +
-                        "VALUES (@MessageBoardModuleID, @MessageBoardModuleName, @PageID, @MessageBoardModuleLeft, " +
-                        "@MessageBoardModuleTop, @MessageBoardID, @UndoButtonID, @RedoButtonID, @ClearButtonID, " +
-                        "@SaveButtonID, @ColorButtonID, @TransitionID)";
-                }
-                else
-                {
-                    cmd.CommandText = "UPDATE MessageBoardModules SET MessageBoardModuleName = @MessageBoardModuleName, " +
-                        "MessageBoardModuleLeft = @MessageBoardModuleLeft, MessageBoardModuleTop = @MessageBoardModuleTop, " +
-                        "MessageBoardID = @MessageBoardID, UndoButtonID = @UndoButtonID, RedoButtonID = @RedoButtonID, " +
-                        "ClearButtonID = @ClearButtonID, SaveButtonID = @SaveButtonID, ColorButtonID = @ColorButtonID, " +
-                        "TransitionID = @TransitionID " +
-                        "WHERE MessageBoardModuleID = @MessageBoardModuleID AND PageID = @PageID";
-                }
+                cmd.CommandText = "INSERT INTO MessageBoardModules (MessageBoardModuleID, MessageBoardModuleName, PageID, " +
+                    "MessageBoardModuleLeft, MessageBoardModuleTop, MessageBoardID, UndoButtonID, RedoButtonID, " +
+                    "ClearButtonID, SaveButtonID, ColorButtonID, TransitionID) " +
+                    "VALUES (@MessageBoardModuleID, @MessageBoardModuleName, @PageID, @MessageBoardModuleLeft, " +
+                    "@MessageBoardModuleTop, @MessageBoardID, @UndoButtonID, @RedoButtonID, @ClearButtonID, " +
+                    "@SaveButtonID, @ColorButtonID, @TransitionID)";
 
                 cmd.Parameters.AddWithValue("@MessageBoardModuleID", this._MessageBoardModuleID);
                 cmd.Parameters.AddWithValue("@MessageBoardModuleName", this._MessageBoardModuleName);

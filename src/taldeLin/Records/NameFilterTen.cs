@@ -10,12 +10,6 @@ namespace taldeLin
     /// </summary>
     class NameFilterTen
     {
-        /// <summary>
-        /// When true, Save inserts a new row. When false, Save updates the file name of the row
-        /// with the same module, page and order.
-        /// </summary>
-        private bool fIsNew = false;
-
         // Fields...
         private int _VideoGalleryModuleID;
         private int _PageID;
@@ -28,7 +22,7 @@ namespace taldeLin
         #region Properties
         public void SetIsNew(bool value)
         {
-            this.fIsNew = value;
+            // Save always inserts: every caller deletes the page's rows first.
         }
 
         public int VideoGalleryModuleID
@@ -141,22 +135,14 @@ namespace taldeLin
         #endregion
 
         /// <summary>
-        /// Writes the fields as one row, inserting or updating as chosen by SetIsNew.
+        /// Inserts the fields as a new row.
         /// </summary>
         public void Save()
         {
             using (var cmd = new SQLiteCommand(App.Connection))
             {
-                if (this.fIsNew)
-                {
-                    cmd.CommandText = "INSERT INTO VideoGalleryFiles (VideoGalleryModuleID, PageID, VideoFileName, VideoOrder) " +
-                        "VALUES (@VideoGalleryModuleID, @PageID, @VideoFileName, @VideoOrder)";
-                }
-                else
-                {
-                    cmd.CommandText = "UPDATE VideoGalleryFiles SET VideoFileName = @VideoFileName " +
-                        "WHERE VideoGalleryModuleID = @VideoGalleryModuleID AND PageID = @PageID AND VideoOrder = @VideoOrder";
-                }
+                cmd.CommandText = "INSERT INTO VideoGalleryFiles (VideoGalleryModuleID, PageID, VideoFileName, VideoOrder) " +
+                    "VALUES (@VideoGalleryModuleID, @PageID, @VideoFileName, @VideoOrder)";
 
                 cmd.Parameters.AddWithValue("@VideoGalleryModuleID", this._VideoGalleryModuleID);
                 cmd.Parameters.AddWithValue("@PageID", this._PageID);

@@ -9,12 +9,6 @@ namespace taldeLin
     /// </summary>
     class PictureGalleryModuleReader
     {
-        /// <summary>
-        /// When true, Save inserts a new row. When false, Save updates the row with the same
-        /// PictureGalleryModuleID and PageID.
-        /// </summary>
-        private bool fIsNew = false;
-
         // Fields...
         private int _PictureGalleryModuleID;
         private string _PictureGalleryModuleName = "";
@@ -34,7 +28,7 @@ namespace taldeLin
         #region Properties
         public void SetIsNew(bool value)
         {
-            this.fIsNew = value;
+            // Save always inserts: every caller deletes the page's rows first.
         }
 
         public int PictureGalleryModuleID
@@ -196,30 +190,18 @@ namespace taldeLin
         #endregion
 
         /// <summary>
-        /// Writes the fields as one row, inserting or updating as chosen by SetIsNew.
+        /// Inserts the fields as a new row.
         /// </summary>
         public void Save()
         {
             using (var cmd = new SQLiteCommand(App.Connection))
             {
-                if (this.fIsNew)
-                {
-                    cmd.CommandText = "INSERT INTO PictureGalleryModules (PictureGalleryModuleID, PictureGalleryModuleName, PageID, " +
-                        "PictureGalleryModuleLeft, PictureGalleryModuleTop, PictureID, FirstButtonID, PreviousButtonID, " +
-                        "NextButtonID, LastButtonID, TransitionID) " +
-                        "VALUES (@PictureGalleryModuleID, @PictureGalleryModuleName, @PageID, @PictureGalleryModuleLeft, " +
-                        "@PictureGalleryModuleTop, @PictureID, @FirstButtonID, @PreviousButtonID, @NextButtonID, " +
-                        "@LastButtonID, @TransitionID)";
-                }
-                else
-                {
-                    cmd.CommandText = "UPDATE PictureGalleryModules SET PictureGalleryModuleName = @PictureGalleryModuleName, " +
-                        "PictureGalleryModuleLeft = @PictureGalleryModuleLeft, " +
-                        "PictureGalleryModuleTop = @PictureGalleryModuleTop, PictureID = @PictureID, " +
-                        "FirstButtonID = @FirstButtonID, PreviousButtonID = @PreviousButtonID, NextButtonID = @NextButtonID, " +
-                        "LastButtonID = @LastButtonID, TransitionID = @TransitionID " +
-                        "WHERE PictureGalleryModuleID = @PictureGalleryModuleID AND PageID = @PageID";
-                }
+                cmd.CommandText = "INSERT INTO PictureGalleryModules (PictureGalleryModuleID, PictureGalleryModuleName, PageID, " +
+                    "PictureGalleryModuleLeft, PictureGalleryModuleTop, PictureID, FirstButtonID, PreviousButtonID, " +
+                    "NextButtonID, LastButtonID, TransitionID) " +
+                    "VALUES (@PictureGalleryModuleID, @PictureGalleryModuleName, @PageID, @PictureGalleryModuleLeft, " +
+                    "@PictureGalleryModuleTop, @PictureID, @FirstButtonID, @PreviousButtonID, @NextButtonID, " +
+                    "@LastButtonID, @TransitionID)";
 
                 cmd.Parameters.AddWithValue("@PictureGalleryModuleID", this._PictureGalleryModuleID);
                 cmd.Parameters.AddWithValue("@PictureGalleryModuleName", this._PictureGalleryModuleName);

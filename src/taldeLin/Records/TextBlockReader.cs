@@ -10,12 +10,6 @@ namespace taldeLin
     /// </summary>
     class TextBlockReader
     {
-        /// <summary>
-        /// When true, Save inserts a new row. When false, Save updates the row with the same
-        /// TextBlockID and PageID.
-        /// </summary>
-        private bool fIsNew = false;
-
         // Fields...
         private int _TextBlockID;
         private string _TextBlockName = "";
@@ -56,7 +50,7 @@ namespace taldeLin
         #region Properties
         public void SetIsNew(bool value)
         {
-            this.fIsNew = value;
+            // Save always inserts: every caller deletes the page's rows first.
         }
 
         public int TextBlockID
@@ -445,45 +439,25 @@ namespace taldeLin
         #endregion
 
         /// <summary>
-        /// Writes the fields as one row, inserting or updating as chosen by SetIsNew.
+        /// Inserts the fields as a new row.
         /// </summary>
         public void Save()
         {
             using (var cmd = new SQLiteCommand(App.Connection))
             {
-                if (this.fIsNew)
-                {
-                    cmd.CommandText = "INSERT INTO TextBlocks (TextBlockID, TextBlockName, PageID, RtfFileName, LineHeight, BackMode, " +
-                        "BackColor, GradientColor1, GradientColor2, PictureFileName, BorderColor, BorderThickness, " +
-                        "CornerRadius, BorderPadding, BorderShadowEnabled, BorderShadowDepth, BorderShadowDirection, " +
-                        "BorderShadowColor, BorderShadowOpacity, BorderShadowBlurRadius, TextShadowEnabled, TextShadowDepth, " +
-                        "TextShadowDirection, TextShadowColor, TextShadowOpacity, TextShadowBlurRadius, TextBlockLeft, " +
-                        "TextBlockTop, TextBlockWidth, TextBlockHeight, Angle, TransitionID) " +
-                        "VALUES (@TextBlockID, @TextBlockName, @PageID, @RtfFileName, @LineHeight, @BackMode, @BackColor, " +
-                        "@GradientColor1, @GradientColor2, @PictureFileName, @BorderColor, @BorderThickness, @CornerRadius, " +
-                        "@BorderPadding, @BorderShadowEnabled, @BorderShadowDepth, @BorderShadowDirection, " +
-                        "@BorderShadowColor, @BorderShadowOpacity, @BorderShadowBlurRadius, @TextShadowEnabled, " +
-                        "@TextShadowDepth, @TextShadowDirection, @TextShadowColor, @TextShadowOpacity, " +
-                        "@TextShadowBlurRadius, @TextBlockLeft, @TextBlockTop, @TextBlockWidth, @TextBlockHeight, @Angle, " +
-                        "@TransitionID)";
-                }
-                else
-                {
-                    cmd.CommandText = "UPDATE TextBlocks SET TextBlockName = @TextBlockName, RtfFileName = @RtfFileName, " +
-                        "LineHeight = @LineHeight, BackMode = @BackMode, BackColor = @BackColor, " +
-                        "GradientColor1 = @GradientColor1, GradientColor2 = @GradientColor2, " +
-                        "PictureFileName = @PictureFileName, BorderColor = @BorderColor, BorderThickness = @BorderThickness, " +
-                        "CornerRadius = @CornerRadius, BorderPadding = @BorderPadding, " +
-                        "BorderShadowEnabled = @BorderShadowEnabled, BorderShadowDepth = @BorderShadowDepth, " +
-                        "BorderShadowDirection = @BorderShadowDirection, BorderShadowColor = @BorderShadowColor, " +
-                        "BorderShadowOpacity = @BorderShadowOpacity, BorderShadowBlurRadius = @BorderShadowBlurRadius, " +
-                        "TextShadowEnabled = @TextShadowEnabled, TextShadowDepth = @TextShadowDepth, " +
-                        "TextShadowDirection = @TextShadowDirection, TextShadowColor = @TextShadowColor, " +
-                        "TextShadowOpacity = @TextShadowOpacity, TextShadowBlurRadius = @TextShadowBlurRadius, " +
-                        "TextBlockLeft = @TextBlockLeft, TextBlockTop = @TextBlockTop, TextBlockWidth = @TextBlockWidth, " +
-                        "TextBlockHeight = @TextBlockHeight, Angle = @Angle, TransitionID = @TransitionID " +
-                        "WHERE TextBlockID = @TextBlockID AND PageID = @PageID";
-                }
+                cmd.CommandText = "INSERT INTO TextBlocks (TextBlockID, TextBlockName, PageID, RtfFileName, LineHeight, BackMode, " +
+                    "BackColor, GradientColor1, GradientColor2, PictureFileName, BorderColor, BorderThickness, " +
+                    "CornerRadius, BorderPadding, BorderShadowEnabled, BorderShadowDepth, BorderShadowDirection, " +
+                    "BorderShadowColor, BorderShadowOpacity, BorderShadowBlurRadius, TextShadowEnabled, TextShadowDepth, " +
+                    "TextShadowDirection, TextShadowColor, TextShadowOpacity, TextShadowBlurRadius, TextBlockLeft, " +
+                    "TextBlockTop, TextBlockWidth, TextBlockHeight, Angle, TransitionID) " +
+                    "VALUES (@TextBlockID, @TextBlockName, @PageID, @RtfFileName, @LineHeight, @BackMode, @BackColor, " +
+                    "@GradientColor1, @GradientColor2, @PictureFileName, @BorderColor, @BorderThickness, @CornerRadius, " +
+                    "@BorderPadding, @BorderShadowEnabled, @BorderShadowDepth, @BorderShadowDirection, " +
+                    "@BorderShadowColor, @BorderShadowOpacity, @BorderShadowBlurRadius, @TextShadowEnabled, " +
+                    "@TextShadowDepth, @TextShadowDirection, @TextShadowColor, @TextShadowOpacity, " +
+                    "@TextShadowBlurRadius, @TextBlockLeft, @TextBlockTop, @TextBlockWidth, @TextBlockHeight, @Angle, " +
+                    "@TransitionID)";
 
                 cmd.Parameters.AddWithValue("@TextBlockID", this._TextBlockID);
                 cmd.Parameters.AddWithValue("@TextBlockName", this._TextBlockName);

@@ -9,12 +9,6 @@ namespace taldeLin
     /// </summary>
     class VideoGalleryModuleReader
     {
-        /// <summary>
-        /// When true, Save inserts a new row. When false, Save updates the row with the same
-        /// VideoGalleryModuleID and PageID.
-        /// </summary>
-        private bool fIsNew = false;
-
         // Fields...
         private int _VideoGalleryModuleID;
         private string _VideoGalleryModuleName = "";
@@ -34,7 +28,7 @@ namespace taldeLin
         #region Properties
         public void SetIsNew(bool value)
         {
-            this.fIsNew = value;
+            // Save always inserts: every caller deletes the page's rows first.
         }
 
         public int VideoGalleryModuleID
@@ -196,29 +190,18 @@ namespace taldeLin
         #endregion
 
         /// <summary>
-        /// Writes the fields as one row, inserting or updating as chosen by SetIsNew.
+        /// Inserts the fields as a new row.
         /// </summary>
         public void Save()
         {
             using (var cmd = new SQLiteCommand(App.Connection))
             {
-                if (this.fIsNew)
-                {
-                    cmd.CommandText = "INSERT INTO VideoGalleryModules (VideoGalleryModuleID, VideoGalleryModuleName, PageID, " +
-                        "VideoGalleryModuleLeft, VideoGalleryModuleTop, VideoID, FirstButtonID, PreviousButtonID, " +
-                        "NextButtonID, LastButtonID, TransitionID) " +
-                        "VALUES (@VideoGalleryModuleID, @VideoGalleryModuleName, @PageID, @VideoGalleryModuleLeft, " +
-                        "@VideoGalleryModuleTop, @VideoID, @FirstButtonID, @PreviousButtonID, @NextButtonID, @LastButtonID, " +
-                        "@TransitionID)";
-                }
-                else
-                {
-                    cmd.CommandText = "UPDATE VideoGalleryModules SET VideoGalleryModuleName = @VideoGalleryModuleName, " +
-                        "VideoGalleryModuleLeft = @VideoGalleryModuleLeft, VideoGalleryModuleTop = @VideoGalleryModuleTop, " +
-                        "VideoID = @VideoID, FirstButtonID = @FirstButtonID, PreviousButtonID = @PreviousButtonID, " +
-                        "NextButtonID = @NextButtonID, LastButtonID = @LastButtonID, TransitionID = @TransitionID " +
-                        "WHERE VideoGalleryModuleID = @VideoGalleryModuleID AND PageID = @PageID";
-                }
+                cmd.CommandText = "INSERT INTO VideoGalleryModules (VideoGalleryModuleID, VideoGalleryModuleName, PageID, " +
+                    "VideoGalleryModuleLeft, VideoGalleryModuleTop, VideoID, FirstButtonID, PreviousButtonID, " +
+                    "NextButtonID, LastButtonID, TransitionID) " +
+                    "VALUES (@VideoGalleryModuleID, @VideoGalleryModuleName, @PageID, @VideoGalleryModuleLeft, " +
+                    "@VideoGalleryModuleTop, @VideoID, @FirstButtonID, @PreviousButtonID, @NextButtonID, @LastButtonID, " +
+                    "@TransitionID)";
 
                 cmd.Parameters.AddWithValue("@VideoGalleryModuleID", this._VideoGalleryModuleID);
                 cmd.Parameters.AddWithValue("@VideoGalleryModuleName", this._VideoGalleryModuleName);

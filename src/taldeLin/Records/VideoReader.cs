@@ -10,12 +10,6 @@ namespace taldeLin
     /// </summary>
     class VideoReader
     {
-        /// <summary>
-        /// When true, Save inserts a new row. When false, Save updates the row with the same
-        /// VideoID and PageID.
-        /// </summary>
-        private bool fIsNew = false;
-
         // Fields...
         private int _VideoID;
         private string _VideoName = "";
@@ -44,7 +38,7 @@ namespace taldeLin
         #region Properties
         public void SetIsNew(bool value)
         {
-            this.fIsNew = value;
+            // Save always inserts: every caller deletes the page's rows first.
         }
 
         public int VideoID
@@ -312,34 +306,20 @@ namespace taldeLin
         #endregion
 
         /// <summary>
-        /// Writes the fields as one row, inserting or updating as chosen by SetIsNew.
+        /// Inserts the fields as a new row.
         /// </summary>
         public void Save()
         {
             using (var cmd = new SQLiteCommand(App.Connection))
             {
-                if (this.fIsNew)
-                {
-                    cmd.CommandText = "INSERT INTO Videos (VideoID, VideoName, PageID, VideoFileName, BorderColor, BorderThickness, " +
-                        "CornerRadius, BorderShadowEnabled, BorderShadowDepth, BorderShadowDirection, BorderShadowColor, " +
-                        "BorderShadowOpacity, BorderShadowBlurRadius, VideoLeft, VideoTop, VideoWidth, VideoHeight, Angle, " +
-                        "LoopPlay, TransitionID) " +
-                        "VALUES (@VideoID, @VideoName, @PageID, @VideoFileName, @BorderColor, @BorderThickness, " +
-                        "@CornerRadius, @BorderShadowEnabled, @BorderShadowDepth, @BorderShadowDirection, " +
-                        "@BorderShadowColor, @BorderShadowOpacity, @BorderShadowBlurRadius, @VideoLeft, @VideoTop, " +
-                        "@VideoWidth, @VideoHeight, @Angle, @LoopPlay, @TransitionID)";
-                }
-                else
-                {
-                    cmd.CommandText = "UPDATE Videos SET VideoName = @VideoName, VideoFileName = @VideoFileName, " +
-                        "BorderColor = @BorderColor, BorderThickness = @BorderThickness, CornerRadius = @CornerRadius, " +
-                        "BorderShadowEnabled = @BorderShadowEnabled, BorderShadowDepth = @BorderShadowDepth, " +
-                        "BorderShadowDirection = @BorderShadowDirection, BorderShadowColor = @BorderShadowColor, " +
-                        "BorderShadowOpacity = @BorderShadowOpacity, BorderShadowBlurRadius = @BorderShadowBlurRadius, " +
-                        "VideoLeft = @VideoLeft, VideoTop = @VideoTop, VideoWidth = @VideoWidth, VideoHeight = @VideoHeight, " +
-                        "Angle = @Angle, LoopPlay = @LoopPlay, TransitionID = @TransitionID " +
-                        "WHERE VideoID = @VideoID AND PageID = @PageID";
-                }
+                cmd.CommandText = "INSERT INTO Videos (VideoID, VideoName, PageID, VideoFileName, BorderColor, BorderThickness, " +
+                    "CornerRadius, BorderShadowEnabled, BorderShadowDepth, BorderShadowDirection, BorderShadowColor, " +
+                    "BorderShadowOpacity, BorderShadowBlurRadius, VideoLeft, VideoTop, VideoWidth, VideoHeight, Angle, " +
+                    "LoopPlay, TransitionID) " +
+                    "VALUES (@VideoID, @VideoName, @PageID, @VideoFileName, @BorderColor, @BorderThickness, " +
+                    "@CornerRadius, @BorderShadowEnabled, @BorderShadowDepth, @BorderShadowDirection, " +
+                    "@BorderShadowColor, @BorderShadowOpacity, @BorderShadowBlurRadius, @VideoLeft, @VideoTop, " +
+                    "@VideoWidth, @VideoHeight, @Angle, @LoopPlay, @TransitionID)";
 
                 cmd.Parameters.AddWithValue("@VideoID", this._VideoID);
                 cmd.Parameters.AddWithValue("@VideoName", this._VideoName);

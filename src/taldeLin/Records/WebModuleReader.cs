@@ -8,12 +8,6 @@ namespace taldeLin
     /// </summary>
     class WebModuleReader
     {
-        /// <summary>
-        /// When true, Save inserts a new row. When false, Save updates the row with the same
-        /// WebModuleID and PageID.
-        /// </summary>
-        private bool fIsNew = false;
-
         // Fields...
         private int _WebModuleID;
         private string _WebModuleName = "";
@@ -36,7 +30,7 @@ namespace taldeLin
         #region Properties
         public void SetIsNew(bool value)
         {
-            this.fIsNew = value;
+            // Save always inserts: every caller deletes the page's rows first.
         }
 
         public int WebModuleID
@@ -225,31 +219,18 @@ namespace taldeLin
         #endregion
 
         /// <summary>
-        /// Writes the fields as one row, inserting or updating as chosen by SetIsNew.
+        /// Inserts the fields as a new row.
         /// </summary>
         public void Save()
         {
             using (var cmd = new SQLiteCommand(App.Connection))
             {
-                if (this.fIsNew)
-                {
-                    cmd.CommandText = "INSERT INTO WebModules (WebModuleID, WebModuleName, PageID, WebModuleLeft, WebModuleTop, WebID, " +
-                        "HomeButtonID, GoBackButtonID, GoForwardButtonID, RefreshButtonID, ScrollUpButtonID, " +
-                        "ScrollDownButtonID, KeyboardButtonID, TransitionID) " +
-                        "VALUES (@WebModuleID, @WebModuleName, @PageID, @WebModuleLeft, @WebModuleTop, @WebID, " +
-                        "@HomeButtonID, @GoBackButtonID, @GoForwardButtonID, @RefreshButtonID, @ScrollUpButtonID, " +
-                        "@ScrollDownButtonID, @KeyboardButtonID, @TransitionID)";
-                }
-                else
-                {
-                    cmd.CommandText = "UPDATE WebModules SET WebModuleName = @WebModuleName, WebModuleLeft = @WebModuleLeft, " +
-                        "WebModuleTop = @WebModuleTop, WebID = @WebID, HomeButtonID = @HomeButtonID, " +
-                        "GoBackButtonID = @GoBackButtonID, GoForwardButtonID = @GoForwardButtonID, " +
-                        "RefreshButtonID = @RefreshButtonID, ScrollUpButtonID = @ScrollUpButtonID, " +
-                        "ScrollDownButtonID = @ScrollDownButtonID, KeyboardButtonID = @KeyboardButtonID, " +
-                        "TransitionID = @TransitionID " +
-                        "WHERE WebModuleID = @WebModuleID AND PageID = @PageID";
-                }
+                cmd.CommandText = "INSERT INTO WebModules (WebModuleID, WebModuleName, PageID, WebModuleLeft, WebModuleTop, WebID, " +
+                    "HomeButtonID, GoBackButtonID, GoForwardButtonID, RefreshButtonID, ScrollUpButtonID, " +
+                    "ScrollDownButtonID, KeyboardButtonID, TransitionID) " +
+                    "VALUES (@WebModuleID, @WebModuleName, @PageID, @WebModuleLeft, @WebModuleTop, @WebID, " +
+                    "@HomeButtonID, @GoBackButtonID, @GoForwardButtonID, @RefreshButtonID, @ScrollUpButtonID, " +
+                    "@ScrollDownButtonID, @KeyboardButtonID, @TransitionID)";
 
                 cmd.Parameters.AddWithValue("@WebModuleID", this._WebModuleID);
                 cmd.Parameters.AddWithValue("@WebModuleName", this._WebModuleName);
