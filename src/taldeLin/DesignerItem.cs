@@ -1,5 +1,5 @@
-using System.Windows;
 using System;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
