@@ -262,7 +262,7 @@ namespace taldeLin.DataClass
         /// Имя шрифта
         /// </summary>
         [CategoryAttribute("Text")]
-        public string FontName { get { return _FontFamilyName.Source; } set { _FontFamilyName = new System.Windows.Media.FontFamily(value); } }
+        public string FontName { get { return _FontFamilyName == null ? null : _FontFamilyName.Source; } set { _FontFamilyName = new System.Windows.Media.FontFamily(value); } }
 
         /// <summary>
         /// Имя шрифта
