@@ -338,6 +338,10 @@ namespace taldeLin
                             PictureHeight = oExport.PictureHeight,
                             Angle = oExport.Angle,
 
+                            EnlargeEnabled = oExport.EnlargeEnabled,
+                            EnlargeScale = oExport.EnlargeScale,
+                            EnlargeAnimationDuration = oExport.EnlargeAnimationDuration,
+
                             //轉場特效
                             TransitionID = oExport.TransitionID
                         });
