@@ -59,9 +59,9 @@ namespace taldeLin
         public string PageName
         {
             get { return this._PageName; }
-            // Raises "DisplayName", not "PageName", so only views bound to DisplayName refresh on
-            // a rename; renaming this event breaks those bindings.
-            set { _PageName = value; if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("DisplayName")); }
+            // Raises both "PageName" and "DisplayName", so views bound to either refresh on a
+            // rename; dropping the DisplayName event breaks those bindings.
+            set { _PageName = value; if (PropertyChanged != null) { PropertyChanged(this, new PropertyChangedEventArgs("PageName")); PropertyChanged(this, new PropertyChangedEventArgs("DisplayName")); } }
         }
         //----------------------------------------------
         //　背景モード
