@@ -80,6 +80,8 @@ namespace taldeLin
 
 			foreach (string S in dlgOpenFile.FileNames)
 			{
+				try
+				{
 				strSourceFullName = S;
 				strFileName = Path.GetFileName(strSourceFullName);
 				var GalleryPicture = new System.Windows.Media.Imaging.BitmapImage();
@@ -132,6 +134,11 @@ namespace taldeLin
 				}
 				// New entries are numbered after the last one, so the orders stay 1..Count.
 				mTempFileList.Add(new GalleryFileData { FileName = strFileName, FileOrder = mTempFileList.Count + 1, ViewFile = App.DialogButtonText_View });
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show("The file '" + S + "' could not be added:\n" + ex.Message, App.Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+				}
 			}
 
 			gridGalleryFiles.RefreshData();
