@@ -82,9 +82,8 @@ namespace taldeLin
 
             // This compares the full output path with the project's folder, so that deleting and
             // recreating the output folder can never touch the project's own files. The comparison
-            // is an exact string match: a trailing backslash or different letter case makes the
-            // paths count as different.
-            if (Path.GetFullPath(txtOutputFolder.Text) == Path.GetDirectoryName(App.ProjectFile))
+            // ignores trailing separators and letter case.
+            if (string.Equals(Path.GetFullPath(txtOutputFolder.Text).TrimEnd('\\', '/'), (Path.GetDirectoryName(App.ProjectFile) ?? "").TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase))
             {
                 MessageBox.Show(taldeLin.Properties.Resources.OutputFolderCannotBeProjectFolder, App.Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 return;
