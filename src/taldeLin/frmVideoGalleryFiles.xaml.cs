@@ -99,6 +99,8 @@ namespace taldeLin
             Mouse.OverrideCursor = Cursors.Wait;
             foreach (string dlgFileName in dlgFile.FileNames)
             {
+                try
+                {
                 filePath = dlgFileName;
 
                 fileName = System.IO.Path.GetFileName(filePath);
@@ -139,11 +141,15 @@ namespace taldeLin
                     FileOrder = mlstGalleryFiles.Count + 1,
                     ViewFile = "View"
                 });
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(@"The file """ + dlgFileName + @""" could not be added:" + Environment.NewLine + ex.Message, App.Title, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                }
             }
 
 
             gridGalleryFiles.RefreshData();
-            // A failing File.Copy throws past this line and leaves the wait cursor in place.
             Mouse.OverrideCursor = null;
 
             mblnChanged = true;
