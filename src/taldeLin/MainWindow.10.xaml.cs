@@ -233,7 +233,7 @@ namespace taldeLin
                 }
                 // The property panel is filled even when the control was not found, so the panel
                 // can show an element that is not highlighted on the canvas.
-                BuildPropertyDefinitions(ElementList[i].ElementID);
+                ShowButtonProperties(ElementList[i].ElementID);
             }
             if (ElementList[i].ElementType == ElementTypes.Picture)
             {
@@ -253,7 +253,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                PopulatePropertyGrid(ElementList[i].ElementID);
+                ShowTextBlockProperties(ElementList[i].ElementID);
             }
             if (ElementList[i].ElementType == ElementTypes.Video)
             {
@@ -263,7 +263,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                ConfigurePropertyGrid(ElementList[i].ElementID);
+                ShowVideoProperties(ElementList[i].ElementID);
             }
             if (ElementList[i].ElementType == ElementTypes.Web)
             {
@@ -273,7 +273,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                PopulatePropertyGrid3(ElementList[i].ElementID);
+                ShowWebProperties(ElementList[i].ElementID);
             }
             if (ElementList[i].ElementType == ElementTypes.Flash)
             {
@@ -283,7 +283,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                BuildPropertyGrid(ElementList[i].ElementID);
+                ShowFlashProperties(ElementList[i].ElementID);
             }
             if (ElementList[i].ElementType == ElementTypes.Gif)
             {
@@ -293,7 +293,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                LoadGifProperties(ElementList[i].ElementID);
+                ShowGifProperties(ElementList[i].ElementID);
             }
             if (ElementList[i].ElementType == ElementTypes.MessageBoard)
             {
@@ -303,7 +303,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                PopulatePropertyGrid4(ElementList[i].ElementID);
+                ShowMessageBoardProperties(ElementList[i].ElementID);
             }
             // The four module types are selectable here. SyncElementGeometry has no branch for
             // them (their tiles keep a fixed size); their moves are saved by SaveElementPosition.
@@ -315,7 +315,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                PopulatePropertyGrid6(ElementList[i].ElementID);
+                ShowPictureGalleryModuleProperties(ElementList[i].ElementID);
             }
             if (ElementList[i].ElementType == ElementTypes.VideoGalleryModule)
             {
@@ -325,7 +325,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                PopulatePropertyGrid2(ElementList[i].ElementID);
+                ShowVideoGalleryModuleProperties(ElementList[i].ElementID);
             }
             if (ElementList[i].ElementType == ElementTypes.WebModule)
             {
@@ -335,7 +335,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                PopulatePropertyGrid5(ElementList[i].ElementID);
+                ShowWebModuleProperties(ElementList[i].ElementID);
             }
             if (ElementList[i].ElementType == ElementTypes.MessageBoardModule)
             {
@@ -345,7 +345,7 @@ namespace taldeLin
                 {
                     (ctrl as DesignerItem).IsSelected = true;
                 }
-                BuildElementProperties(ElementList[i].ElementID);
+                ShowMessageBoardModuleProperties(ElementList[i].ElementID);
             }
             // The element is marked selected in ElementList. Nothing here clears IsSelected on
             // other entries.

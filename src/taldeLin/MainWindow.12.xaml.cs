@@ -20,7 +20,7 @@ namespace taldeLin
         /// that region in the grid. If e matches no region, the panel keeps the new rows but shows
         /// no object.
         /// </summary>
-        void BuildPropertyDefinitions(int e)
+        void ShowButtonProperties(int e)
         {
             //동영상최대파일크기
             int maxmp4mb = 100;

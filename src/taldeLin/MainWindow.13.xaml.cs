@@ -34,7 +34,7 @@ namespace taldeLin
         /// built here and never accumulates entries from an earlier selection.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void PopulatePropertyGrid(int e)
+        private void ShowTextBlockProperties(int e)
         {
             // These bounds feed both the spin editors and the range text shown in the
             // descriptions, so changing one value updates the editor limit and its help text

@@ -9,7 +9,7 @@ namespace taldeLin
         /// into its callers.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void ConfigurePropertyGrid(int e)
+        void ShowVideoProperties(int e)
         {
 
             // These limits are shared by several spin editors below. Changing one changes every

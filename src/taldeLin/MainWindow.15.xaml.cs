@@ -12,7 +12,7 @@ namespace taldeLin
         /// Marked NoInlining so the JIT always keeps this method as its own call frame.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void LoadGifProperties(int gifIndex)
+        private void ShowGifProperties(int gifIndex)
         {
             // Edit limits are kept together here so each can be changed in one place; the spin
             // editors below reject values outside them.

@@ -11,7 +11,7 @@ namespace taldeLin
         /// Rebuilds the property grid for the video gallery module whose index is given. If no
         /// module matches, the grid is left with the new definitions and no selected object.
         /// </summary>
-        private void PopulatePropertyGrid2(int index)
+        private void ShowVideoGalleryModuleProperties(int index)
         {
             // The selected object is cleared before the definitions are cleared and rebuilt, so
             // the old object is never shown against a half-built set of definitions.

@@ -17,7 +17,7 @@ namespace taldeLin
         /// selects that module. If no module matches, the panel keeps its new definitions but has
         /// nothing selected.
         /// </summary>
-        void PopulatePropertyGrid5(int Index_)
+        void ShowWebModuleProperties(int Index_)
         {
             // The old object is detached before the definitions are cleared, so the grid never
             // shows the previous module against a half-built set of definitions.

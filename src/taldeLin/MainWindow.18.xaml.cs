@@ -20,7 +20,7 @@ namespace taldeLin
         /// cleared first so the grid does not bind the old object to definitions while they are
         /// being replaced. If the element has no matching module, the grid is left empty.
         /// </summary>
-        private void BuildElementProperties(int intElementID)
+        private void ShowMessageBoardModuleProperties(int intElementID)
         {
             PropertyElement.SelectedObject = null;
             Collection<DevExpress.Xpf.PropertyGrid.PropertyDefinitionBase> PropertyDefinitions = PropertyElement.PropertyDefinitions;

@@ -27,7 +27,7 @@ namespace taldeLin
     /// </summary>
     public partial class MainWindow : Window
     {
-        private void BuildPropertyGrid(int e)
+        private void ShowFlashProperties(int e)
         {
             // The selected object is cleared before the definitions so the grid never binds the
             // previous item against a half-built set of fields.

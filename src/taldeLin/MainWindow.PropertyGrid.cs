@@ -15,7 +15,7 @@ namespace taldeLin
         // param e = webControl's id
         // 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void PopulatePropertyGrid3(int e)
+        void ShowWebProperties(int e)
         {
             /// config
             /// MinimumSize

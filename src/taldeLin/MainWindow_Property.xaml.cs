@@ -33,7 +33,7 @@ namespace taldeLin {
         /// Inlining is turned off so this method always runs as its own frame.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void PopulatePropertyGrid4(int e) {
+        private void ShowMessageBoardProperties(int e) {
             // The selection is cleared before the definitions are rebuilt and only set again at
             // the end, so the grid never shows the previous item against a half-built list of
             // rows.

@@ -25,7 +25,7 @@ namespace taldeLin
         /// module type even if another module type filled it before.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-		private void PopulatePropertyGrid6(Int32 e)
+		private void ShowPictureGalleryModuleProperties(Int32 e)
         {
             // Detaches the current object before the definitions are cleared, so the grid never
             // briefly shows an old object against a half-built definition list.
