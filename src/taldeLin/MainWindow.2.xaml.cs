@@ -21,7 +21,7 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.PropertyGrid;
 
 using taldeLin.DataClass;
-using betniTwlSoebEgbH6i;
+using Pages;
 
 namespace taldeLin
 {

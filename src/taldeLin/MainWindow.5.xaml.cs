@@ -20,7 +20,7 @@ using FlashPages.Data;
 using App.Gifs;
 using MessageBoardData2;
 using PageEditor.Data;
-using betniTwlSoebEgbH6i;
+using Pages;
 using PictureRecord = PictureData2.PictureRecord;
 using GalleryPictureRecord = PictureGallery.PictureRecord;
 

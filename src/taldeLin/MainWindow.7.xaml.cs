@@ -16,7 +16,7 @@ using WpfAnimatedGif;
 using CefSharp;
 using CefSharp.Wpf;
 using taldeLin.DataClass;
-using betniTwlSoebEgbH6i;
+using Pages;
 using Folders;
 
 namespace taldeLin

@@ -8,7 +8,7 @@ using DevExpress.Xpf.Docking;
 using taldeLin.DataClass;
 using Microsoft.Win32;
 using Folders;
-using betniTwlSoebEgbH6i;
+using Pages;
 
 namespace taldeLin
 {

@@ -95,7 +95,7 @@ namespace taldeLin
                     _HomePageID = value;
                     _HomePageName = "";
 
-                    var DbAccess = new betniTwlSoebEgbH6i.PageRecord();
+                    var DbAccess = new Pages.PageRecord();
 
                     // Each set opens and closes its own reader, so assigning the ID in a loop
                     // costs one database query per assignment.
@@ -337,7 +337,7 @@ namespace taldeLin
                     _IdlePageID = value;
                     _IdlePageName = "";
 
-                    var DbAccess = new betniTwlSoebEgbH6i.PageRecord();
+                    var DbAccess = new Pages.PageRecord();
                     DbAccess.QueryByPageId(_IdlePageID);
 
                     if (DbAccess.LoadPage())

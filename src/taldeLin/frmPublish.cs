@@ -15,7 +15,7 @@ using FlashPages.Data;
 using MessageBoardData2;
 using PageEditor;
 using PageEditor.Data;
-using betniTwlSoebEgbH6i;
+using Pages;
 
 namespace taldeLin
 {

@@ -9,7 +9,7 @@ using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
 using FlashPages.Data;
 using PageEditor;
-using betniTwlSoebEgbH6i;
+using Pages;
 using ResourceViewer;
 using PageEditor.Data;
 namespace taldeLin

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
-using betniTwlSoebEgbH6i;
+using Pages;
 
 namespace taldeLin.DataClass
 {

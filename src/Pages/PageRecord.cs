@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Text;
 
-namespace betniTwlSoebEgbH6i
+namespace Pages
 {
 	/// <summary>
 	/// One instance stands for one tblPages row, and the same object also holds the open reader
