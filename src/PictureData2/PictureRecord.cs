@@ -498,7 +498,7 @@ namespace PictureData2
             }
 
             // set the fields
-            r["PictureID"] = (int)PictureID;
+            r["PictureID"] = PictureID;
             // Assigning these values marks an existing row as Modified, so Update sends the update
             // command keyed on PictureID.
             r["PictureName"] = PictureName;

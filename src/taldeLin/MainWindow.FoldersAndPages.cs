@@ -318,7 +318,7 @@ namespace taldeLin
             // The save prompt appears only when leaving a page, never when leaving a folder or the
             // project. Answering No discards the pending edits by resetting the flag, so the
             // prompt does not appear again.
-            if ((object)oOldItem != null && oOldItem.FolderPageType == FolderPageTypes.Page)
+            if (oOldItem != null && oOldItem.FolderPageType == FolderPageTypes.Page)
             {
                 if (mblnPageDataChanged == true)
                 {
@@ -498,7 +498,7 @@ namespace taldeLin
             {
                 // Only entries that actually have a player are stopped and closed. Entries without
                 // one are skipped.
-                if ((object)VideoList[i].VideoPlayer != null)
+                if (VideoList[i].VideoPlayer != null)
                 {
                     VideoList[i].VideoPlayer.Stop();
                     // Close releases the media after Stop, so the player no longer holds its

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Shapes;
-using System.Collections.ObjectModel;
 using System.Windows.Threading;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -32,26 +31,26 @@ namespace taldeLin
             PropertyElement.SelectedObject = null;
 
             PropertyDefinition propertyDefinition = null;
-			((Collection<PropertyDefinitionBase>)PropertyElement.PropertyDefinitions).Clear();
+            PropertyElement.PropertyDefinitions.Clear();
 
             #region 6a. Module Name
 
             // Each block below creates a new PropertyDefinition and adds it to the grid. The order
             // of the Add calls is the order of the rows in the panel.
             propertyDefinition = new PropertyDefinition();
-			((PropertyDefinitionBase)propertyDefinition).Path = Localization.LicenseManager2.DecryptStringAt(20940);
-			((PropertyDefinitionBase)propertyDefinition).Header = Localization.LicenseManager2.DecryptStringAt(111066);
-			((PropertyDefinitionBase)propertyDefinition).Description = Localization.LicenseManager2.DecryptStringAt(130166);
+            propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(20940);
+            propertyDefinition.Header = Localization.LicenseManager2.DecryptStringAt(111066);
+            propertyDefinition.Description = Localization.LicenseManager2.DecryptStringAt(130166);
             // Because null input is not allowed, the name cannot be cleared to null from the grid.
             DevExpress.Xpf.Editors.Settings.TextEditSettings moduleNameTextEditSettings = new DevExpress.Xpf.Editors.Settings.TextEditSettings();
-			((DevExpress.Xpf.Editors.Settings.BaseEditSettings)moduleNameTextEditSettings).AllowNullInput = false;
+            moduleNameTextEditSettings.AllowNullInput = false;
             // The name is limited to 64 characters as the user types.
             moduleNameTextEditSettings.MaxLength = 64;
             propertyDefinition.EditSettings = moduleNameTextEditSettings;
             // Writes to the module on every edit value change instead of waiting for the editor to
             // lose focus.
             propertyDefinition.PostOnEditValueChanged = true;
-			((Collection<PropertyDefinitionBase>)PropertyElement.PropertyDefinitions).Add(propertyDefinition);
+            PropertyElement.PropertyDefinitions.Add(propertyDefinition);
 
             #endregion
 
@@ -59,9 +58,9 @@ namespace taldeLin
             #region 6b. Background
 
             propertyDefinition = new PropertyDefinition();
-			((PropertyDefinitionBase)propertyDefinition).Path = Localization.LicenseManager2.DecryptStringAt(130264);
-			((PropertyDefinitionBase)propertyDefinition).Header = Localization.LicenseManager2.DecryptStringAt(130292);
-			((PropertyDefinitionBase)propertyDefinition).Description = Localization.LicenseManager2.DecryptStringAt(130322);
+            propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(130264);
+            propertyDefinition.Header = Localization.LicenseManager2.DecryptStringAt(130292);
+            propertyDefinition.Description = Localization.LicenseManager2.DecryptStringAt(130322);
 			// The background image is not typed in. It can only be set through the button click
 			// handler.
 			DevExpress.Xpf.Editors.Settings.ButtonEditSettings backgroundImageButtonEditSettings = new DevExpress.Xpf.Editors.Settings.ButtonEditSettings();
@@ -70,7 +69,7 @@ namespace taldeLin
             // therefore adds one subscription per new object, not a growing list on a shared one.
             backgroundImageButtonEditSettings.DefaultButtonClick += new RoutedEventHandler(EditPictureGalleryClick);
 			propertyDefinition.EditSettings = backgroundImageButtonEditSettings;
-			((Collection<PropertyDefinitionBase>)PropertyElement.PropertyDefinitions).Add(propertyDefinition);
+            PropertyElement.PropertyDefinitions.Add(propertyDefinition);
 
             #endregion
 
@@ -78,22 +77,22 @@ namespace taldeLin
             #region 6c. Picture in Image Button
 
             propertyDefinition = new PropertyDefinition();
-			((PropertyDefinitionBase)propertyDefinition).Path = Localization.LicenseManager2.DecryptStringAt(21094);
-			((PropertyDefinitionBase)propertyDefinition).Header = Localization.LicenseManager2.DecryptStringAt(68724);
+            propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21094);
+            propertyDefinition.Header = Localization.LicenseManager2.DecryptStringAt(68724);
 			// The picture is chosen from PictureList. The display and value members name
 			// properties on the items in that list.
 			DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings comboBoxEditSettings_PictureInImageButton = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_PictureInImageButton).ItemsSource = PictureList;
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_PictureInImageButton).DisplayMember = Localization.LicenseManager2.DecryptStringAt(34624);
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_PictureInImageButton).ValueMember = Localization.LicenseManager2.DecryptStringAt(21094);
+            comboBoxEditSettings_PictureInImageButton.ItemsSource = PictureList;
+            comboBoxEditSettings_PictureInImageButton.DisplayMember = Localization.LicenseManager2.DecryptStringAt(34624);
+            comboBoxEditSettings_PictureInImageButton.ValueMember = Localization.LicenseManager2.DecryptStringAt(21094);
             // With text editing off, only entries that exist in PictureList can be chosen.
             comboBoxEditSettings_PictureInImageButton.IsTextEditable = false;
             propertyDefinition.EditSettings = comboBoxEditSettings_PictureInImageButton;
-			((PropertyDefinitionBase)propertyDefinition).Description = Localization.LicenseManager2.DecryptStringAt(130390);
+            propertyDefinition.Description = Localization.LicenseManager2.DecryptStringAt(130390);
             // PostOnEditValueChanged is not set on the background definition above, so only the
             // other fields post their changes immediately.
             propertyDefinition.PostOnEditValueChanged = true;
-			((Collection<PropertyDefinitionBase>)PropertyElement.PropertyDefinitions).Add(propertyDefinition);
+            PropertyElement.PropertyDefinitions.Add(propertyDefinition);
 
             #endregion
 
@@ -101,15 +100,15 @@ namespace taldeLin
             #region 6d. Button Script Combo Box
 
             propertyDefinition = new PropertyDefinition();
-			((PropertyDefinitionBase)propertyDefinition).Path = Localization.LicenseManager2.DecryptStringAt(21116);
-			((PropertyDefinitionBase)propertyDefinition).Header = Localization.LicenseManager2.DecryptStringAt(82408);
+            propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21116);
+            propertyDefinition.Header = Localization.LicenseManager2.DecryptStringAt(82408);
 			// The button, left click, left hold and left release script fields all read from
 			// ButtonList with the same display and value members. If one of them changes, all four
 			// must change together.
 			DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings comboBoxEditSettings_ButtonScriptCombo = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).ItemsSource = ButtonList;
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).DisplayMember = Localization.LicenseManager2.DecryptStringAt(906);
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).ValueMember = Localization.LicenseManager2.DecryptStringAt(886);
+            comboBoxEditSettings_ButtonScriptCombo.ItemsSource = ButtonList;
+            comboBoxEditSettings_ButtonScriptCombo.DisplayMember = Localization.LicenseManager2.DecryptStringAt(906);
+            comboBoxEditSettings_ButtonScriptCombo.ValueMember = Localization.LicenseManager2.DecryptStringAt(886);
             comboBoxEditSettings_ButtonScriptCombo.IsTextEditable = false;
 
             // The extra Redo glyph button calls ResetEditValue, so the user can clear a chosen
@@ -120,9 +119,9 @@ namespace taldeLin
             comboBoxEditSettings_ButtonScriptCombo.Buttons.Add(buttonInfo);
 
             propertyDefinition.EditSettings = comboBoxEditSettings_ButtonScriptCombo;
-            ((PropertyDefinitionBase)propertyDefinition).Description = Localization.LicenseManager2.DecryptStringAt(130540);
+            propertyDefinition.Description = Localization.LicenseManager2.DecryptStringAt(130540);
             propertyDefinition.PostOnEditValueChanged = true;
-			((Collection<PropertyDefinitionBase>)PropertyElement.PropertyDefinitions).Add(propertyDefinition);
+            PropertyElement.PropertyDefinitions.Add(propertyDefinition);
 
             #endregion
 
@@ -130,14 +129,14 @@ namespace taldeLin
             #region 6e. Mouse Left Click Script Combo Box
 
             propertyDefinition = new PropertyDefinition();
-			((PropertyDefinitionBase)propertyDefinition).Path = Localization.LicenseManager2.DecryptStringAt(21174);
-			((PropertyDefinitionBase)propertyDefinition).Header = Localization.LicenseManager2.DecryptStringAt(82436);
+            propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21174);
+            propertyDefinition.Header = Localization.LicenseManager2.DecryptStringAt(82436);
 			// A new settings object is needed for each definition. Sharing one would also share
 			// the added Redo button and the list of handlers.
 			comboBoxEditSettings_ButtonScriptCombo = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).ItemsSource = ButtonList;
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).DisplayMember = Localization.LicenseManager2.DecryptStringAt(906);
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).ValueMember = Localization.LicenseManager2.DecryptStringAt(886);
+            comboBoxEditSettings_ButtonScriptCombo.ItemsSource = ButtonList;
+            comboBoxEditSettings_ButtonScriptCombo.DisplayMember = Localization.LicenseManager2.DecryptStringAt(906);
+            comboBoxEditSettings_ButtonScriptCombo.ValueMember = Localization.LicenseManager2.DecryptStringAt(886);
             comboBoxEditSettings_ButtonScriptCombo.IsTextEditable = false;
 
             // A new ButtonInfo is created for each combo box. One ButtonInfo cannot sit in the
@@ -148,9 +147,9 @@ namespace taldeLin
             comboBoxEditSettings_ButtonScriptCombo.Buttons.Add(buttonInfo);
 
             propertyDefinition.EditSettings = comboBoxEditSettings_ButtonScriptCombo;
-            ((PropertyDefinitionBase)propertyDefinition).Description = Localization.LicenseManager2.DecryptStringAt(130714);
+            propertyDefinition.Description = Localization.LicenseManager2.DecryptStringAt(130714);
             propertyDefinition.PostOnEditValueChanged = true;
-			((Collection<PropertyDefinitionBase>)PropertyElement.PropertyDefinitions).Add(propertyDefinition);
+            PropertyElement.PropertyDefinitions.Add(propertyDefinition);
 
             #endregion
 
@@ -158,12 +157,12 @@ namespace taldeLin
             #region 6f. Mouse Left Hold Script Combo Box
 
             propertyDefinition = new PropertyDefinition();
-			((PropertyDefinitionBase)propertyDefinition).Path = Localization.LicenseManager2.DecryptStringAt(21146);
-			((PropertyDefinitionBase)propertyDefinition).Header = Localization.LicenseManager2.DecryptStringAt(82470);
+            propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21146);
+            propertyDefinition.Header = Localization.LicenseManager2.DecryptStringAt(82470);
 			comboBoxEditSettings_ButtonScriptCombo = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).ItemsSource = ButtonList;
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).DisplayMember = Localization.LicenseManager2.DecryptStringAt(906);
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).ValueMember = Localization.LicenseManager2.DecryptStringAt(886);
+            comboBoxEditSettings_ButtonScriptCombo.ItemsSource = ButtonList;
+            comboBoxEditSettings_ButtonScriptCombo.DisplayMember = Localization.LicenseManager2.DecryptStringAt(906);
+            comboBoxEditSettings_ButtonScriptCombo.ValueMember = Localization.LicenseManager2.DecryptStringAt(886);
             comboBoxEditSettings_ButtonScriptCombo.IsTextEditable = false;
 
             buttonInfo = new DevExpress.Xpf.Editors.ButtonInfo();
@@ -172,9 +171,9 @@ namespace taldeLin
             comboBoxEditSettings_ButtonScriptCombo.Buttons.Add(buttonInfo);
 
             propertyDefinition.EditSettings = comboBoxEditSettings_ButtonScriptCombo;
-            ((PropertyDefinitionBase)propertyDefinition).Description = Localization.LicenseManager2.DecryptStringAt(130894);
+            propertyDefinition.Description = Localization.LicenseManager2.DecryptStringAt(130894);
             propertyDefinition.PostOnEditValueChanged = true;
-			((Collection<PropertyDefinitionBase>)PropertyElement.PropertyDefinitions).Add(propertyDefinition);
+            PropertyElement.PropertyDefinitions.Add(propertyDefinition);
 
             #endregion
 
@@ -182,12 +181,12 @@ namespace taldeLin
             #region 6g. Mouse Left Release Script Combo Box
 
             propertyDefinition = new PropertyDefinition();
-			((PropertyDefinitionBase)propertyDefinition).Path = Localization.LicenseManager2.DecryptStringAt(21210);
-			((PropertyDefinitionBase)propertyDefinition).Header = Localization.LicenseManager2.DecryptStringAt(82496);
+            propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21210);
+            propertyDefinition.Header = Localization.LicenseManager2.DecryptStringAt(82496);
 			comboBoxEditSettings_ButtonScriptCombo = new DevExpress.Xpf.Editors.Settings.ComboBoxEditSettings();
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).ItemsSource = ButtonList;
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).DisplayMember = Localization.LicenseManager2.DecryptStringAt(906);
-			((DevExpress.Xpf.Editors.Settings.LookUpEditSettingsBase)comboBoxEditSettings_ButtonScriptCombo).ValueMember = Localization.LicenseManager2.DecryptStringAt(886);
+            comboBoxEditSettings_ButtonScriptCombo.ItemsSource = ButtonList;
+            comboBoxEditSettings_ButtonScriptCombo.DisplayMember = Localization.LicenseManager2.DecryptStringAt(906);
+            comboBoxEditSettings_ButtonScriptCombo.ValueMember = Localization.LicenseManager2.DecryptStringAt(886);
             comboBoxEditSettings_ButtonScriptCombo.IsTextEditable = false;
 
             buttonInfo = new DevExpress.Xpf.Editors.ButtonInfo();
@@ -196,9 +195,9 @@ namespace taldeLin
             comboBoxEditSettings_ButtonScriptCombo.Buttons.Add(buttonInfo);
 
             propertyDefinition.EditSettings = comboBoxEditSettings_ButtonScriptCombo;
-            ((PropertyDefinitionBase)propertyDefinition).Description = Localization.LicenseManager2.DecryptStringAt(131066);
+            propertyDefinition.Description = Localization.LicenseManager2.DecryptStringAt(131066);
             propertyDefinition.PostOnEditValueChanged = true;
-			((Collection<PropertyDefinitionBase>)PropertyElement.PropertyDefinitions).Add(propertyDefinition);
+            PropertyElement.PropertyDefinitions.Add(propertyDefinition);
 
             #endregion
 
@@ -206,7 +205,7 @@ namespace taldeLin
             #region 6h. X Position
 
             propertyDefinition = new PropertyDefinition();
-			((PropertyDefinitionBase)propertyDefinition).Path = Localization.LicenseManager2.DecryptStringAt(20992);
+            propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(20992);
 			// The X and Y spin editors share the same mask and the same limit of 5 characters.
 			DevExpress.Xpf.Editors.Settings.SpinEditSettings spinEditSettingsXPosition = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
             spinEditSettingsXPosition.MaxLength = 5;
@@ -216,10 +215,10 @@ namespace taldeLin
             spinEditSettingsXPosition.MaskUseAsDisplayFormat = true;
 
             propertyDefinition.EditSettings = spinEditSettingsXPosition;
-			((PropertyDefinitionBase)propertyDefinition).Header = Localization.LicenseManager2.DecryptStringAt(110002);
-			((PropertyDefinitionBase)propertyDefinition).Description = Localization.LicenseManager2.DecryptStringAt(131238);
+            propertyDefinition.Header = Localization.LicenseManager2.DecryptStringAt(110002);
+            propertyDefinition.Description = Localization.LicenseManager2.DecryptStringAt(131238);
             propertyDefinition.PostOnEditValueChanged = true;
-			((Collection<PropertyDefinitionBase>)PropertyElement.PropertyDefinitions).Add(propertyDefinition);
+            PropertyElement.PropertyDefinitions.Add(propertyDefinition);
 
             #endregion
 
@@ -227,7 +226,7 @@ namespace taldeLin
             #region 6i. Y Position
 
             propertyDefinition = new PropertyDefinition();
-			((PropertyDefinitionBase)propertyDefinition).Path = Localization.LicenseManager2.DecryptStringAt(21044);
+            propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21044);
 			// This block mirrors the X position settings, so any change to one should be copied to
 			// the other.
 			DevExpress.Xpf.Editors.Settings.SpinEditSettings spinEditSettingsYPosition = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
@@ -236,10 +235,10 @@ namespace taldeLin
             spinEditSettingsYPosition.MaskUseAsDisplayFormat = true;
 
             propertyDefinition.EditSettings = spinEditSettingsYPosition;
-			((PropertyDefinitionBase)propertyDefinition).Header = Localization.LicenseManager2.DecryptStringAt(110128);
-			((PropertyDefinitionBase)propertyDefinition).Description = Localization.LicenseManager2.DecryptStringAt(131392);
+            propertyDefinition.Header = Localization.LicenseManager2.DecryptStringAt(110128);
+            propertyDefinition.Description = Localization.LicenseManager2.DecryptStringAt(131392);
             propertyDefinition.PostOnEditValueChanged = true;
-			((Collection<PropertyDefinitionBase>)PropertyElement.PropertyDefinitions).Add(propertyDefinition);
+            PropertyElement.PropertyDefinitions.Add(propertyDefinition);
 
             #endregion
 

@@ -70,7 +70,7 @@ namespace taldeLin
 			DevExpress.Xpf.Editors.Settings.SpinEditSettings spinEditSettings = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
 			// The lowest allowed value is 1. The two rows below this one have no minimum, so zero
 			// is accepted there.
-			spinEditSettings.MinValue = new decimal?((decimal)1);
+			spinEditSettings.MinValue = new decimal?(1);
 			// Limits input to five characters, so the largest value that can be typed is 99999.
 			spinEditSettings.MaxLength = 5;
 			spinEditSettings.Mask = LicenseManager2.DecryptStringAt(109798);
@@ -90,7 +90,7 @@ namespace taldeLin
 			propertyDefinition.Header = LicenseManager2.DecryptStringAt(109900);
 			propertyDefinition.Description = (LicenseManager2.DecryptStringAt(109916));
 			spinEditSettings = new DevExpress.Xpf.Editors.Settings.SpinEditSettings();
-			spinEditSettings.MinValue = new decimal?((decimal)1);
+			spinEditSettings.MinValue = new decimal?(1);
 			spinEditSettings.MaxLength = 5;
 			spinEditSettings.Mask = LicenseManager2.DecryptStringAt(109798);
 			spinEditSettings.MaskUseAsDisplayFormat = true;
