@@ -33,7 +33,7 @@ namespace taldeLin
             PropertyDefinition propertyDefinition = null;
             PropertyElement.PropertyDefinitions.Clear();
 
-            #region 6a. Module Name
+            #region Module Name
 
             // Each block below creates a new PropertyDefinition and adds it to the grid. The order
             // of the Add calls is the order of the rows in the panel.
@@ -55,7 +55,7 @@ namespace taldeLin
             #endregion
 
             // Background
-            #region 6b. Background
+            #region Background
 
             propertyDefinition = new PropertyDefinition();
             propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(130264);
@@ -74,7 +74,7 @@ namespace taldeLin
             #endregion
 
             // 6c. Picture in Image Button
-            #region 6c. Picture in Image Button
+            #region Picture in Image Button
 
             propertyDefinition = new PropertyDefinition();
             propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21094);
@@ -97,7 +97,7 @@ namespace taldeLin
             #endregion
 
             // 6d. Button Script Combo Box
-            #region 6d. Button Script Combo Box
+            #region Button Script Combo Box
 
             propertyDefinition = new PropertyDefinition();
             propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21116);
@@ -126,7 +126,7 @@ namespace taldeLin
             #endregion
 
             // 6e. Mouse Left Click Script Combo Box
-            #region 6e. Mouse Left Click Script Combo Box
+            #region Mouse Left Click Script Combo Box
 
             propertyDefinition = new PropertyDefinition();
             propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21174);
@@ -154,7 +154,7 @@ namespace taldeLin
             #endregion
 
             // 6f. Mouse Left Hold Script Combo Box
-            #region 6f. Mouse Left Hold Script Combo Box
+            #region Mouse Left Hold Script Combo Box
 
             propertyDefinition = new PropertyDefinition();
             propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21146);
@@ -178,7 +178,7 @@ namespace taldeLin
             #endregion
 
             // 6g. Mouse Left Release Script Combo Box
-            #region 6g. Mouse Left Release Script Combo Box
+            #region Mouse Left Release Script Combo Box
 
             propertyDefinition = new PropertyDefinition();
             propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21210);
@@ -202,7 +202,7 @@ namespace taldeLin
             #endregion
 
             // 6h. X Position
-            #region 6h. X Position
+            #region X Position
 
             propertyDefinition = new PropertyDefinition();
             propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(20992);
@@ -223,7 +223,7 @@ namespace taldeLin
             #endregion
 
             // 6i. Y Position
-            #region 6i. Y Position
+            #region Y Position
 
             propertyDefinition = new PropertyDefinition();
             propertyDefinition.Path = Localization.LicenseManager2.DecryptStringAt(21044);
