@@ -467,9 +467,9 @@ namespace taldeLin
 
             // Indexing ElementList by the combo index relies on cmbElement.ItemsSource being
             // ElementList, which the constructor sets.
-            ElementTypes xxx = ElementList[cmbElement.SelectedIndex].ElementType;
+            ElementTypes elementType = ElementList[cmbElement.SelectedIndex].ElementType;
 
-            if (xxx == ElementTypes.None || xxx == ElementTypes.Folder || xxx == ElementTypes.Page)
+            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page)
             {
                 e.CanExecute = false;
                 return;
@@ -484,18 +484,18 @@ namespace taldeLin
         /// </summary>
         private void CanExecuteWhenPastePossible(object sender, CanExecuteRoutedEventArgs e)
         {
-            bool xxx = false;
+            bool blnPageOpen = false;
 
             for (int i = 0; i < this.ElementList.Count; i++)
             {
                 if (ElementList[i].ElementType == ElementTypes.Page)
                 {
-                    xxx = true;
+                    blnPageOpen = true;
                     break;
                 }
             }
 
-            if (!xxx)
+            if (!blnPageOpen)
             {
                 e.CanExecute = false;
                 return;
@@ -512,9 +512,9 @@ namespace taldeLin
                 return;
             }
 
-            ElementTypes xxx = ElementList[cmbElement.SelectedIndex].ElementType;
+            ElementTypes elementType = ElementList[cmbElement.SelectedIndex].ElementType;
 
-            if (xxx == ElementTypes.None || xxx == ElementTypes.Folder || xxx == ElementTypes.Page)
+            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page)
             {
                 e.CanExecute = false;
                 return;
@@ -531,9 +531,9 @@ namespace taldeLin
                 return;
             }
 
-            ElementTypes xxx = ElementList[cmbElement.SelectedIndex].ElementType;
+            ElementTypes elementType = ElementList[cmbElement.SelectedIndex].ElementType;
 
-            if (xxx == ElementTypes.None || xxx == ElementTypes.Folder || xxx == ElementTypes.Page)
+            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page)
             {
                 e.CanExecute = false;
                 return;
@@ -550,9 +550,9 @@ namespace taldeLin
                 return;
             }
 
-            ElementTypes xxx = ElementList[cmbElement.SelectedIndex].ElementType;
+            ElementTypes elementType = ElementList[cmbElement.SelectedIndex].ElementType;
 
-            if (xxx == ElementTypes.None || xxx == ElementTypes.Folder || xxx == ElementTypes.Page)
+            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page)
             {
                 e.CanExecute = false;
                 return;
@@ -569,9 +569,9 @@ namespace taldeLin
                 return;
             }
 
-            ElementTypes xxx = ElementList[cmbElement.SelectedIndex].ElementType;
+            ElementTypes elementType = ElementList[cmbElement.SelectedIndex].ElementType;
 
-            if (xxx == ElementTypes.None || xxx == ElementTypes.Folder || xxx == ElementTypes.Page)
+            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page)
             {
                 e.CanExecute = false;
                 return;
@@ -588,9 +588,9 @@ namespace taldeLin
                 return;
             }
 
-            ElementTypes xxx = ElementList[cmbElement.SelectedIndex].ElementType;
+            ElementTypes elementType = ElementList[cmbElement.SelectedIndex].ElementType;
 
-            if (xxx == ElementTypes.None || xxx == ElementTypes.Folder || xxx == ElementTypes.Page)
+            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page)
             {
                 e.CanExecute = false;
                 return;
@@ -629,7 +629,7 @@ namespace taldeLin
                 return;
             }
 
-            string xxx = "";
+            string strFileName = "";
 
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Title = "请选择一个taldeLinDesigner项目文件...";
@@ -640,13 +640,13 @@ namespace taldeLin
             {
                 return;
             }
-            xxx = openFileDialog1.FileName;
+            strFileName = openFileDialog1.FileName;
 
             // The current project is closed before the new one is opened, so a cancelled dialog
             // keeps it open.
             DoCloseProject();
 
-            DoOpenProject(xxx);
+            DoOpenProject(strFileName);
         }
 
         #endregion
