@@ -9,7 +9,7 @@ namespace taldeLin
             InitializeComponent();
         }
 
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
             DialogResult = false;
             Close();
@@ -18,7 +18,7 @@ namespace taldeLin
         /// <summary>
         /// Owner must be set to a MainWindow before this dialog is shown, or the cast fails.
         /// </summary>
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void btnOK_Click(object sender, RoutedEventArgs e)
         {
             ((MainWindow)Owner).DoEnterPassword(txtPassword.Text);
             DialogResult = true;
