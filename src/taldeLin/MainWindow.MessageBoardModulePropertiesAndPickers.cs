@@ -423,7 +423,7 @@ namespace taldeLin
 
         /// <summary>
         /// Opens the page picker for a button link. The picker is expected to call
-        /// DoSetButtonLintToPage before closing with true, and only then is the refreshed
+        /// DoSetButtonLinkToPage before closing with true, and only then is the refreshed
         /// LinkToPageName shown.
         /// </summary>
         private void OnSelectButtonLinkPageClick(object sender, RoutedEventArgs e)
@@ -476,7 +476,7 @@ namespace taldeLin
         /// Called by the page picker. The ID and the name are stored together so the text box and
         /// the saved link stay in step. It acts on the button currently selected in cmbElement.
         /// </summary>
-        public void DoSetButtonLintToPage(int intLinkToPageID, string strLinkToPageName)
+        public void DoSetButtonLinkToPage(int intLinkToPageID, string strLinkToPageName)
         {
             {
                 int intIndex = FindButtonIndex(ElementList[cmbElement.SelectedIndex].ElementID);

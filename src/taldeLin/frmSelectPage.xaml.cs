@@ -63,7 +63,7 @@ namespace taldeLin
                     return;
                 }
 
-                ownerindex.DoSetButtonLintToPage(dFolderPageData.FolderPageID, dFolderPageData.FolderPageName);
+                ownerindex.DoSetButtonLinkToPage(dFolderPageData.FolderPageID, dFolderPageData.FolderPageName);
             }
 
             // The three flags are checked independently, so setting more than one applies the same
