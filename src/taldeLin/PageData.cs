@@ -59,8 +59,7 @@ namespace taldeLin
         public string PageName
         {
             get { return this._PageName; }
-            // Raises both "PageName" and "DisplayName", so views bound to either refresh on a
-            // rename; dropping the DisplayName event breaks those bindings.
+            // Raises "PageName" for views bound to it, and "DisplayName" as before.
             set { _PageName = value; if (PropertyChanged != null) { PropertyChanged(this, new PropertyChangedEventArgs("PageName")); PropertyChanged(this, new PropertyChangedEventArgs("DisplayName")); } }
         }
         //----------------------------------------------
