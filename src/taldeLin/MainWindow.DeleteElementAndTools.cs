@@ -31,9 +31,9 @@ namespace taldeLin
 
             var intIndex = this.cmbElement.SelectedIndex;
 
-            // The None, Folder and Page entries are structural rows in the picker and cannot be
-            // deleted as elements.
-            if ((this.ElementList[intIndex].ElementType == ElementTypes.None) || (this.ElementList[intIndex].ElementType == ElementTypes.Folder) || (this.ElementList[intIndex].ElementType == ElementTypes.Page))
+            // The None, Folder, Page and Project entries are structural rows in the picker and
+            // cannot be deleted as elements.
+            if ((this.ElementList[intIndex].ElementType == ElementTypes.None) || (this.ElementList[intIndex].ElementType == ElementTypes.Folder) || (this.ElementList[intIndex].ElementType == ElementTypes.Page) || (this.ElementList[intIndex].ElementType == ElementTypes.Project))
             {
                 MessageBox.Show("請選擇元件名稱。", App.Title, MessageBoxButton.OK, MessageBoxImage.Information);
                 return;

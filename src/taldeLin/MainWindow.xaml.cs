@@ -469,7 +469,7 @@ namespace taldeLin
             // ElementList, which the constructor sets.
             ElementTypes elementType = ElementList[cmbElement.SelectedIndex].ElementType;
 
-            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page)
+            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page || elementType == ElementTypes.Project)
             {
                 e.CanExecute = false;
                 return;
@@ -533,7 +533,7 @@ namespace taldeLin
 
             ElementTypes elementType = ElementList[cmbElement.SelectedIndex].ElementType;
 
-            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page)
+            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page || elementType == ElementTypes.Project)
             {
                 e.CanExecute = false;
                 return;
@@ -590,7 +590,7 @@ namespace taldeLin
 
             ElementTypes elementType = ElementList[cmbElement.SelectedIndex].ElementType;
 
-            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page)
+            if (elementType == ElementTypes.None || elementType == ElementTypes.Folder || elementType == ElementTypes.Page || elementType == ElementTypes.Project)
             {
                 e.CanExecute = false;
                 return;
