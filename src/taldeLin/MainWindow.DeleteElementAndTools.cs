@@ -98,6 +98,14 @@ namespace taldeLin
                     var designerItem = intControl as ContentControl;
                     this.cvPage.Children.Remove(designerItem);
 
+                    // A player plays on without the canvas, so it is stopped and closed before its
+                    // entry goes, as when a page is cleared.
+                    var videoPlayer = this.VideoList[this.FindVideoIndex(this.ElementList[intIndex].ElementID)].VideoPlayer;
+                    if (videoPlayer != null)
+                    {
+                        videoPlayer.Stop();
+                        videoPlayer.Close();
+                    }
                     this.VideoList.RemoveAt(this.FindVideoIndex(this.ElementList[intIndex].ElementID));
                     this.UnregisterVideoNames(this.ElementList[intIndex].ElementID);
                 }
