@@ -100,13 +100,14 @@ namespace taldeLin
 
                     // A player plays on without the canvas, so it is stopped and closed before its
                     // entry goes, as when a page is cleared.
-                    var videoPlayer = this.VideoList[this.FindVideoIndex(this.ElementList[intIndex].ElementID)].VideoPlayer;
+                    var intVideoIndex = this.FindVideoIndex(this.ElementList[intIndex].ElementID);
+                    var videoPlayer = this.VideoList[intVideoIndex].VideoPlayer;
                     if (videoPlayer != null)
                     {
                         videoPlayer.Stop();
                         videoPlayer.Close();
                     }
-                    this.VideoList.RemoveAt(this.FindVideoIndex(this.ElementList[intIndex].ElementID));
+                    this.VideoList.RemoveAt(intVideoIndex);
                     this.UnregisterVideoNames(this.ElementList[intIndex].ElementID);
                 }
             }
